@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using Substrate.Nbt;
+using MCCToolChest.model;
+using RegionFiles;
+using GameTypes;
+
+namespace MCCToolChest.MCSBCode
+{
+    public class MCNBTTreeSupport
+    {
+        public MemoryStream ConvertChunk(ChunkData chunkData, string filepath)
+        {
+            byte[] chunkBytes = null;
+
+            if (Working.GameType == GameType2.MCJava)
+            {
+                chunkBytes = RegionFile.LoadZlibChunkFromFile(chunkData.GetNBT(), chunkData.Path);
+            }
+            else if (Working.GameType == GameType2.MCPocket)
+            {
+                chunkBytes = RegionFile.LoadDeflateChunkFromFile(chunkData.GetNBT(), chunkData.Path);
+            }
+            else if(Working.GameType == GameType2.MCXBox)
+            {
+                chunkBytes = RegionFile.LoadXboxChunkFromFile(chunkData.GetNBT(), chunkData.Path);
+            }
+
+            if (chunkBytes != null)
+            {
+                MemoryStream ms = RegionFile.UnpackRleStream(chunkBytes);
+
+                TagNodeCompound nbt = GetTagNodeCompound(ms);
+                NbtTree tree = new NbtTree(nbt);
+                ms = new MemoryStream();
+                tree.WriteTo(ms);
+
+                return ms;
+
+            }
+
+
+
+            return null;
+        }
+
+        private TagNodeCompound GetTagNodeCompound(MemoryStream rStream)
+        {
+            TagNodeCompound nbt;
+            if ((model.Working.WorldVersionMajor >= 9) && (model.Working.WorldVersionMinor >= 8))
+            {
+                nbt = GetTU17TagNodeCompound(rStream);
+            }
+            else
+            {
+                nbt = GetSubstrateTagNodeCompound(rStream);
+            }
+            return nbt;
+        }
+
+        private TagNodeCompound GetSubstrateTagNodeCompound(MemoryStream rStream)
+        {
+            TagNodeCompound nbt = null;
+            if (rStream != null)
+            {
+                try
+                {
+                    NbtTree tree = new NbtTree(rStream);
+                    nbt = tree.Root;
+                }
+                catch (Exception ex)
+                {
+
+                }
+
+            }
+            return nbt;
+        }
+
+        private TagNodeCompound GetTU17TagNodeCompound(MemoryStream rStream)
+        {
+            TagNodeCompound nbt = null;
+            if (rStream != null)
+            {
+                try
+                {
+
+                    TU17Converter converClass = new TU17Converter();
+                    nbt = converClass.ConvertFromTU17(rStream);
+                }
+                catch (Exception ex)
+                {
+
+                }
+            }
+            return nbt;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+namespace MCCToolChest.model
+{
+  public class NodeSearchcriterion
+  {
+    string _Node;
+    string _Value;
+
+    public string Node
+    {
+      get { return _Node; }
+      set { _Node = value; }
+    }
+
+    public string Value
+    {
+      get { return _Value; }
+      set { _Value = value; }
+    }
+
+    /// <summary>
+    /// Starts both fields as empty strings, not null.
+    /// </summary>
+    public NodeSearchcriterion()
+    {
+      _Node = "";
+      _Value = "";
+    }
+  }
+}
