@@ -351,17 +351,17 @@ namespace MCCToolChest
 
         private void overWorldButton_Click(object sender, EventArgs e)
         {
-            ConvertWorld (GameTypes.GameType2.OVERWORLD);
+            ConvertWorld (GameTypes.GameType2.Xbox360);
         }
 
         private void OnDimension3Click(object sender, EventArgs e)
         {
-            ConvertWorld (GameTypes.GameType2.END);
+            ConvertWorld (GameTypes.GameType2.PS3);
         }
 
         private void netherButton_Click(object sender, EventArgs e)
         {
-            ConvertWorld (GameTypes.GameType2.NETHER);
+            ConvertWorld (GameTypes.GameType2.WiiU);
         }
 
         private void OnChunkSelectedInView(object sender, EventArgs e)

@@ -91,15 +91,15 @@ namespace MCCToolChest
                 // Game type is derived from the file name alone, so a renamed save file may match
                 // none of the three branches and nothing is extracted.
                 this.DetectGameType();
-                if (Working.GameType == GameTypes.GameType2.MC_PS3)
+                if (Working.GameType == GameTypes.GameType2.PS3)
                 {
                     support.ExtractSaveGame(args.FilePath, args.FolderPath, false);
                 }
-                else if (Working.GameType == GameTypes.GameType2.MC_X360)
+                else if (Working.GameType == GameTypes.GameType2.Xbox360)
                 {
                     exporter.ExportFiles(args.FilePath, args.FolderPath, false);
                 }
-                else if (Working.GameType == GameTypes.GameType2.MC_XONE)
+                else if (Working.GameType == GameTypes.GameType2.WiiU)
                 {
                     extractor.ExtractArchive(args.FilePath, args.FolderPath, false);
                 }

@@ -106,13 +106,13 @@ namespace MCCToolChest.MCSBCode
             // This is the unpacked size, and it is written into the header as the new file size.
             int originalLength = (int)tempStream.Length;
             int sourceLenth = data.Length;
-            if (parameters.GetGameType() == GameType2.Xbox) {
+            if (parameters.GetGameType() == GameType2.Xbox360) {
                 XBOXCompression gzip = new XBOXCompression();
                 markedData = gzip.DoCompress(data, 8);
                 // The compressed length leaves out the 8-byte prefix at the start of the output.
                 RegionFile.WriteCompressedLengthField(markedData.Length - 8, markedData);
                 RegionFile.WriteNewFileSizeField(originalLength, markedData);
-            } else if (parameters.GetGameType() == GameType2.PlayStation) {
+            } else if (parameters.GetGameType() == GameType2.PS3) {
                 markedData = RegionFile.CompressDeflateBytes(data);
                 byte[] dummyData = new byte[12];
                 // Twelve zero bytes are put in front so the header fields can be written in place.

@@ -225,13 +225,13 @@ namespace MCCToolChest.MCSBCode
         {
             byte[] newChunkData = null;
 
-            if (MCC::model.Working.GameType == GameType2.Java)
+            if (MCC::model.Working.GameType == GameType2.Xbox360)
             {
                 newChunkData = compression.DoCompress(chunkData, 8);
                 RegionFile.WriteCompressedLengthField(newChunkData.Length - 8, newChunkData);
                 RegionFile.WriteNewFileSizeField(chunkDataOffsets.NewFileSize, newChunkData);
             }
-            else if (MCC::model.Working.GameType == GameType2.Xbla)
+            else if (MCC::model.Working.GameType == GameType2.PS3)
             {
                 var unCompLen = chunkData.Length;
                 newChunkData = RegionFile.CompressDeflateBytes(chunkData);
@@ -242,7 +242,7 @@ namespace MCCToolChest.MCSBCode
                 RegionFile.WriteNewFileSizeField(chunkDataOffsets.NewFileSize, newChunkData);
                 RegionFile.WriteOriginalLengthField(unCompLen, newChunkData);
             }
-            else if (MCC::model.Working.GameType == GameType2.Xbla360)
+            else if (MCC::model.Working.GameType == GameType2.WiiU)
             {
                 newChunkData = RegionFile.CompressZlibBytes(chunkData);
 

@@ -13,15 +13,15 @@ namespace MCCToolChest.MCSBCode
         {
             byte[] chunkBytes = null;
 
-            if (Working.GameType == GameType2.MCJava)
+            if (Working.GameType == GameType2.WiiU)
             {
                 chunkBytes = RegionFile.LoadZlibChunkFromFile(chunkData.GetNBT(), chunkData.Path);
             }
-            else if (Working.GameType == GameType2.MCPocket)
+            else if (Working.GameType == GameType2.PS3)
             {
                 chunkBytes = RegionFile.LoadDeflateChunkFromFile(chunkData.GetNBT(), chunkData.Path);
             }
-            else if(Working.GameType == GameType2.MCXBox)
+            else if(Working.GameType == GameType2.Xbox360)
             {
                 chunkBytes = RegionFile.LoadXboxChunkFromFile(chunkData.GetNBT(), chunkData.Path);
             }

@@ -158,7 +158,7 @@ namespace MCCToolChest.model
           s = s.Replace(StringLookup.StringTable.GetString(9742), StringLookup.StringTable.GetString(100312));
         }
       }
-      if (Working.GameType == GameTypes.GameType2.MC)
+      if (Working.GameType == GameTypes.GameType2.Xbox360)
       {
         if (s.StartsWith(StringLookup.StringTable.GetString(42182)) || s.StartsWith(StringLookup.StringTable.GetString(42190)))
         {

@@ -122,15 +122,15 @@ namespace MCCToolChest.model
             Boolean matchNether = name.ToLower() == "108591";
             if (matchJava)
             {
-                GameType = GameTypes.GameType2.java;
+                GameType = GameTypes.GameType2.Xbox360;
             }
             else if (matchOld)
             {
-                GameType = GameTypes.GameType2.old;
+                GameType = GameTypes.GameType2.PS3;
             }
             else if (matchNether)
             {
-                GameType = GameTypes.GameType2.nether;
+                GameType = GameTypes.GameType2.WiiU;
             }
             else
             {
@@ -151,15 +151,15 @@ namespace MCCToolChest.model
             Boolean hasNether = File.Exists(FileUtils.CheckFolderSep(path) + Marker_Files[3]);
             if (hasJava)
             {
-                GameType = GameTypes.GameType2.java;
+                GameType = GameTypes.GameType2.Xbox360;
             }
             else if (hasOld)
             {
-                GameType = GameTypes.GameType2.old;
+                GameType = GameTypes.GameType2.PS3;
             }
             else if (hasNether)
             {
-                GameType = GameTypes.GameType2.nether;
+                GameType = GameTypes.GameType2.WiiU;
             }
             else
             {
