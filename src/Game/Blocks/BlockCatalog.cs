@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Inventory;
+using ItemRecord = MCCToolChest.model.Item;
 using StringLookup;
 
 namespace Game.Blocks

@@ -790,9 +790,9 @@ namespace MCCToolChest.MCSBCode
                         short id = -1;
                         if (lookups::ItemLookups.ItemsByName.ContainsKey(itemName))
                         {
-                            if (!lookups::ItemLookups.ItemsByName[itemName].OnConsole)
+                            if (!lookups::ItemLookups.ItemsByName[itemName].GetIsEnabled())
                             {
-                                id = (short)(lookups::ItemLookups.ItemsByName[itemName].ReplaceId > 0 ? lookups::ItemLookups.ItemsByName[itemName].ReplaceId : -1);
+                                id = (short)(lookups::ItemLookups.ItemsByName[itemName].GetPriority() > 0 ? lookups::ItemLookups.ItemsByName[itemName].GetPriority() : -1);
                             }
                             else
                             {
@@ -801,9 +801,9 @@ namespace MCCToolChest.MCSBCode
                         }
                         else if (BlockCatalog.GetBlocksByName().ContainsKey(itemName))
                         {
-                            if (!BlockCatalog.GetBlocksByName()[itemName].fuN58TJxNQ())
+                            if (!BlockCatalog.GetBlocksByName()[itemName].GetIsEnabled())
                             {
-                                id = (short)(BlockCatalog.GetBlocksByName()[itemName].TTU5oIBdwk() > 0 ? BlockCatalog.GetBlocksByName()[itemName].TTU5oIBdwk() : -1);
+                                id = (short)(BlockCatalog.GetBlocksByName()[itemName].GetPriority() > 0 ? BlockCatalog.GetBlocksByName()[itemName].GetPriority() : -1);
                             }
                             else
                             {
@@ -916,11 +916,11 @@ namespace MCCToolChest.MCSBCode
                 short itemID = (short)(tileItem["id"] as TagNodeShort);
                 if (lookups::ItemLookups.ItemsById.ContainsKey(itemID))
                 {
-                    itemName = lookups::ItemLookups.ItemsById[itemID].MCName;
+                    itemName = lookups::ItemLookups.ItemsById[itemID].Name;
                 }
                 else if (BlockCatalog.GetBlocksById().ContainsKey(itemID))
                 {
-                    itemName = BlockCatalog.GetBlocksById()[itemID].Nxd5CtHvki();
+                    itemName = BlockCatalog.GetBlocksById()[itemID].Name;
                 }
             }
             return itemName;
@@ -1154,7 +1154,7 @@ namespace MCCToolChest.MCSBCode
                     {
                         id = (short)lookups::ItemLookups.ItemsByName[itemName].Id;
                     }
-                    else if (BlockCatalog.GetBlocksByName().ContainsKey(itemName) && BlockCatalog.GetBlocksByName()[itemName].nqr5n3nWoZ())
+                    else if (BlockCatalog.GetBlocksByName().ContainsKey(itemName) && BlockCatalog.GetBlocksByName()[itemName].GetIsEnabled())
                     {
                         id = (short)BlockCatalog.GetBlocksByName()[itemName].Id;
                     }
@@ -1162,7 +1162,7 @@ namespace MCCToolChest.MCSBCode
                 else if (node["id"] is TagNodeShort)
                 {
                     short itemID = (short)(node["id"] as TagNodeShort);
-                    if (lookups::ItemLookups.ItemsById.ContainsKey(itemID) || BlockCatalog.GetBlocksById().ContainsKey(itemID) && BlockCatalog.GetBlocksById()[itemID].nqr5n3nWoZ())
+                    if (lookups::ItemLookups.ItemsById.ContainsKey(itemID) || BlockCatalog.GetBlocksById().ContainsKey(itemID) && BlockCatalog.GetBlocksById()[itemID].GetIsEnabled())
                     {
                         id = itemID;
                     }

@@ -731,7 +731,7 @@ namespace MCCToolChest.MCSBCode
                         string str = null;
                         if ((key < 0x100) && Game.Blocks.BlockCatalog.GetBlocksById().ContainsKey(key))
                         {
-                            str = Game.Blocks.BlockCatalog.GetBlocksById()[key].GetMCName();
+                            str = Game.Blocks.BlockCatalog.GetBlocksById()[key].Name;
                         }
                         if ((key >= 0x100) && MCCToolChest.model.ItemLookups.ItemsById.ContainsKey(key))
                         {
@@ -937,7 +937,7 @@ namespace MCCToolChest.MCSBCode
                 }
                 else if (Game.Blocks.BlockCatalog.GetBlocksById().ContainsKey(key))
                 {
-                    str = Game.Blocks.BlockCatalog.GetBlocksById()[key].GetMCName();
+                    str = Game.Blocks.BlockCatalog.GetBlocksById()[key].Name;
                 }
                 if (str != null)
                 {

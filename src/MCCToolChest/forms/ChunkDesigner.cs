@@ -169,7 +169,7 @@ namespace MCCToolChest.forms
 
 			foreach (ImageRecord bdm in draw)
 			{
-				if (BlockCatalog.GetBlocksById().ContainsKey(bdm.Id) && BlockCatalog.GetBlocksById()[bdm.Id].Show())
+				if (BlockCatalog.GetBlocksById().ContainsKey(bdm.Id) && BlockCatalog.GetBlocksById()[bdm.Id].GetIsVisible())
 				{
 					ListViewItem item = new ListViewItem(); ;
 

@@ -1,6 +1,6 @@
-namespace Inventory
+namespace MCCToolChest.model
 {
-	internal class ItemRecord
+	public class Item
 	{
 		private int id;
 		private string title;
@@ -12,7 +12,7 @@ namespace Inventory
 		/// <summary>
 		/// A new record starts with empty text, enabled, visible, id and priority zero.
 		/// </summary>
-		public ItemRecord()
+		public Item()
 		{
 			title = "";
 			name = "";
@@ -20,7 +20,7 @@ namespace Inventory
 			isEnabled = true;
 			isVisible = true;
 		}
-		public ItemRecord(int id, string title, string name)
+		public Item(int id, string title, string name)
 		{
 			this.title = "";
 			this.name = "";
@@ -36,7 +36,7 @@ namespace Inventory
 		/// <summary>
 		/// Visibility is not a parameter here and stays true.
 		/// </summary>
-		public ItemRecord(int id, string title, string name, bool isEnabled, int priority)
+		public Item(int id, string title, string name, bool isEnabled, int priority)
 		{
 			this.title = "";
 			this.name = "";
@@ -49,7 +49,7 @@ namespace Inventory
 			this.isEnabled = isEnabled;
 			this.priority = priority;
 		}
-		public ItemRecord(int id, string title, string name, bool isEnabled, bool isVisible, int priority)
+		public Item(int id, string title, string name, bool isEnabled, bool isVisible, int priority)
 		{
 			this.title = "";
 			this.name = "";
