@@ -10,7 +10,7 @@ namespace MCCToolChest.Tests
         [Fact]
         public void CornerOrdersCoverTheirCornerOfTheGrid()
         {
-            ScanOrderTables.InitializeTables();
+            Startup.Run();
             var orders = ScanOrderTables.GetOrders27();
 
             var lowLow = orders[StringTable.BtrlP05CKM(9892)];
@@ -27,9 +27,7 @@ namespace MCCToolChest.Tests
         [Fact]
         public void BlockCatalogIndexesEveryBlockAndTrimsTheEnds()
         {
-            BlockCatalog.RemoveEndpoints();
-            BlockCatalog.BuildIdIndex();
-            BlockCatalog.BuildNameIndex();
+            Startup.Run();
 
             Assert.Equal(218, BlockCatalog.Blocks.Count);
             Assert.Equal(0, BlockCatalog.Blocks[0].Id);

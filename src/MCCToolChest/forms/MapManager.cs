@@ -2,6 +2,7 @@ using Substrate;
 using Substrate.Data;
 using Substrate.Nbt;
 
+using MCCToolChest.model;
 using MCCToolChest.utils;
 
 using System;
