@@ -132,7 +132,7 @@ namespace Converters2
                 // The folder part ends at the last backslash, so this split relies on Windows
                 // separators in the path.
                 string folderPath = filePath.Substring(0, filePath.LastIndexOf('\\'));                
-                FileUtils.EvNFbAWtAw(folderPath);
+                FileUtils.CreateDirectory(folderPath);
             }
         }
 

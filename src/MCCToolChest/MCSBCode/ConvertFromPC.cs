@@ -106,7 +106,7 @@ namespace MCCToolChest.MCSBCode
 
             string convertedMcrFile = workingFolder + MCC::model.Working.GetWorkFolder() + regionFolderSep + regionName + ".bin";
             string convertedMcrDir = workingFolder + MCC::model.Working.GetWorkFolder() + regionFolderSep;
-            MCCutils.FileUtils.EvNFbAWtAw(convertedMcrDir);
+            MCCutils.FileUtils.CreateDirectory(convertedMcrDir);
 
             if (sortedChunks is not null && sortedChunks.Count > 0)
             {

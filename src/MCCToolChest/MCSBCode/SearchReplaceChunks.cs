@@ -206,8 +206,8 @@ namespace MCCToolChest.MCSBCode
                 }                
                 // The original region file goes away only after the temporary file has been fully
                 // written and closed by the using blocks above.
-                FileUtils.PWqFhkReOK(regionPath);
-                FileUtils.NegFG6OvXi(tempPath, regionPath);
+                FileUtils.FileIsExist(regionPath);
+                FileUtils.FileMove(tempPath, regionPath);
             }
             return results;
         }
@@ -408,8 +408,8 @@ namespace MCCToolChest.MCSBCode
             {
                 int startOffset = 0;
                 byte[] headerBytes, nbtBytes;
-                int[] entityOffsets = ByteSearch.ByteSearch.pKJTSsr50s(chunkBytes, Constants.entitiesSearchBytes);
-                int[] tileEntityOffsets = ByteSearch.ByteSearch.pKJTSsr50s(chunkBytes, Constants.TileEntitiesSearchBytes);
+                int[] entityOffsets = ByteSearch.ByteSearch.Locate(chunkBytes, Constants.entitiesSearchBytes);
+                int[] tileEntityOffsets = ByteSearch.ByteSearch.Locate(chunkBytes, Constants.TileEntitiesSearchBytes);
                 // The NBT data starts at whichever of the two markers comes first; an offset of 0
                 // counts as not found, so a marker at the very start of the chunk is ignored.
                 if (tileEntityOffsets.Length > 0) { startOffset = tileEntityOffsets[0]; }
