@@ -1,6 +1,7 @@
 using MCCToolChest.model;
 using MCCToolChest.utils;
 using NbtEnchantments;
+using RegionFiles;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -53,7 +54,7 @@ namespace ArchiveUnpacking
             {
                 using (BinaryReader br = new BinaryReader(File.Open(indexFile, FileMode.Open)))
                 {
-                    List<IndexEntry> il = EnchantmentIdReader.IsO9660orMpq(br);
+                    List<IndexEntry> il = RegionFile.ReadIndex(br);
 
                     // Entries are written in file-extension order, not archive order, so the
                     // progress messages follow that order.
@@ -128,7 +129,7 @@ namespace ArchiveUnpacking
         private void ExtractLZXFile(string srcFile, string targetFolder)
         {
             byte[] fileBytes = GetBinaryFileAsBytes(srcFile);
-            byte[] lz4 = EnchantmentIdReader.kDCX_To_DCP(fileBytes);
+            byte[] lz4 = RegionFile.DecompressZlibBytes(fileBytes);
             FileUtils.WriteFile(lz4, targetFolder);
         }
         private byte[] GetBinaryFileAsBytes(string filePath)

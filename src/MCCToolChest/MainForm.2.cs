@@ -191,7 +191,7 @@ namespace MCCToolChest
 
                     // The region file on disk is replaced with an empty region at once, before any
                     // save, so this step cannot be undone from the tree.
-                    RegionFiles.RegionFile.WriteEmptyRegionFile(rd.Path);
+                    RegionFiles.RegionFile.CreateEmptyRegionFile(rd.Path);
 
                     // Its chunk nodes are removed from the tree while the region node stays, and
                     // the world is flagged as changed so the menus offer saving.

@@ -62,7 +62,7 @@ namespace MCCToolChest
                     ChunkData chunk = chunkNode.Tag as ChunkData;
                     // Every chunk node with a matching index is selected in turn, so if indices
                     // repeat the last match ends up selected.
-                    if (chunk != null && chunk.GetChunkInfo().ChunkIndex == chunkIndex)
+                    if (chunk != null && chunk.GetLocation().ChunkIndex == chunkIndex)
                     {
                         fileTree.SelectedNode = chunkNode;
                     }

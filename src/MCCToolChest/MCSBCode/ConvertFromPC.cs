@@ -123,13 +123,13 @@ namespace MCCToolChest.MCSBCode
                         for (int i = 0; i < list.Count; i++)
                         {
                             var offsets = new lookups.ChunkData();
-                            offsets.VjYjDXbh85(sortedChunks[list[i]]);
+                            offsets.SetIndexItem(sortedChunks[list[i]]);
 
                             var pcChunkData = ReadBufferForBlocksInChunk(offsets, sortedChunksFs, chunkProgressPrefix, convertParameters);
                             if ((pcChunkData is not null) && pcChunkData.Length > 0)
                             {
                                 pcChunkData = CompressChunkBuffer(pcChunkData, offsets, compression);
-                                RegionFile.WriteChunk(pcChunkData, offsets.EdhjEvf1ro(), writer);
+                                RegionFile.WriteChunk(pcChunkData, offsets.GetLocation(), writer);
                             }
                         }
                     }
@@ -188,14 +188,14 @@ namespace MCCToolChest.MCSBCode
                     for (int i = 0; i < list.Count; i++)
                     {
                         var offsets = new lookups.ChunkData();
-                        offsets.VjYjDXbh85(sortedChunks[list[i]]);
+                        offsets.SetIndexItem(sortedChunks[list[i]]);
 
                         var pcChunkData = ReadBufferForBlocksInChunk(offsets, sortedChunksFs, "Reading PC data " + regionFolder + " " + regionName + " : ", convertParameters);
 
                         if (pcChunkData is not null && pcChunkData.Length > 0)
                         {
                             pcChunkData = CompressChunkBuffer(pcChunkData, offsets, compression);
-                            RegionFile.WriteChunkToStream(pcChunkData, offsets.EdhjEvf1ro(), buff);
+                            RegionFile.WriteChunkToStream(pcChunkData, offsets.GetLocation(), buff);
                         }
 
                     }
@@ -266,11 +266,11 @@ namespace MCCToolChest.MCSBCode
         {
             byte[] data = null;
 
-            UpdateProcessCount(consoleText + chunkDataOffsets.EdhjEvf1ro().ChunkIndex.ToString());
+            UpdateProcessCount(consoleText + chunkDataOffsets.GetLocation().ChunkIndex.ToString());
 
-            if (chunkDataOffsets.EdhjEvf1ro().OldChunkOffset > 0)
+            if (chunkDataOffsets.GetLocation().OldChunkOffset > 0)
             {
-                br.BaseStream.Position = chunkDataOffsets.EdhjEvf1ro().OldChunkOffset * 4096u;
+                br.BaseStream.Position = chunkDataOffsets.GetLocation().OldChunkOffset * 4096u;
 
                 byte[] chunkByteLength = new byte[4];
                 br.Read(chunkByteLength, 0, chunkByteLength.Length);
@@ -285,7 +285,7 @@ namespace MCCToolChest.MCSBCode
                 long remainingBytes = br.BaseStream.Length - br.BaseStream.Position;
                 if (chunkByteLengthInt < 1 || (long)chunkByteLengthInt - 1 > remainingBytes)
                 {
-                    throw new InvalidDataException("Invalid chunk length " + chunkByteLengthInt + " for chunk " + chunkDataOffsets.EdhjEvf1ro().ChunkIndex.ToString());
+                    throw new InvalidDataException("Invalid chunk length " + chunkByteLengthInt + " for chunk " + chunkDataOffsets.GetLocation().ChunkIndex.ToString());
                 }
                 data = new byte[chunkByteLengthInt - 1]; //compressed
                 br.Read(data, 0, data.Length);

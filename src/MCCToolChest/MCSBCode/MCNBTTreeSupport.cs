@@ -15,15 +15,15 @@ namespace MCCToolChest.MCSBCode
 
             if (Working.GameType == GameType2.WiiU)
             {
-                chunkBytes = RegionFile.LoadZlibChunkFromFile(chunkData.GetNBT(), chunkData.Path);
+                chunkBytes = RegionFile.LoadZlibChunkFromFile(chunkData.GetLocation(), chunkData.Path);
             }
             else if (Working.GameType == GameType2.PS3)
             {
-                chunkBytes = RegionFile.LoadDeflateChunkFromFile(chunkData.GetNBT(), chunkData.Path);
+                chunkBytes = RegionFile.LoadDeflateChunkFromFile(chunkData.GetLocation(), chunkData.Path);
             }
             else if(Working.GameType == GameType2.Xbox360)
             {
-                chunkBytes = RegionFile.LoadXboxChunkFromFile(chunkData.GetNBT(), chunkData.Path);
+                chunkBytes = RegionFile.LoadXboxChunkFromFile(chunkData.GetLocation(), chunkData.Path);
             }
 
             if (chunkBytes != null)

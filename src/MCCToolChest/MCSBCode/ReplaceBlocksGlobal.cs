@@ -127,7 +127,7 @@ namespace MCCToolChest.MCSBCode
                                 if (changed)
                                 {
                                     ChunkData baseData = new ChunkData();
-                                    baseData.CopyFixed(en);
+                                    baseData.SetIndexItem(en);
 
                                     if (
                                                 rawData != null

@@ -146,7 +146,7 @@ namespace MCCToolChest.MCSBCode
                             if (entry.OldChunkOffset > 0)
                             {
                                 byte[] rawBytes = RegionFile.ReadChunkBytes(reader, entry);
-                                byte[] chunkBytes = RegionFile.mnfFdFNANN(entry, rawBytes);
+                                byte[] chunkBytes = RegionFile.DecompressChunk(entry, rawBytes);
                                 bool modified = false;
                                 bool isPartial = false;
                                 if (chunkBytes != null)
@@ -182,7 +182,7 @@ namespace MCCToolChest.MCSBCode
                                         {
                                             //---------------------- rebuild chunk first
                                             chunkBytes = chunkWorker.RebuildPartialChunk(currentRoot, chunkBytes, chunkData);
-                                            chunkBytes = RegionFile.jKELD4uYRK(chunkBytes, chunkData);
+                                            chunkBytes = RegionFile.BuildChunkBytes(chunkBytes, chunkData);
                                             RegionFile.WriteChunk(chunkBytes, entry, writer);
                                         }
                                         else

@@ -7,6 +7,7 @@ using Substrate.Nbt;
 
 using MCCToolChest.model;
 using MCCToolChest.utils;
+using Writers;
 
 namespace MCCToolChest.MCSBCode
 {

@@ -15,7 +15,7 @@ namespace MCCToolChest.model
         /// Block ids map to items, and several ids reuse the same names, for example 61 and 62, 63
         /// and 68, and 176 and 177. The list is static, so every instance indexes the same items.
         /// </summary>
-        private static List<TileEntityItem> TE_DATA = new List<TileEntityItem>
+        internal static List<TileEntityItem> TE_DATA = new List<TileEntityItem>
         {
             new TileEntityItem(23, Res.TE_ITEM_TRAP, Res.TE_ITEM_TRAP,Res.TEID_TALLYTRAP),
             new TileEntityItem(25, Res.TE_ITEM_DISPENSOR, Res.TE_ITEM_DISPENSOR,Res.TEID_TALLYDISPENSOR),

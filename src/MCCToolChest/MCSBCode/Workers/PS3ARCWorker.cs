@@ -5,6 +5,7 @@ using System.Text;
 using System.IO;
 using MCCToolChest.utils;
 using MCCToolChest.model;
+using Writers;
 
 namespace MCCToolChest.MCSBCode.Workers
 {
@@ -26,12 +27,12 @@ namespace MCCToolChest.MCSBCode.Workers
             {
                 arcStream = new MemoryStream(arcData);
 
-                int count = bSwap.readInt(arcStream);
+                int count = bSwap.ReadInt32(arcStream);
                 for (int n = 0; n < count; n++)
                 {
                     string name = ReadString(arcStream);
-                    int pos = bSwap.readInt(arcStream);
-                    int size = bSwap.readInt(arcStream);
+                    int pos = bSwap.ReadInt32(arcStream);
+                    int size = bSwap.ReadInt32(arcStream);
                     ArcEntry entry = new ArcEntry(name, size, pos);
                     entries.Add(entry);
                 }
@@ -120,12 +121,12 @@ namespace MCCToolChest.MCSBCode.Workers
         {
             ArchiveCodec bsw = new ArchiveCodec();
             MemoryStream mem = new MemoryStream();
-            bsw.writeInt(arcEntries.Count, mem);
+            bsw.WriteVarInt(arcEntries.Count, mem);
             foreach (var entry in arcEntries)
             {
                 bsw.WriteString(entry.Name, mem);
-                bsw.writeInt(entry.Pos, mem);
-                bsw.writeInt(entry.Size, mem);
+                bsw.WriteVarInt(entry.Pos, mem);
+                bsw.WriteVarInt(entry.Size, mem);
             }
             return mem;
         }
