@@ -37,9 +37,9 @@ namespace Save_Manager.controls
 
             // Appends the trailing separator the file worker expects before it joins the path with
             // the folder.
-            if (!savePath.EndsWith("\\"))
+            if (!savePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                savePath += "\\";
+                savePath += Path.DirectorySeparatorChar;
             }
 
             // A missing directory leaves the list unchanged, with no error shown.

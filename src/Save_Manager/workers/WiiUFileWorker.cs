@@ -34,8 +34,8 @@ namespace Save_Manager.workers
             string[] directories;
             foreach(string game in this._wiiuGames)
             {
-                // Joined with a Windows backslash, so saviineFolder should not end with one.
-                string path = saviineFolder + "\\" + game;
+                // Joined with the directory separator, so saviineFolder should not end with one.
+                string path = saviineFolder + Path.DirectorySeparatorChar + game;
                 if (System.IO.Directory.Exists(path))
                 {
                     directories = System.IO.Directory.GetDirectories(path);
