@@ -23,6 +23,11 @@ namespace MCCToolChest.Tests
                 }
             }
 
+            // Enchantments name only items the program's item table knows.
+            foreach (Enchantment enchantment in Constants.enchantments.Values)
+            {
+                Assert.All(enchantment.Items, id => Assert.True(ItemLookups.ItemsById.ContainsKey(id), enchantment.Name + " " + id));
+            }
             Assert.Contains((short)276, Constants.enchantments[16].Items);
             Assert.DoesNotContain((short)276, Constants.enchantments[5].Items);
         }
@@ -37,7 +42,10 @@ namespace MCCToolChest.Tests
                 Settings.Default.LastOpenFile = value;
                 Settings.Default.Save();
 
-                Assert.Equal(value, new Settings().LastOpenFile);
+                Settings read = new Settings();
+                Assert.Equal(value, read.LastOpenFile);
+                // The settings left at their defaults keep them through the save.
+                Assert.Equal(Settings.Default.Properties["LibraryServiceAddress"].DefaultValue, read.LibraryServiceAddress);
             }
             finally
             {

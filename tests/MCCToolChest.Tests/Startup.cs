@@ -17,6 +17,7 @@ namespace MCCToolChest.Tests
             BlockCatalog.RemoveEndpoints();
             BlockCatalog.BuildIdIndex();
             BlockCatalog.BuildNameIndex();
+            ItemLookups.LoadItemsById();
             Constants.InitialiseStaticData();
             return true;
         });

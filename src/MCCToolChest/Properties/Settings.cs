@@ -14,6 +14,19 @@ namespace MCCToolChest.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Every value is stored as set first: Mono's settings provider writes a value still at its
+        /// default as empty, and an empty text would then replace the default when read back.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("False")]
         public bool ArchiveGameFile

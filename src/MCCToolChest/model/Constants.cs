@@ -116,7 +116,7 @@ namespace MCCToolChest.model
         static readonly short[] bow = { 261 };
         static readonly short[] fishingRod = { 346 };
         static readonly short[] otherTools = { 259, 359, 398, 442, 443 };
-        static readonly short[] wearable = { 86, 397, 443 };
+        static readonly short[] wearable = { 397, 443 };
         static readonly short[] enchantedBook = { 403 };
 
         public static void InitialiseStaticData()
