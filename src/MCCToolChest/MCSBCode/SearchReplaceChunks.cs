@@ -146,7 +146,7 @@ namespace MCCToolChest.MCSBCode
                             if (entry.OldChunkOffset > 0)
                             {
                                 byte[] rawBytes = RegionFile.ReadChunkBytes(reader, entry);
-                                byte[] chunkBytes = RegionFile.mnfFdFNANN(entry, rawBytes);
+                                byte[] chunkBytes = RegionFile.DecompressChunk(entry, rawBytes);
                                 bool modified = false;
                                 bool isPartial = false;
                                 if (chunkBytes != null)
@@ -182,7 +182,7 @@ namespace MCCToolChest.MCSBCode
                                         {
                                             //---------------------- rebuild chunk first
                                             chunkBytes = chunkWorker.RebuildPartialChunk(currentRoot, chunkBytes, chunkData);
-                                            chunkBytes = RegionFile.jKELD4uYRK(chunkBytes, chunkData);
+                                            chunkBytes = RegionFile.BuildChunkBytes(chunkBytes, chunkData);
                                             RegionFile.WriteChunk(chunkBytes, entry, writer);
                                         }
                                         else
@@ -206,8 +206,8 @@ namespace MCCToolChest.MCSBCode
                 }                
                 // The original region file goes away only after the temporary file has been fully
                 // written and closed by the using blocks above.
-                FileUtils.PWqFhkReOK(regionPath);
-                FileUtils.NegFG6OvXi(tempPath, regionPath);
+                FileUtils.FileIsExist(regionPath);
+                FileUtils.FileMove(tempPath, regionPath);
             }
             return results;
         }
@@ -408,8 +408,8 @@ namespace MCCToolChest.MCSBCode
             {
                 int startOffset = 0;
                 byte[] headerBytes, nbtBytes;
-                int[] entityOffsets = ByteSearch.ByteSearch.pKJTSsr50s(chunkBytes, Constants.entitiesSearchBytes);
-                int[] tileEntityOffsets = ByteSearch.ByteSearch.pKJTSsr50s(chunkBytes, Constants.TileEntitiesSearchBytes);
+                int[] entityOffsets = ByteSearch.ByteSearch.Locate(chunkBytes, Constants.entitiesSearchBytes);
+                int[] tileEntityOffsets = ByteSearch.ByteSearch.Locate(chunkBytes, Constants.TileEntitiesSearchBytes);
                 // The NBT data starts at whichever of the two markers comes first; an offset of 0
                 // counts as not found, so a marker at the very start of the chunk is ignored.
                 if (tileEntityOffsets.Length > 0) { startOffset = tileEntityOffsets[0]; }
