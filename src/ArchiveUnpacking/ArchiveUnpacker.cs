@@ -1,6 +1,5 @@
 using MCCToolChest.model;
 using MCCToolChest.utils;
-using NbtEnchantments;
 using RegionFiles;
 using System;
 using System.Collections.Generic;
@@ -37,7 +36,7 @@ namespace ArchiveUnpacking
 
             // The decompressed index is written into the target folder, then read back from there
             // by BuildFileStructure.
-            indexFilePath = targetFolder + Working.GetIndexFile();
+            indexFilePath = targetFolder + Working.GetMarkerFileName();
 
             ExtractLZXFile(srcFile, indexFilePath);
 
@@ -48,7 +47,7 @@ namespace ArchiveUnpacking
         private void BuildFileStructure(string srcFolder, bool extractFiles)
         {
             //Index file.
-            string indexFile = srcFolder + Working.GetIndexFile();
+            string indexFile = srcFolder + Working.GetMarkerFileName();
 
             if (File.Exists(indexFile))
             {
@@ -66,7 +65,7 @@ namespace ArchiveUnpacking
                         // 75 and 100.
                         int pc = (int)(((float)(i + 1) / (float)els.Count) * 100);
                         ProgressWorker(@"Extracting Index Data : " + ie.FilePath, pc);
-                        WriteFile(br, ie, srcFolder + Working.ExtFoldersName());
+                        WriteFile(br, ie, srcFolder + Working.GetWorkFolder());
                     }
                 }
             }

@@ -65,7 +65,7 @@ namespace Converters
         private void CreateContentItem(BinaryReader inputReader, IndexEntry ientry, string target)
         {
             string filePathName = target + ientry.FilePath;
-            if (!IsInsideFolder(target, filePathName))
+            if (!IsInsideFolder(Path.GetDirectoryName(target), filePathName))
             {
                 return;
             }

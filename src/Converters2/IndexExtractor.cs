@@ -93,9 +93,9 @@ namespace Converters2
         private void CreateFile(BinaryReader reader, IndexEntry entry, string workFolder)
         {
             string filePath = workFolder + entry.FilePath;
-            // An entry whose path resolves outside the work folder, for example through "..", is
-            // skipped without writing anything.
-            if (!IsInsideFolder(filePath, workFolder))
+            // An entry whose path resolves outside the folder the work folder name ends in, for
+            // example through "..", is skipped without writing anything.
+            if (!IsInsideFolder(filePath, Path.GetDirectoryName(workFolder)))
             {
                 return;
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using MCCToolChest.utils;
@@ -146,6 +147,44 @@ namespace MCCToolChest
         private void OnPinClick(object sender, EventArgs e)
         {
             TrackFileState(CurrentFileNode, FileStateType.PINNED);
+        }
+
+
+        //
+        // TrackFileState
+        //
+        // lists a file or chunk of the tree as changed; an edit keeps the NBT view's root for
+        // the save, and pinning leaves a listed file's state as it is
+        //
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void TrackFileState(TreeNode node, FileStateType state)
+        {
+            if (node == null || node.Tag == null)
+                return;
+
+            // the keys ShowSelectedNode looks the node up by
+            string key = node.Tag is ChunkData ? ((ChunkData)node.Tag).Key.ToString() :
+                node.Tag is IndexEntry ? ((IndexEntry)node.Tag).FileName : node.FullPath;
+            ModifiedFile modified;
+            if (!modifiedFiles.TryGetValue(key, out modified))
+            {
+                modified = new ModifiedFile();
+                modified.Tag = node.Tag;
+                modified.Treenode = node;
+                modified.FileState = state;
+                modifiedFiles.Add(key, modified);
+                modifiedFilesBox.Items.Add(modified);
+            }
+            else if (state != FileStateType.PINNED)
+            {
+                modified.FileState = state;
+            }
+
+            if (state == FileStateType.MODIFIED)
+            {
+                modified.FileNode = (nbtFrame.Controller.Tree.Nodes[0].Tag as TagDataNode).Tag as TagNodeCompound;
+            }
+            UpdateMenuState();
         }
 
 
@@ -737,6 +776,16 @@ namespace MCCToolChest
             // changes.
             return nbtFrame.Controller.CheckModifications() ||
                 HasUnpinnedFiles();
+        }
+
+
+        //
+        // HasUnpinnedFiles
+        //
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool HasUnpinnedFiles()
+        {
+            return modifiedFiles.Values.Any(m => m.FileState != FileStateType.PINNED);
         }
 
 

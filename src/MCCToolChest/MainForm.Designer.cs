@@ -25,6 +25,7 @@ namespace MCCToolChest
             closeMenu = new System.Windows.Forms.ToolStripMenuItem();
             regionSeparator = new System.Windows.Forms.ToolStripSeparator();
             extractMenu = new System.Windows.Forms.ToolStripMenuItem();
+            editMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             entityRemapMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             deleteMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             pluginSeparator = new System.Windows.Forms.ToolStripSeparator();
@@ -76,6 +77,7 @@ namespace MCCToolChest
             treeContextMenu = new System.Windows.Forms.ContextMenuStrip(components);
             levelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             addPlayerMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            fOCMAURhin = new System.Windows.Forms.ToolStripMenuItem();
             contextSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             contextExportItem = new System.Windows.Forms.ToolStripMenuItem();
             findMenu = new System.Windows.Forms.ToolStripMenuItem();

@@ -65,11 +65,13 @@ namespace MCCToolChest
         private ToolStripSeparator regionSeparator;
         private ToolStripMenuItem extractMenu;
         private ToolStripMenuItem editMenuItem;
+        private ToolStripMenuItem entityRemapMenuItem;
         private ToolStripMenuItem deleteMenuItem;
         private ToolStripSeparator pluginSeparator;
         private ToolStripMenuItem moveUpMenuItem;
         private ToolStripMenuItem chunkMenu;
         private ToolStripMenuItem mapMenu;
+        private ToolStripMenuItem createArchiveMenu;
         private ToolStripMenuItem regionMenu;
         private ToolStripMenuItem dimensionMenu;
         private ToolStripMenuItem grfMenu;
@@ -111,6 +113,8 @@ namespace MCCToolChest
         private ColumnHeader pathColumn;
         private ToolStripMenuItem saveAsMenu;
         private ToolStripMenuItem levelMenuItem;
+        private ToolStripMenuItem addPlayerMenuItem;
+        private ToolStripMenuItem fOCMAURhin;
         private ToolStripSeparator contextSeparator2;
         private ColumnHeader flagsColumn;
         private ToolStripStatusLabel versionLabel;
@@ -291,6 +295,42 @@ namespace MCCToolChest
             SaveAllChanges();
         }
 
+        private void OnSaveClick(object sender, EventArgs e)
+        {
+            SaveAllChanges();
+        }
+
+        private void OnSaveAllClick(object sender, EventArgs e)
+        {
+            if (HasWorldLoaded())
+            {
+                string savePath = FileUtils.SelectSaveFile(Settings.Default.LastDirectory, StringLookup.StringTable.Get(37282));
+                if (!String.IsNullOrWhiteSpace(savePath))
+                {
+                    Working.SetSaveFolder(savePath);
+                    SaveAllChanges();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the changes and the working folder into the open save, then lists the folder
+        /// again, since rewritten regions move their chunks.
+        /// </summary>
+        private void SaveAllChanges()
+        {
+            if (HasWorldLoaded())
+            {
+                if (CurrentFileNode != null && nbtFrame.Controller.CheckModifications())
+                {
+                    TrackFileState(CurrentFileNode, FileStateType.MODIFIED);
+                }
+                SGExtractDialog dlg = new SGExtractDialog("", Working.GetSaveFolder(), RunTypes.Save, modifiedFiles);
+                dlg.ShowDialog(this);
+                LoadFolder(Working.GetCurrentFolder());
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadFolder(string folder)
         {
@@ -380,7 +420,7 @@ namespace MCCToolChest
                 statusMessageLabel.Text = StringLookup.StringTable.Get(38846) + Working.GetSaveFolder();
                 Settings.Default.LastOpenFile = zipPath;
                 Settings.Default.Save();
-                SGExtractDialog dlg = new SGExtractDialog(zipPath, tempFolder, RunTypes.Extract);
+                SGExtractDialog dlg = new SGExtractDialog(zipPath, tempFolder, RunTypes.Run);
                 dlg.ShowDialog(this);
                 // The game type is inferred from the archive's file name, before the folder is
                 // loaded, so the tree is built for the matching game type.

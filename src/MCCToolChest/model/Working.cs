@@ -171,6 +171,12 @@ namespace MCCToolChest.model
             return (hasJava || hasOld || hasNether) ? true : false;
         }
 
+        /// <summary>An unpacked save holds its game's marker file; the game type is set from it.</summary>
+        internal static Boolean IsValidSaveFolder(String path)
+        {
+            return GetGameType(path);
+        }
+
         #endregion
 
 
