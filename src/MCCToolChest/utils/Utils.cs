@@ -158,12 +158,7 @@ namespace MCCToolChest.utils
         /// </summary>
         public static byte[] ConvertHexStringToByteArray(string hex)
         {
-            byte[] bytes = new byte[hex.Length / 2];
-            for (int i = 0; i < bytes.Length; i++)
-            {
-                bytes[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
-            }
-            return bytes;
+            return NBTExplorer.Windows.Utils.ConvertHexStringToByteArray(hex);
         }
 
         /// <summary>
