@@ -477,6 +477,7 @@ namespace MCCToolChest.forms
 		private System.Windows.Forms.ToolStripMenuItem copyCurrentLayerToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem copyCurrentLayerToolStripMenuItem1;
 		private System.Windows.Forms.ToolStripMenuItem pasteCurrentLayerToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem cloneToAllLayersToolStripMenuItem;
 		private System.Windows.Forms.ColumnHeader colLayer;
 		private System.Windows.Forms.ColumnHeader colTile;
 		private System.Windows.Forms.CheckBox chkSearch;

@@ -1,12 +1,12 @@
 using System.Drawing;
 
-namespace Caching
+namespace ImageEntries
 {
 	/// <summary>
-	/// Plain holder for one cached entry. Order and the thumbnail sit behind get/set methods rather
+	/// Plain holder for one block image entry. Order and the thumbnail sit behind get/set methods rather
 	/// than properties.
 	/// </summary>
-	internal class CacheEntry
+	internal class ImageRecord
 	{
 		public int Id
 		{
@@ -46,7 +46,7 @@ namespace Caching
 			this.thumbnail = value;
 		}
 
-		public CacheEntry()
+		public ImageRecord()
 		{
 		}
 
