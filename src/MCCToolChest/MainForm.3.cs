@@ -529,15 +529,15 @@ namespace MCCToolChest
 
                         DialogResult res = frm_entityeditor.ShowDialog(this);
 
-                        // Only the tile entities are written back on OK; the edited entity list
-                        // from the dialog is not applied to the chunk here.
+                        // The edited entities replace the chunk's own on OK; the dialog does not
+                        // change the tile entities, so they stay as they are.
                         if (res == DialogResult.OK)
                         {
-                            //remove all the tile entities
+                            //remove all the entities
                             DataNode tileNode=null;
                             foreach (DataNode n in selectedNode.Nodes)
                             {
-                                if (n.NodeName == "TileEntities")
+                                if (n.NodeName == "Entities")
                                 {
                                     tileNode = n;
                                     break;
@@ -552,17 +552,17 @@ namespace MCCToolChest
                                 tileNode.Nodes.Clear();
 
                                 //set them in the mainfile
-                                tileEntitiesOriginal = (mcTag["TileEntities"] as TagNodeList);
-                                tileEntitiesOriginal.Clear();
+                                entitiesOriginal = (mcTag["Entities"] as TagNodeList);
+                                entitiesOriginal.Clear();
 
                                 // An emptied list keeps its previous element type; it is switched
-                                // to compound only when there is at least one tile entity to
-                                // append, since every appended item is cast to TagNodeCompound.
-                                if (frm_entityeditor.TileEntities.Count > 0)
-                                    tileEntitiesOriginal.ChangeValueType(TagType.TAG_COMPOUND);
+                                // to compound only when there is at least one entity to append,
+                                // since every appended item is cast to TagNodeCompound.
+                                if (frm_entityeditor.Entities.Count > 0)
+                                    entitiesOriginal.ChangeValueType(TagType.TAG_COMPOUND);
 
                                 TagListDataNode nodeTileEntities = tileNode as TagListDataNode;
-                                foreach (TagNode tagTileEntities in frm_entityeditor.TileEntities)
+                                foreach (TagNode tagTileEntities in frm_entityeditor.Entities)
                                 {
                                     TagNodeCompound mcTagTileEntities = (TagNodeCompound)tagTileEntities;
                                     nodeTileEntities.AppendTag(mcTagTileEntities);

@@ -58,7 +58,7 @@ namespace MCCToolChest.controllers
             imagesData = new Dictionary<string,MobImageData>();
 
             string BaseDir = System.AppDomain.CurrentDomain.BaseDirectory;
-            String professionPath = BaseDir + "res\\";
+            String professionPath = Path.Combine(BaseDir, "res") + Path.DirectorySeparatorChar;
             String imgPath = professionPath + "profession.png";
 
             // LOAD LOCAL FILE

@@ -1,5 +1,9 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Game.Blocks;
+using MCCToolChest.model;
+using Substrate.Nbt;
 
 namespace MCCToolChest.controls
 {
@@ -10,6 +14,45 @@ namespace MCCToolChest.controls
 		public InventoryListUI()
 		{
 			InitializeComponent();
+			textBox1.TextChanged += OnSearchChanged;
+			listView1.ItemDrag += OnItemDrag;
+			ShowItems();
+		}
+
+		/// <summary>
+		/// Lists every block and item whose text holds the search box's text.
+		/// </summary>
+		private void ShowItems()
+		{
+			List<Item> all = new List<Item>(BlockCatalog.Blocks);
+			all.AddRange(ItemLookups.ItemsById.Values);
+			string search = textBox1.Text.ToLowerInvariant();
+			listView1.BeginUpdate();
+			listView1.Items.Clear();
+			foreach (Item item in all)
+			{
+				string text = item.Id + " " + item.GetTitle();
+				if (text.ToLowerInvariant().Contains(search))
+				{
+					listView1.Items.Add(new ListViewItem(text) { Tag = item.Id });
+				}
+			}
+			listView1.EndUpdate();
+		}
+
+		private void OnSearchChanged(object sender, System.EventArgs e)
+		{
+			ShowItems();
+		}
+
+		/// <summary>
+		/// A dragged row carries one of its item, for an inventory slot or a villager offer.
+		/// </summary>
+		private void OnItemDrag(object sender, ItemDragEventArgs e)
+		{
+			ListViewItem row = e.Item as ListViewItem;
+			InventoryItem item = new InventoryItem { ID = (short)(int)row.Tag, Count = 1, Tag = new TagNodeCompound() };
+			DoDragDrop(item, DragDropEffects.Copy);
 		}
 
 		protected override void Dispose(bool disposing)

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using Substrate.NBT;
+using Substrate.Nbt;
 using Substrate.TileEntities;
 using Substrate.Entities;
 using Substrate;
@@ -12,9 +14,10 @@ namespace MCCToolChest.model
     public class InventoryItem
     {
         /// <summary>
-        /// Tag holds another InventoryItem, so an item can nest an item of its own type.
+        /// The item's own compound (id, Count, Damage, Slot and its "tag" with the enchantments);
+        /// the inventory editor writes the fields below back into it when it saves.
         /// </summary>
-        public InventoryItem Tag { get; set; }
+        public TagNodeCompound Tag { get; set; }
         public short ID { get; set; }
         public Image Image { get; set; }
         public byte Slot { get; set; }
@@ -29,6 +32,10 @@ namespace MCCToolChest.model
         public bool Enchanted { get; set; }
         public bool Known { get { return true; } } //All item right now. may be in the future...
         /// <summary>
+        /// True when some known enchantment applies to this item's id.
+        /// </summary>
+        public bool Enchantable { get { return Constants.enchantments.Values.Any(e => e.Items.Contains(ID)); } }
+        /// <summary>
         /// Leaves the numeric fields at zero, Image and Tag null, and Enchanted false.
         /// </summary>
         public InventoryItem() { }
@@ -37,6 +44,18 @@ namespace MCCToolChest.model
         /// copy item
         /// </summary>
         /// <param name="item"></param>
-        public InventoryItem(InventoryItem item) { }
+        public InventoryItem(InventoryItem item)
+        {
+            ID = item.ID;
+            Image = item.Image;
+            Slot = item.Slot;
+            Count = item.Count;
+            Damage = item.Damage;
+            MaxDamage = item.MaxDamage;
+            Alternative = item.Alternative;
+            Stack = item.Stack;
+            Enchanted = item.Enchanted;
+            Tag = (item.Tag != null) ? (TagNodeCompound)item.Tag.Copy() : new TagNodeCompound();
+        }
     }
 }

@@ -31,8 +31,8 @@ namespace MCCToolChest.controls.EntityHelpers
 					if (tagNodeCompound.ContainsKey("id"))
 					{
 						// Entries without "id" are skipped, so slots follow list position, not how
-						// many items are filled.
-						tagNodeCompound["Slot"] = new TagNodeByte((byte)i);
+						// many items are filled. ArmorItems[i] is slot i + 1, as SaveArmor expects.
+						tagNodeCompound["Slot"] = new TagNodeByte((byte)(i + 1));
 						tagNodeList.Add(tagNodeCompound);
 					}
 				}

@@ -24,7 +24,7 @@ namespace MCCToolChest.controls.EntityHelpers
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.FlowLayoutPanel pnlOffers;
         private EntityHelperHeader entityHelperHeader1;
-        private ItemListUI itemListUI1;
+        private InventoryListUI itemListUI1;
         private System.Windows.Forms.Panel pnlHeaderContents;
         private System.Windows.Forms.Button btnAdd;
         private System.Windows.Forms.Button btnRemove;
@@ -316,7 +316,7 @@ namespace MCCToolChest.controls.EntityHelpers
             this.btnAdd = new System.Windows.Forms.Button();
             this.btnRemove = new System.Windows.Forms.Button();
             this.btnEnchantmentEditor = new System.Windows.Forms.Button();
-            this.itemListUI1 = new ItemListUI();
+            this.itemListUI1 = new InventoryListUI();
             this.entityHelperHeader1 = new EntityHelperHeader();
             this.pnlHeaderContents.SuspendLayout();
             this.SuspendLayout();
@@ -355,7 +355,7 @@ namespace MCCToolChest.controls.EntityHelpers
             this.btnAdd.Size = new System.Drawing.Size(24, 24);
             this.btnAdd.TabIndex = 8;
             this.btnAdd.UseVisualStyleBackColor = true;
-            this.btnAdd.Click += new System.EventHandler(btnRemove_Click);
+            this.btnAdd.Click += new System.EventHandler(btnAdd_Click);
             this.btnRemove.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             this.btnRemove.Image = global::MCCToolChest.Properties.Resources.remove_Active;
             this.btnRemove.Location = new System.Drawing.Point(7, 2);
@@ -363,7 +363,7 @@ namespace MCCToolChest.controls.EntityHelpers
             this.btnRemove.Size = new System.Drawing.Size(24, 24);
             this.btnRemove.TabIndex = 7;
             this.btnRemove.UseVisualStyleBackColor = true;
-            this.btnRemove.Click += new System.EventHandler(btnAdd_Click);
+            this.btnRemove.Click += new System.EventHandler(btnRemove_Click);
             this.btnEnchantmentEditor.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             this.btnEnchantmentEditor.BackgroundImage = global::MCCToolChest.Properties.Resources.editItem_Active;
             this.btnEnchantmentEditor.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
