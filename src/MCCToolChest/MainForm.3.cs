@@ -497,6 +497,9 @@ namespace MCCToolChest
         {
             InventoryEdit invEdit = new InventoryEdit();
             DialogResult result = invEdit.ShowDialog(this);
+
+            // The editor writes the player files itself; the NBT view reads the selected one again.
+            ShowSelectedNode(fileTree);
         }
        
         /// <summary>
