@@ -83,6 +83,49 @@ namespace MCCToolChest
 
 
         //
+        // C O N V E R T - T O - P C
+        //
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnConvertToPcClick(object sender, EventArgs e)
+        {
+            if (HasWorldLoaded())
+            {
+                ConvertToPC dialog = new ConvertToPC();
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    SGExtractDialog theDialog = new SGExtractDialog(Working.GetCurrentFolder(), dialog.ConvertParameters, RunTypes.ConvertToPC);
+                    theDialog.ShowDialog(this);
+                }
+            }
+        }
+
+
+        //
+        // C O N V E R T - F R O M - P C
+        //
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnConvertFromPcClick(object sender, EventArgs e)
+        {
+            // The conversion writes into the working world, so unsaved edits are discarded and
+            // the world is reloaded, marked as changed, afterwards.
+            if (HasWorldLoaded() && ConfirmDiscardChanges())
+            {
+                ConvertFromPC dialog = new ConvertFromPC();
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    ConvertParameters cp = dialog.ConvertParameters;
+                    SetChunkFormat(cp);
+                    SGExtractDialog theDialog = new SGExtractDialog(cp.PCWorldFolder, Working.GetCurrentFolder(), cp, RunTypes.ConvertFromPC);
+                    theDialog.ShowDialog(this);
+                    LoadFolder(Working.GetCurrentFolder());
+                    Working.DataChanged = true;
+                    UpdateMenuState();
+                }
+            }
+        }
+
+
+        //
         // S E T - C H U N K - F O R M A T 
         //
         [MethodImpl(MethodImplOptions.NoInlining)]

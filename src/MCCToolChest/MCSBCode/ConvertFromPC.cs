@@ -68,7 +68,7 @@ namespace MCCToolChest.MCSBCode
         {
             if (FU.CheckFolderExists(pcRegionFolder))
             {
-                string pcMcaRegionFile = FU.CheckFolderSep(pcRegionFolder) + regionName + ".mca";
+                string pcMcaRegionFile = FU.CheckFolderSep(pcRegionFolder) + regionName + StringTable.GetString(0x74AA);
 
                 if (System.IO.File.Exists(pcMcaRegionFile))
                 {
@@ -76,7 +76,7 @@ namespace MCCToolChest.MCSBCode
                 }
                 else
                 {
-                    var newPath = workingFolder + MCC::model.Working.GetWorkFolder() + FU.CheckFolderSep(regionfolder) + regionName + ".bin";
+                    var newPath = workingFolder + MCC::model.Working.GetWorkFolder() + FU.CheckFolderSep(regionfolder) + regionName + Constants.CHUNK_INDEX;
                     RegionFile.CreateEmptyRegionFile(newPath);
                 }
             }
@@ -104,7 +104,7 @@ namespace MCCToolChest.MCSBCode
 
             string regionFolderSep = MCCutils.FileUtils.CheckFolderSep(regionFolder);
 
-            string convertedMcrFile = workingFolder + MCC::model.Working.GetWorkFolder() + regionFolderSep + regionName + ".bin";
+            string convertedMcrFile = workingFolder + MCC::model.Working.GetWorkFolder() + regionFolderSep + regionName + Constants.CHUNK_INDEX;
             string convertedMcrDir = workingFolder + MCC::model.Working.GetWorkFolder() + regionFolderSep;
             MCCutils.FileUtils.CreateDirectory(convertedMcrDir);
 
@@ -145,7 +145,7 @@ namespace MCCToolChest.MCSBCode
                 if (this.convertFromPCParameters is not null)
                     convertFromPCParameters.ProcessingCompleted = true;
 
-                processCount += Constants.regionSizes[regionName];
+                processCount += Constants.regionSizes[regionFolder];
                 RegionFile.CreateEmptyRegionFile(convertedMcrFile);
             }
         }
@@ -179,7 +179,7 @@ namespace MCCToolChest.MCSBCode
 
                 string regionFolderSep = MCCutils.FileUtils.CheckFolderSep(regionFolder);
 
-                string convertedMcrFile = workingFolder + MCC::model.Working.GetWorkFolder() + regionFolderSep + regionName + ".bin";
+                string convertedMcrFile = workingFolder + MCC::model.Working.GetWorkFolder() + regionFolderSep + regionName + Constants.CHUNK_INDEX;
                 RegionFile.WriteEmptyHeaderToStream(buff);
 
                 List<int> list = ScanOrderTables.GetGroupsA()[regionFolder][regionName];
@@ -212,7 +212,7 @@ namespace MCCToolChest.MCSBCode
                 if (this.convertFromPCParameters is not null)
                     convertFromPCParameters.ProcessingCompleted = true;
 
-                processCount += Constants.regionSizes[regionName];
+                processCount += Constants.regionSizes[regionFolder];
             }
         }
 
@@ -313,7 +313,7 @@ namespace MCCToolChest.MCSBCode
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private byte[] ConvertPCChunkData(
+        internal byte[] ConvertPCChunkData(
                         lookups.ChunkData chunkData
                         , byte[] pcBytes
                         , MCC::model.ConvertParameters convertParameters

@@ -152,7 +152,7 @@ namespace MCCToolChest.MCSBCode
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private byte[] ConvertChunk(byte[] chunkBytes, MCCToolChest.model.ConvertParameters convertParameters)
+        internal byte[] ConvertChunk(byte[] chunkBytes, MCCToolChest.model.ConvertParameters convertParameters)
         {
             byte[] array = null;
             try
@@ -735,7 +735,7 @@ namespace MCCToolChest.MCSBCode
                         }
                         if ((key >= 0x100) && MCCToolChest.model.ItemLookups.ItemsById.ContainsKey(key))
                         {
-                            str = MCCToolChest.model.ItemLookups.ItemsById[key].MCName;
+                            str = MCCToolChest.model.ItemLookups.ItemsById[key].Name;
                         }
                         if (str != null)
                         {
@@ -933,7 +933,7 @@ namespace MCCToolChest.MCSBCode
                 short key = (TagNodeShort) tag[StringTable.GetString(0x2472)];
                 if (MCCToolChest.model.ItemLookups.ItemsById.ContainsKey(key))
                 {
-                    str = MCCToolChest.model.ItemLookups.ItemsById[key].MCName;
+                    str = MCCToolChest.model.ItemLookups.ItemsById[key].Name;
                 }
                 else if (Game.Blocks.BlockCatalog.GetBlocksById().ContainsKey(key))
                 {

@@ -144,7 +144,7 @@ namespace MCCToolChest.forms
                 {
                     // Any result other than a selected folder after OK falls through to the plain
                     // browser, which opens at the current text box path.
-                    if (mcpcFolder.GetSelectionResult() == GetMCPCType.SELECTED_FOLDER)
+                    if (mcpcFolder.GetSelectionResult() == SelectionResult.MinecraftGame)
                         sFolder = mcpcFolder.PCWorldFolder;
                     else
                         sFolder = this.BrowseForFolder(description);

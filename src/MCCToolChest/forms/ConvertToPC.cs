@@ -200,7 +200,7 @@ namespace MCCToolChest.forms
 				// If OK
 				if(dr == DialogResult.OK){
 					// Use an existing one, selected path
-					if(selectFolderDialog.GetSelectionResult() == SaveMCPCFolderResult.USE_MC_FOLDER)
+					if(selectFolderDialog.GetSelectionResult() == SelectionResult.MinecraftGame)
 						destFolder = selectFolderDialog.PCWorldFolder;
 					// Create a default format path
 					else

@@ -60,7 +60,7 @@ namespace MCCToolChest.validation
 
             // Unlike the reverse leg, this leg chooses no chunk format from the world version.
             ConvertToPC converter = new ConvertToPC();
-            return converter.convertToConsole(chunk, conversionParms);
+            return converter.ConvertChunk(chunk, conversionParms);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -106,7 +106,7 @@ namespace MCCToolChest.validation
             ConvertFromPC converter = new ConvertFromPC();
             // The first 5 bytes come before the gzip stream and are dropped before decompressing.
             chunk = NbtEnchantments.EnchantmentIdReader.decompress_GZip(chunk.Skip(5).ToArray());
-            return converter.convertFromConsole(cdata, chunk, conversionParms);
+            return converter.ConvertPCChunkData(cdata, chunk, conversionParms);
         }
     }
 }

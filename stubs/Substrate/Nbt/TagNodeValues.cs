@@ -124,6 +124,11 @@ namespace Substrate.Nbt
         {
             return t.Data;
         }
+
+        public static implicit operator TagNodeString(string s)
+        {
+            return new TagNodeString(s);
+        }
     }
 
     public sealed class TagNodeByteArray : TagNodeValue<byte[]>
