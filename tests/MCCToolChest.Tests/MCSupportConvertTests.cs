@@ -111,7 +111,7 @@ namespace MCCToolChest.Tests
                 RegionFile.WriteEmptyHeader(writer);
                 foreach (KeyValuePair<int, byte[]> chunk in chunks)
                 {
-                    byte[] length = BitConverter.GetBytes(chunk.Value.Length + 1).Reverse().ToArray();
+                    byte[] length = Enumerable.Reverse(BitConverter.GetBytes(chunk.Value.Length + 1)).ToArray();
                     RegionFile.WriteChunk(length.Concat(new byte[] { 2 }).Concat(chunk.Value).ToArray(), entries[chunk.Key], writer);
                 }
                 RegionFile.WriteChunkIndexTable(writer, entries);
@@ -131,7 +131,7 @@ namespace MCCToolChest.Tests
             using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
             {
                 reader.BaseStream.Seek(entry.OldChunkOffset * 4096L, SeekOrigin.Begin);
-                int length = BitConverter.ToInt32(reader.ReadBytes(4).Reverse().ToArray(), 0);
+                int length = BitConverter.ToInt32(Enumerable.Reverse(reader.ReadBytes(4)).ToArray(), 0);
                 Assert.Equal(2, reader.ReadByte());
                 return new NbtTree(new MemoryStream(RegionFile.DecompressZlibBytes(reader.ReadBytes(length - 1)))).Root;
             }
