@@ -260,7 +260,7 @@ namespace MCCToolChest.controls {
 
 		    var rdc = new RegionDisplayChunk ()
 		    {
-		        Dimension = dim, Region = region, ChunkIndex = entry.ChunkIndex, IsPresent = pre, RX = rx, RZ = rz
+		        Dimension = dim, Region = region, ChunkIndex = entry.ChunkIndex, IsPresent = pre, RegionX = rx, RegionZ = rz
 		    };
 
 		    chunkEntries [indexX] [indexZ] = rdc;
@@ -351,8 +351,8 @@ namespace MCCToolChest.controls {
 
 				    // Negative regions count back from the origin: with _r = 27, quadrant index 0
 				    // shows -27 and index 26 shows -1.
-				    int ccx = SignWhat(sx, rdc.RX);
-				    int ccz = SignWhat(sz, rdc.RZ);
+				    int ccx = SignWhat(sx, rdc.RegionX);
+				    int ccz = SignWhat(sz, rdc.RegionZ);
 
                     lblRegion.Visible = true;
                     lblRegion.Text = rdc.Region + " " + ccx + ", " + ccz;

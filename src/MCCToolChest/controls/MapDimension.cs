@@ -349,8 +349,8 @@ namespace MCCToolChest.controls
                 Region = file,
                 ChunkIndex = CIE.ChunkIndex,
                 IsPresent = vc,
-                RX = rx,
-                RZ = rz
+                RegionX = rx,
+                RegionZ = rz
             };
             // The grid is indexed [x][z]. i and o are grid cells; j and k are chunk positions
             // inside the region.
@@ -443,8 +443,8 @@ namespace MCCToolChest.controls
                     // example, cell 30 with 27 chunks gives local 3.
                     mx = mx < chunksPerRegion ? mx : mx - chunksPerRegion;
                     my = my < chunksPerRegion ? my : my - chunksPerRegion;
-                    int nx = ToChunkX(mx, rdc.RX);
-                    int nz = ToChunkZ(my, rdc.RZ);
+                    int nx = ToChunkX(mx, rdc.RegionX);
+                    int nz = ToChunkZ(my, rdc.RegionZ);
                     lbl_pos.Visible = true;
                     lbl_pos.Text = rdc.Region + " (" + nx + " chunk, " + nz + " chunk)";
                 }
