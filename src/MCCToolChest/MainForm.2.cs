@@ -400,6 +400,21 @@ namespace MCCToolChest
 
 
         //
+        // OnViewNodeClick: shows the chunk grid of the selected region file
+        //
+        private void OnViewNodeClick(object sender, EventArgs e)
+        {
+            TreeNode node = fileTree.SelectedNode;
+            IndexEntry ie = node == null ? null : node.Tag as IndexEntry;
+            if (ie != null)
+            {
+                SetRegionData(new RegionWorkingData(Working.GetCurrentFolder() + Working.GetWorkFolder() + ie.FilePath, ie));
+                SetActiveView(DisplayUI.REGION, false, false, false);
+            }
+        }
+
+
+        //
         // extract NBT tag node from current context 
         // 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -116,6 +116,18 @@ namespace MCCToolChest
             UpdateMenuState();
         }
 
+        /// <summary>
+        /// Choosing a modified file in the tool strip's list selects its node in the tree.
+        /// </summary>
+        private void OnModifiedFileSelected(object sender, EventArgs e)
+        {
+            ModifiedFile mf = modifiedFilesBox.SelectedItem as ModifiedFile;
+            if (mf != null && mf.Treenode != null && mf.Treenode.TreeView == fileTree)
+            {
+                fileTree.SelectedNode = mf.Treenode;
+            }
+        }
+
         private void OnTreeKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Delete)
@@ -206,6 +218,18 @@ namespace MCCToolChest
         {
             bookmarkSeparator.Visible = false;
             replaceMenu.Visible = false;
+        }
+
+        /// <summary>
+        /// The Level menu's items work on the open world, so they are offered only when one is open.
+        /// </summary>
+        private void UpdateGameTypeMenus(object sender, EventArgs e)
+        {
+            bool worldLoaded = !string.IsNullOrWhiteSpace(Working.GetCurrentFolder());
+            foreach (ToolStripItem item in aboutMenu.DropDownItems)
+            {
+                item.Enabled = worldLoaded;
+            }
         }
 
         protected void UpdateNow()
@@ -448,6 +472,12 @@ namespace MCCToolChest
         private void OnSplitPanelResized(object sender, EventArgs e)
         {
             LayoutFrames();
+        }
+
+        private void OnSplitterMoved(object sender, SplitterEventArgs e)
+        {
+            LayoutFrames();
+            LayoutStatusBar();
         }
 
         private void LayoutFrames()

@@ -203,6 +203,48 @@ namespace MCCToolChest
 
         #region control methods
 
+        private void HandleMessageBoxRequest(object sender, MessageBoxEventArgs e)
+        {
+            e.Result = MessageBox.Show(this, e.Message, Text, e.Buttons);
+        }
+
+        // The Edit menu acts on the tag selected in the NBT editor.
+        private void OnContextEditClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.EditSelection();
+            nbtFrame.UpdateUI();
+        }
+
+        private void OnContextCutClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.CutSelection();
+            nbtFrame.UpdateUI();
+        }
+
+        private void OnContextCopyClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.CopySelection();
+            nbtFrame.UpdateUI();
+        }
+
+        private void OnContextPasteClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.PasteIntoSelection();
+            nbtFrame.UpdateUI();
+        }
+
+        private void OnContextRenameClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.RenameSelection();
+            nbtFrame.UpdateUI();
+        }
+
+        private void OnContextDeleteClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.DeleteSelection();
+            nbtFrame.UpdateUI();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFormLoad(object sender, EventArgs e)
         {
@@ -242,6 +284,15 @@ namespace MCCToolChest
             fileListView.Width = 27;
         }
 
+        /// <summary>
+        /// The status message sits under the file tree; the selection details take the rest.
+        /// </summary>
+        private void LayoutStatusBar()
+        {
+            statusMessageLabel.Width = Math.Max(30, mainSplitter.SplitterDistance - versionLabel.Width);
+            selectionLabel.Spring = true;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpgradeUserSettings()
         {
@@ -264,6 +315,11 @@ namespace MCCToolChest
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnConsoleClick(object sender, EventArgs e)
+        {
+            LaunchConsole();
+        }
+
+        private void OnUnusedClick(object sender, EventArgs e)
         {
             LaunchConsole();
         }
@@ -331,6 +387,27 @@ namespace MCCToolChest
                     MessageBox.Show(StringLookup.StringTable.Get(51674), StringLookup.StringTable.Get(51732));
                 }
             }
+        }
+
+        /// <summary>
+        /// Saving needs a change, in the world or in the NBT editor; the Edit menu follows the NBT
+        /// editor's selection.
+        /// </summary>
+        private void UpdateMenuState()
+        {
+            bool worldLoaded = !String.IsNullOrWhiteSpace(Working.GetCurrentFolder());
+            bool changed = worldLoaded && (Working.DataChanged || HasUnsavedChanges());
+            mapMenu.Enabled = changed;
+            saveButton.Enabled = changed;
+            closeButton.Enabled = worldLoaded;
+
+            NodeTreeController nbt = nbtFrame.Controller;
+            editMenuItem.Enabled = nbt.CanEditSelection;
+            cutMenuItem.Enabled = nbt.CanDeleteSelection;
+            copyMenuItem.Enabled = nbt.CanCopySelection;
+            closeMenu.Enabled = nbt.CanPasteIntoSelection;
+            extractMenu.Enabled = nbt.CanRenameSelection;
+            deleteMenuItem.Enabled = nbt.CanDeleteSelection;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -603,6 +680,47 @@ namespace MCCToolChest
             // This runs even when no tagged node is selected, in which case openControl stays NONE
             // and the view is cleared.
             SetActiveView(openControl, isChunk, isPlayerDat, isMap);
+        }
+
+        /// <summary>
+        /// Shows the view for the selected node, and beside the NBT editor the buttons for a chunk,
+        /// a player file or a map file.
+        /// </summary>
+        private void SetActiveView(DisplayUI view, bool isChunk, bool isPlayerDat, bool isMap)
+        {
+            nbtFrame.Visible = view == DisplayUI.NBT;
+            chunkButtons.Visible = view == DisplayUI.NBT && isChunk;
+            playerButtons.Visible = view == DisplayUI.NBT && isPlayerDat;
+            mapButtons.Visible = view == DisplayUI.NBT && isMap;
+            regionDisplay.Visible = view == DisplayUI.REGION;
+            dimensionDisplay.Visible = view == DisplayUI.DIMENSION;
+            mapManager.Visible = view == DisplayUI.MAP;
+            grfEditor.Visible = view == DisplayUI.GRF;
+            LayoutFrames();
+        }
+
+        private void SetDimensionData(DimensionWorkingData data)
+        {
+            dimensionDisplay.DimensionData = data;
+        }
+
+        private void SetRegionData(RegionWorkingData data)
+        {
+            regionDisplay.RegionEntry = data;
+        }
+
+        private void OpenFiles(string[] paths)
+        {
+            nbtFrame.Controller.OpenFiles(paths);
+            nbtFrame.UpdateUI();
+        }
+
+        /// <summary>
+        /// The 16 world coordinates a chunk covers from its first one, e.g. "-32..-17".
+        /// </summary>
+        private string FormatChunkRange(int start)
+        {
+            return start + ".." + (start + 15);
         }
     }
 }
