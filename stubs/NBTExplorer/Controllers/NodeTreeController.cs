@@ -46,7 +46,7 @@ namespace NBTExplorer.Controllers
         /// </summary>
         public void OpenFiles(string[] paths)
         {
-            _tree.Nodes.Clear();
+            Clear();
             foreach (string path in paths)
             {
                 if (path != null)
@@ -62,8 +62,14 @@ namespace NBTExplorer.Controllers
         /// </summary>
         public void OpenExistingNode(DataNode node)
         {
-            _tree.Nodes.Clear();
+            Clear();
             _tree.Nodes.Add(CreateTreeNode(node));
+        }
+
+        private void Clear()
+        {
+            _tree.SelectedNode = null;
+            _tree.Nodes.Clear();
         }
 
         public bool CheckModifications()
