@@ -122,9 +122,13 @@ namespace MCCToolChest.Tests
             chest.Add("id", new TagNodeString("Chest"));
             tileNode.AppendTag(chest);
             levelNode.IsDataModified = true;
-            frame.Controller.OpenExistingNode(frame.Controller.Tree.Nodes[0].Tag as DataNode);
+            // The main window keeps the changed root and shows it again after other files.
+            TagNodeCompound kept = (TagNodeCompound)((TagDataNode)frame.Controller.Tree.Nodes[0].Tag).Tag;
+            frame.Controller.OpenFiles(new string[] { null });
+            frame.Controller.OpenExistingNode(kept);
 
-            Assert.Single(tileNode.Nodes);
+            Assert.Equal(Path.GetFileName(path), frame.tvNBTEdit.Nodes[0].Text);
+            Assert.Equal("TileEntities: 1 entries", frame.tvNBTEdit.Nodes[0].Nodes[0].Nodes[1].Text);
             Assert.True(frame.Controller.CheckModifications());
             frame.Controller.Save();
             TagNodeList saved = (TagNodeList)((TagNodeCompound)Read(false)["Level"])["TileEntities"];

@@ -3,6 +3,7 @@
 // Questions and notices go to the host through ConfirmAction.
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using NBTExplorer.Model;
 using NBTExplorer.Windows;
@@ -17,6 +18,8 @@ namespace NBTExplorer.Controllers
         private static string copiedName;
 
         private readonly TreeView _tree;
+        // The file node each opened root compound was shown under, for reopening it.
+        private readonly ConditionalWeakTable<TagNodeCompound, NbtFileDataNode> _opened = new ConditionalWeakTable<TagNodeCompound, NbtFileDataNode>();
 
         public event EventHandler<MessageBoxEventArgs> ConfirmAction;
 
@@ -52,18 +55,24 @@ namespace NBTExplorer.Controllers
                 if (path != null)
                 {
                     NbtFileDataNode node = NbtFileDataNode.TryCreate(path);
+                    if (node != null)
+                    {
+                        _opened.Add((TagNodeCompound)node.Tag, node);
+                    }
                     _tree.Nodes.Add(node != null ? CreateTreeNode(node) : new TreeNode(Path.GetFileName(path)));
                 }
             }
         }
 
         /// <summary>
-        /// Shows a node kept from an earlier opening, with the changes made to it since.
+        /// Shows the root compound of a file opened earlier, under the same file node, with the
+        /// changes made to it since.
         /// </summary>
-        public void OpenExistingNode(DataNode node)
+        public void OpenExistingNode(TagNodeCompound root)
         {
+            NbtFileDataNode node;
             Clear();
-            _tree.Nodes.Add(CreateTreeNode(node));
+            _tree.Nodes.Add(_opened.TryGetValue(root, out node) ? CreateTreeNode(node) : CreateTreeNode(new TagCompoundDataNode("", root)));
         }
 
         private void Clear()
