@@ -748,6 +748,12 @@ namespace MCCToolChest
             }
         }
 
+        // The tool strip's find-block button: the block search, beside its entity and NBT searches.
+        private void OnFindBlockClick(object sender, EventArgs e)
+        {
+            OnBlockReplaceClick(sender, e);
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnBlockReplaceGlobalClick(object sender, EventArgs e)
         {

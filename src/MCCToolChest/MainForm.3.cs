@@ -71,6 +71,29 @@ namespace MCCToolChest
         }
 
         /// <summary>
+        /// Edit > Jump To...: selects the chunk that holds the given column of a dimension
+        /// </summary>
+        private void OnMoveDownClick(object sender, EventArgs e)
+        {
+            if (HasWorldLoaded())
+            {
+                JumpTo jump = new JumpTo();
+                if (jump.ShowDialog(this) == DialogResult.OK)
+                {
+                    TreeNode chunkNode = chunkLookup.FindChunkNode(jump.Dimension, jump.BlockX >> 4, jump.BlockZ >> 4);
+                    if (chunkNode != null)
+                    {
+                        fileTree.SelectedNode = chunkNode;
+                    }
+                    else
+                    {
+                        MessageBox.Show("No chunk is stored at these coordinates.", jump.Text);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// removes the working directory when the form is closed
         /// </summary>
         /// <param name="sender"></param>
@@ -211,6 +234,35 @@ namespace MCCToolChest
             EditBiomes();
         }
 
+        // View > Level > Editor and Biomes, and View > Entity Explorer open the chunk editors that
+        // the chunk buttons open, for the selected chunk.
+        private void OpenLevelEditor(object sender, EventArgs e)
+        {
+            EditChunk();
+        }
+
+        private void OnBiomesClick(object sender, EventArgs e)
+        {
+            EditBiomes();
+        }
+
+        private void OnSpacerClick(object sender, EventArgs e)
+        {
+            EditEntities(sender, e);
+        }
+
+        /// <summary>
+        /// View > Edit > Maps: shows the world's maps
+        /// </summary>
+        private void OnMapsClick(object sender, EventArgs e)
+        {
+            if (HasWorldLoaded())
+            {
+                mapManager.LoadMaps();
+                SetActiveView(DisplayUI.MAP, false, false, false);
+            }
+        }
+
         /// <summary>
         /// hides the optional tool menu items
         /// </summary>
@@ -347,6 +399,59 @@ namespace MCCToolChest
         }
         
         /// <summary>
+        /// Help > Search Web: looks up the selected tag of the NBT view, or else the selected
+        /// item of the tree, in the user's browser
+        /// </summary>
+        private void SearchWeb(string searchAddress)
+        {
+            TreeNode node = nbtFrame.tvNBTEdit.SelectedNode ?? fileTree.SelectedNode;
+            string query = node == null ? "" : node.Text;
+            new CallBrowser().Call(searchAddress + Uri.EscapeDataString(query));
+        }
+
+        private void OnLinkOneClick(object sender, EventArgs e)
+        {
+            SearchWeb("https://www.google.com/search?q=");
+        }
+
+        private void OnLinkTwoClick(object sender, EventArgs e)
+        {
+            SearchWeb("https://www.bing.com/search?q=");
+        }
+
+        private void OnLinkThreeClick(object sender, EventArgs e)
+        {
+            SearchWeb("https://search.yahoo.com/search?p=");
+        }
+
+        private void OnLinkSixClick(object sender, EventArgs e)
+        {
+            SearchWeb("https://duckduckgo.com/?q=");
+        }
+
+        /// <summary>
+        /// Help > About...
+        /// </summary>
+        private void OnLinkFourClick(object sender, EventArgs e)
+        {
+            AboutDialog.AboutForm about = new AboutDialog.AboutForm();
+            about.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// Help > Project Page and Forums open the pages the About box links to
+        /// </summary>
+        private void OnLinkFiveClick(object sender, EventArgs e)
+        {
+            new CallBrowser().Call("https://xboxdevwiki.net/Mcpe-tool-chest");
+        }
+
+        private void OnAboutClick(object sender, EventArgs e)
+        {
+            new CallBrowser().Call("https://xboxdevwiki.net/Forum:Xbox_360_Modders_Forums");
+        }
+
+        /// <summary>
         /// check for ps3/psp archives
         /// </summary>
         /// <param name="sender"></param>
@@ -366,6 +471,13 @@ namespace MCCToolChest
         {
             LanguagesEditor.LanguageEditor dialog = new LanguagesEditor.LanguageEditor();
             DialogResult result = dialog.ShowDialog(this);            
+            // The editor wrote the game rules file: the world counts as changed, and the game
+            // rules view reads the file again when it is next shown.
+            if (result == DialogResult.OK)
+            {
+                grfEditor.Clear();
+                OnWorkingDataChanged(this, EventArgs.Empty);
+            }
         }        
 
         private void HandleEmptyClick(object sender, EventArgs e)

@@ -317,6 +317,20 @@ namespace MCCToolChest
             }
         }
 
+        /// <summary>
+        /// Edit > Options... and View > Log: the options form saves the settings on OK.
+        /// </summary>
+        private void OnOptionsClick(object sender, EventArgs e)
+        {
+            Options options = new Options();
+            options.ShowDialog(this);
+        }
+
+        private void OnMoveUpClick(object sender, EventArgs e)
+        {
+            OnOptionsClick(sender, e);
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnConsoleClick(object sender, EventArgs e)
         {
