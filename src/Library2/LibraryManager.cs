@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using MCCToolChest.model;
 using MCCToolChest.utils;
+using MCCToolChest.workers;
 
 namespace Library2
 {

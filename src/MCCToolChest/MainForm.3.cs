@@ -344,6 +344,29 @@ namespace MCCToolChest
             DialogResult result = dialog.ShowDialog(this);            
         }        
 
+        /// <summary>
+        /// opens the NBT snippet library, which takes the tag selected in the NBT editor and
+        /// pastes a snippet into the selection
+        /// </summary>
+        private void OnLibraryClick(object sender, EventArgs e)
+        {
+            if (libraryForm == null || libraryForm.IsDisposed)
+            {
+                libraryForm = new Library(SelectedNbtTag, nbtFrame.Controller.PasteIntoSelection);
+                libraryForm.Show(this);
+            }
+            else
+            {
+                libraryForm.Activate();
+            }
+        }
+
+        private TagNode SelectedNbtTag()
+        {
+            TagDataNode node = nbtFrame.Controller.SelectedNode as TagDataNode;
+            return node == null ? null : node.Tag;
+        }
+
         private void HandleEmptyClick(object sender, EventArgs e)
         {
         }

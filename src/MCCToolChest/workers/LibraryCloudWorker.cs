@@ -91,7 +91,9 @@ namespace MCCToolChest.workers
             // values are inserted unescaped.
             string sPost = string.Format("&nbtCategory={0}&nbtPlatform={1}&nbtType={2}", category, platform, nbtType);
 
-            Uri cmd = new Uri("http://www.nbtlibrary.example/loadNBTLibrary.php?ts=" + sPost);
+            // The caller hands the service address in first (Constants.WebConstants.Globals_ws).
+            _service = new Uri(category);
+            Uri cmd = OnService("http://www.nbtlibrary.example/loadNBTLibrary.php?ts=" + sPost);
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(cmd);
             request.Method = "GET";
             request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
@@ -113,10 +115,20 @@ namespace MCCToolChest.workers
             return _comList;
         }
 
+        Uri _service;
+
+        /// <summary>
+        /// The written address's path and query, sent to the service address handed in.
+        /// </summary>
+        Uri OnService(string written)
+        {
+            return new Uri(_service, new Uri(written).PathAndQuery.TrimStart('/'));
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DownloadImageFile(NBTLibraryItem nbtLibraryItem, string path)
         {
-            var url = string.Format("http://www.nbtlibrary.example/nbt/{0}_nbt.png", nbtLibraryItem.ID.ToString());
+            var url = OnService(string.Format("http://www.nbtlibrary.example/nbt/{0}_nbt.png", nbtLibraryItem.ID.ToString()));
 
             WebClient webClient = new WebClient();
             byte[] data;
