@@ -105,7 +105,7 @@ namespace MCCToolChest.validation
 
             ConvertFromPC converter = new ConvertFromPC();
             // The first 5 bytes come before the gzip stream and are dropped before decompressing.
-            chunk = NbtEnchantments.EnchantmentIdReader.decompress_GZip(chunk.Skip(5).ToArray());
+            chunk = RegionFiles.RegionFile.DecompressGzipBytes(chunk.Skip(5).ToArray());
             return converter.ConvertPCChunkData(cdata, chunk, conversionParms);
         }
     }
