@@ -78,10 +78,12 @@ namespace MCCToolChest.MCSBCode
             Bitmap bitmap = new Bitmap(1024, 1024);
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
-                graphics.DrawImage(regionImages["r.0.0.mca"], 0, 0);
-                graphics.DrawImage(regionImages["r.0.-1.mca"], this.tileSize, 0);
-                graphics.DrawImage(regionImages["r.-1.0.mca"], 0, this.tileSize);
-                graphics.DrawImage(regionImages["r.-1.-1.mca"], this.tileSize, this.tileSize);
+                // The images are keyed by the names in Constants.regionFileNames. Regions at -1
+                // go left and up, as in the MapDimension grid drawn over this image.
+                graphics.DrawImage(regionImages[StringLookup.StringTable.BtrlP05CKM(9768)], 0, 0);
+                graphics.DrawImage(regionImages[StringLookup.StringTable.BtrlP05CKM(9812)], this.tileSize, 0);
+                graphics.DrawImage(regionImages[StringLookup.StringTable.BtrlP05CKM(9852)], 0, this.tileSize);
+                graphics.DrawImage(regionImages[StringLookup.StringTable.BtrlP05CKM(9892)], this.tileSize, this.tileSize);
             }
             return bitmap;
         }

@@ -1,6 +1,7 @@
 namespace MCCToolChest.forms {
 
     using System;
+    using System.Collections.Generic;
     using System.Windows.Forms;
     using System.Drawing;
     using System.Drawing.Imaging;
@@ -60,7 +61,9 @@ namespace MCCToolChest.forms {
         private void UpdateTheMap() {
             // Each reload builds fresh working data from the selected dimension and the current
             // folder. Nothing from the previous map is reused.
-            String dimensionName = (String)comboBox1.SelectedValue;
+            // The item is read rather than SelectedValue, which is the key only where ValueMember
+            // names the entry's key member.
+            String dimensionName = ((KeyValuePair<string, string>)comboBox1.SelectedItem).Key;
             DimensionWorkingData p = new DimensionWorkingData(dimensionName, Working.GetCurrentFolder());
             dimensionPanel1.DimensionData = p;
         }
