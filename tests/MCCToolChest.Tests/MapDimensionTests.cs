@@ -1,8 +1,11 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Threading;
+using System.Windows.Forms;
 using GameTypes;
-using MCCToolChest.MCSBCode;
+using MCCToolChest.controls;
 using MCCToolChest.model;
 using MCCToolChest.utils;
 using RegionFiles;
@@ -13,7 +16,7 @@ using Xunit;
 namespace MCCToolChest.Tests
 {
     [Collection("Working.GameType")]
-    public class MapBlockWorkerTests
+    public class MapDimensionTests
     {
         /// <summary>
         /// Writes a region file of the working folder as the map worker reads it, holding NBT
@@ -68,8 +71,17 @@ namespace MCCToolChest.Tests
                 WriteRegion(folder, overworld, StringTable.BtrlP05CKM(9892), new Dictionary<int, byte[]> { { 0, nearOrigin } });
                 WriteRegion(folder, overworld, StringTable.BtrlP05CKM(9768), new Dictionary<int, byte[]> { { 1023, farCorner } });
 
-                using (Bitmap map = new MapBlockWorker().MapBlocks(overworld, folder))
+                using (MapDimension panel = new MapDimension())
                 {
+                    // As the dimension map sets it; the overview is drawn in the background.
+                    panel.DimensionData = new DimensionWorkingData(overworld, folder);
+                    Stopwatch wait = Stopwatch.StartNew();
+                    while (panel.Map == null && wait.ElapsedMilliseconds < 30000)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    Bitmap map = panel.Map;
                     Assert.Equal(new Size(1024, 1024), map.Size);
                     Color grass = map.GetPixel(512, 512);
                     Color stone = map.GetPixel(513, 512);
