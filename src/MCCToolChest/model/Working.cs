@@ -80,6 +80,19 @@ namespace MCCToolChest.model
             }
         }
 
+        /// <summary>Files the workers write in the work folder.</summary>
+        internal enum ImportedFileType
+        {
+            MCA2Coder,
+            TMP
+        }
+
+        /// <summary>The ending of each kind of file: a console region file, or its rewrite in progress.</summary>
+        internal static String fileWithExtensions(ImportedFileType fileType)
+        {
+            return fileType == ImportedFileType.MCA2Coder ? Constants.CHUNK_INDEX : ".tmp";
+        }
+
         internal static String GetCurrentFolder() { return Current_Folder; }
         internal static void SetCurrentFolder(String value) { Current_Folder = value; }
         internal static String GetSaveFolder() { return Save_Folder; }
