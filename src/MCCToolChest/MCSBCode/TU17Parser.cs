@@ -251,6 +251,8 @@ namespace MCCToolChest.MCSBCode
             if (hasGridData)
             {
                 stream.Read(gridData, 0, gridData.Length);
+            }
+            {
                 for (int j = 0; j < 1024; j += 2)
                 {
                     byte format = header[j];
