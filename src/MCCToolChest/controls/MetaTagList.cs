@@ -43,7 +43,7 @@ namespace MCCToolChest.controls
 			// Raising the panel's protected OnLayout through reflection makes it lay out at once,
 			// so GetChildWidth below sees whether the new row turned on the vertical scrollbar.
 			typeof(Control).GetMethod("OnLayout", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(flMetaTagEntries, new object[] { EventArgs.Empty });
-			matchEntry.tTaAiFKeAR();
+			matchEntry.RaiseActivated();
         }
 		
 		private void FlMetaTagEntries_Resize(object sender, EventArgs e)
@@ -115,7 +115,7 @@ namespace MCCToolChest.controls
             }
             if (flMetaTagEntries.Controls.Count > 0)
             {
-                ((MatchEntry)flMetaTagEntries.Controls[flMetaTagEntries.Controls.Count - 1]).tTaAiFKeAR();
+                ((MatchEntry)flMetaTagEntries.Controls[flMetaTagEntries.Controls.Count - 1]).RaiseActivated();
             }
         }
 

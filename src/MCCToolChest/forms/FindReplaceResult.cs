@@ -24,7 +24,7 @@ namespace MCCToolChest.forms
             foreach (string key in srResults.Keys)
             {
                 doc.AppendLine("Options file: " + key);
-                doc.AppendLine(srResults[key].GetResuklts());
+                doc.AppendLine(srResults[key].GetResults());
                 doc.AppendLine();
             }
 

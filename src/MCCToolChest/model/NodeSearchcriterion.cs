@@ -4,6 +4,7 @@ namespace MCCToolChest.model
   {
     string _Node;
     string _Value;
+    SearchCondition _Condition;
 
     public string Node
     {
@@ -15,6 +16,12 @@ namespace MCCToolChest.model
     {
       get { return _Value; }
       set { _Value = value; }
+    }
+
+    public SearchCondition Condition
+    {
+      get { return _Condition; }
+      set { _Condition = value; }
     }
 
     /// <summary>

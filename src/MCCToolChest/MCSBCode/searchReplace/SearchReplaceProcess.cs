@@ -22,6 +22,7 @@ namespace MCCToolChest.MCSBCode.searchReplace
         int chunkX;
         int chunkZ;
         List<TagNode> foundParents;
+        List<SearchReplaceResult> results;
 
         public SearchReplaceProcess(int chunkX, int chunkZ)
         {
@@ -1082,6 +1083,7 @@ namespace MCCToolChest.MCSBCode.searchReplace
         public bool InitSRProcess(List<TagNode> pList, string[] nodeSelectors, SearchReplaceCriteria criteria, Dictionary<string, object> variables, List<SearchReplaceResult> regionResults)
         {
             bool processedSR = false;
+            results = regionResults;
             try
             {
                 processedSR = ProcessTagNodes(pList, nodeSelectors, criteria, variables);
@@ -1224,6 +1226,7 @@ namespace MCCToolChest.MCSBCode.searchReplace
                 bool meetsCriteria = MeetsCriteria(tagList.ToList<TagNode>(), criteria);
                 if (meetsCriteria)
                 {
+                    results.Add(new SearchReplaceResult(chunkX, chunkZ, tagList.Last()));
                     // Values get a copy because SetListValue may replace entries in it. Child
                     // criteria then start from the unmodified path.
                     ModifyValues(tagList.ToList<TagNode>(), criteria, variables);

@@ -1,0 +1,9 @@
+using MCCToolChest.controls;
+
+namespace MCCToolChest.events
+{
+    /// <summary>
+    /// A row of a list reports that it became the active row.
+    /// </summary>
+    public delegate void ReplaceEntryActive(ReplaceEntry entry);
+}
