@@ -42,7 +42,7 @@ namespace MCCToolChest.controls
             flMetaTagEntries.Controls.Add(matchEntry);
 			// Raising the panel's protected OnLayout through reflection makes it lay out at once,
 			// so GetChildWidth below sees whether the new row turned on the vertical scrollbar.
-			typeof(Control).GetMethod("OnLayout", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(flMetaTagEntries, new object[] { EventArgs.Empty });
+			typeof(Control).GetMethod("OnLayout", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(flMetaTagEntries, new object[] { new LayoutEventArgs(flMetaTagEntries, null) });
 			matchEntry.RaiseActivated();
         }
 		
