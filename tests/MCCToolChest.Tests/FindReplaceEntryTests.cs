@@ -46,7 +46,7 @@ namespace MCCToolChest.Tests
                 using (FindReplaceEntry form = new FindReplaceEntry(world.Folder))
                 {
                     ((MetaTagList)form.Controls.Find("metaTagList", true)[0]).AddCondition(new MatchCondition("id", "EQUALS", "Pig"));
-                    ((ReplaceList)form.Controls.Find("replaceList", true)[0]).AddReplacement(new ReplaceValue("Health", "TAG_SHORT", "original * 2 + chunk_x - chunk_x"));
+                    ((ReplaceList)form.Controls.Find("replaceList", true)[0]).AddReplacement(new ReplaceValue("Health", "TAG_SHORT", "original * 2 + chunk_x"));
                     results = new SearchReplaceWorker().DoSearchReplace(TestWorld.Overworld, form.BuildGroup(), world.Folder);
                 }
 
@@ -54,9 +54,9 @@ namespace MCCToolChest.Tests
                 Assert.Single(results[partialRegion]);
                 Assert.Empty(results[Constants.regionFileNames[2]]);
                 TagNodeList full = world.ReadEntities(fullRegion, fullSlot);
-                Assert.Equal(new short[] { 20, 20, 8 }, new[] { Health(full, 0), Health(full, 1), Health(full, 2) });
+                Assert.Equal(new short[] { 23, 20, 11 }, new[] { Health(full, 0), Health(full, 1), Health(full, 2) });
                 TagNodeList partial = world.ReadEntities(partialRegion, partialSlot);
-                Assert.Equal(new short[] { 10, 12 }, new[] { Health(partial, 0), Health(partial, 1) });
+                Assert.Equal(new short[] { 10, 11 }, new[] { Health(partial, 0), Health(partial, 1) });
             }
         }
     }

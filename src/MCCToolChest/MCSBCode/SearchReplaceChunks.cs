@@ -224,9 +224,10 @@ namespace MCCToolChest.MCSBCode
                 this.currentRoot = root;
                 this.currentEntry = entry;
                 // The partial format stores the chunk base coordinates as big-endian ints at bytes
-                // 12 and 16 of the chunk data.
-                this.baseX = ReadBigEndianInt(chunkBytes, 12); // baseX
-                this.baseZ = ReadBigEndianInt(chunkBytes, 16); // baseZ
+                // 2 and 6 of the unpacked chunk data, after its version.
+                byte[] unpacked = RegionFile.UnpackRleStream(chunkBytes).ToArray();
+                this.baseX = ReadBigEndianInt(unpacked, 2); // baseX
+                this.baseZ = ReadBigEndianInt(unpacked, 6); // baseZ
                 modified = ApplyGroup(root, group, results);
             }
             return modified;
