@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using MCCToolChest.utils;
@@ -83,6 +84,49 @@ namespace MCCToolChest
 
 
         //
+        // C O N V E R T - T O - P C
+        //
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnConvertToPcClick(object sender, EventArgs e)
+        {
+            if (HasWorldLoaded())
+            {
+                ConvertToPC dialog = new ConvertToPC();
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    SGExtractDialog theDialog = new SGExtractDialog(Working.GetCurrentFolder(), dialog.ConvertParameters, RunTypes.ConvertToPC);
+                    theDialog.ShowDialog(this);
+                }
+            }
+        }
+
+
+        //
+        // C O N V E R T - F R O M - P C
+        //
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnConvertFromPcClick(object sender, EventArgs e)
+        {
+            // The conversion writes into the working world, so unsaved edits are discarded and
+            // the world is reloaded, marked as changed, afterwards.
+            if (HasWorldLoaded() && ConfirmDiscardChanges())
+            {
+                ConvertFromPC dialog = new ConvertFromPC();
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    ConvertParameters cp = dialog.ConvertParameters;
+                    SetChunkFormat(cp);
+                    SGExtractDialog theDialog = new SGExtractDialog(cp.PCWorldFolder, Working.GetCurrentFolder(), cp, RunTypes.ConvertFromPC);
+                    theDialog.ShowDialog(this);
+                    LoadFolder(Working.GetCurrentFolder());
+                    Working.DataChanged = true;
+                    UpdateMenuState();
+                }
+            }
+        }
+
+
+        //
         // S E T - C H U N K - F O R M A T 
         //
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -146,6 +190,44 @@ namespace MCCToolChest
         private void OnPinClick(object sender, EventArgs e)
         {
             TrackFileState(CurrentFileNode, FileStateType.PINNED);
+        }
+
+
+        //
+        // TrackFileState
+        //
+        // lists a file or chunk of the tree as changed; an edit keeps the NBT view's root for
+        // the save, and pinning leaves a listed file's state as it is
+        //
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void TrackFileState(TreeNode node, FileStateType state)
+        {
+            if (node == null || node.Tag == null)
+                return;
+
+            // the keys ShowSelectedNode looks the node up by
+            string key = node.Tag is ChunkData ? ((ChunkData)node.Tag).Key.ToString() :
+                node.Tag is IndexEntry ? ((IndexEntry)node.Tag).FileName : node.FullPath;
+            ModifiedFile modified;
+            if (!modifiedFiles.TryGetValue(key, out modified))
+            {
+                modified = new ModifiedFile();
+                modified.Tag = node.Tag;
+                modified.Treenode = node;
+                modified.FileState = state;
+                modifiedFiles.Add(key, modified);
+                modifiedFilesBox.Items.Add(modified);
+            }
+            else if (state != FileStateType.PINNED)
+            {
+                modified.FileState = state;
+            }
+
+            if (state == FileStateType.MODIFIED)
+            {
+                modified.FileNode = (nbtFrame.Controller.Tree.Nodes[0].Tag as TagDataNode).Tag as TagNodeCompound;
+            }
+            UpdateMenuState();
         }
 
 
@@ -396,6 +478,21 @@ namespace MCCToolChest
             // cancel the menu when no item applies 
             // 
             e.Cancel = !show;
+        }
+
+
+        //
+        // OnViewNodeClick: shows the chunk grid of the selected region file
+        //
+        private void OnViewNodeClick(object sender, EventArgs e)
+        {
+            TreeNode node = fileTree.SelectedNode;
+            IndexEntry ie = node == null ? null : node.Tag as IndexEntry;
+            if (ie != null)
+            {
+                SetRegionData(new RegionWorkingData(Working.GetCurrentFolder() + Working.GetWorkFolder() + ie.FilePath, ie));
+                SetActiveView(DisplayUI.REGION, false, false, false);
+            }
         }
 
 
@@ -737,6 +834,16 @@ namespace MCCToolChest
             // changes.
             return nbtFrame.Controller.CheckModifications() ||
                 HasUnpinnedFiles();
+        }
+
+
+        //
+        // HasUnpinnedFiles
+        //
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool HasUnpinnedFiles()
+        {
+            return modifiedFiles.Values.Any(m => m.FileState != FileStateType.PINNED);
         }
 
 

@@ -116,6 +116,18 @@ namespace MCCToolChest
             UpdateMenuState();
         }
 
+        /// <summary>
+        /// Choosing a modified file in the tool strip's list selects its node in the tree.
+        /// </summary>
+        private void OnModifiedFileSelected(object sender, EventArgs e)
+        {
+            ModifiedFile mf = modifiedFilesBox.SelectedItem as ModifiedFile;
+            if (mf != null && mf.Treenode != null && mf.Treenode.TreeView == fileTree)
+            {
+                fileTree.SelectedNode = mf.Treenode;
+            }
+        }
+
         private void OnTreeKeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Delete)
@@ -206,6 +218,18 @@ namespace MCCToolChest
         {
             bookmarkSeparator.Visible = false;
             replaceMenu.Visible = false;
+        }
+
+        /// <summary>
+        /// The Level menu's items work on the open world, so they are offered only when one is open.
+        /// </summary>
+        private void UpdateGameTypeMenus(object sender, EventArgs e)
+        {
+            bool worldLoaded = !string.IsNullOrWhiteSpace(Working.GetCurrentFolder());
+            foreach (ToolStripItem item in aboutMenu.DropDownItems)
+            {
+                item.Enabled = worldLoaded;
+            }
         }
 
         protected void UpdateNow()
@@ -450,6 +474,12 @@ namespace MCCToolChest
             LayoutFrames();
         }
 
+        private void OnSplitterMoved(object sender, SplitterEventArgs e)
+        {
+            LayoutFrames();
+            LayoutStatusBar();
+        }
+
         private void LayoutFrames()
         {
             //do a resize of the 2 separated containers
@@ -497,6 +527,9 @@ namespace MCCToolChest
         {
             InventoryEdit invEdit = new InventoryEdit();
             DialogResult result = invEdit.ShowDialog(this);
+
+            // The editor writes the player files itself; the NBT view reads the selected one again.
+            ShowSelectedNode(fileTree);
         }
        
         /// <summary>
@@ -529,15 +562,15 @@ namespace MCCToolChest
 
                         DialogResult res = frm_entityeditor.ShowDialog(this);
 
-                        // Only the tile entities are written back on OK; the edited entity list
-                        // from the dialog is not applied to the chunk here.
+                        // The edited entities replace the chunk's own on OK; the dialog does not
+                        // change the tile entities, so they stay as they are.
                         if (res == DialogResult.OK)
                         {
-                            //remove all the tile entities
+                            //remove all the entities
                             DataNode tileNode=null;
                             foreach (DataNode n in selectedNode.Nodes)
                             {
-                                if (n.NodeName == "TileEntities")
+                                if (n.NodeName == "Entities")
                                 {
                                     tileNode = n;
                                     break;
@@ -552,17 +585,17 @@ namespace MCCToolChest
                                 tileNode.Nodes.Clear();
 
                                 //set them in the mainfile
-                                tileEntitiesOriginal = (mcTag["TileEntities"] as TagNodeList);
-                                tileEntitiesOriginal.Clear();
+                                entitiesOriginal = (mcTag["Entities"] as TagNodeList);
+                                entitiesOriginal.Clear();
 
                                 // An emptied list keeps its previous element type; it is switched
-                                // to compound only when there is at least one tile entity to
-                                // append, since every appended item is cast to TagNodeCompound.
-                                if (frm_entityeditor.TileEntities.Count > 0)
-                                    tileEntitiesOriginal.ChangeValueType(TagType.TAG_COMPOUND);
+                                // to compound only when there is at least one entity to append,
+                                // since every appended item is cast to TagNodeCompound.
+                                if (frm_entityeditor.Entities.Count > 0)
+                                    entitiesOriginal.ChangeValueType(TagType.TAG_COMPOUND);
 
                                 TagListDataNode nodeTileEntities = tileNode as TagListDataNode;
-                                foreach (TagNode tagTileEntities in frm_entityeditor.TileEntities)
+                                foreach (TagNode tagTileEntities in frm_entityeditor.Entities)
                                 {
                                     TagNodeCompound mcTagTileEntities = (TagNodeCompound)tagTileEntities;
                                     nodeTileEntities.AppendTag(mcTagTileEntities);

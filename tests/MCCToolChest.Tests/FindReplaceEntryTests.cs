@@ -25,21 +25,19 @@ namespace MCCToolChest.Tests
         {
             Startup.Run();
             Working.GameType = GameType2.WiiU;
-            Working.WorldVersionMajor = 9;
-            Working.WorldVersionMinor = 8;
             string fullRegion = Constants.regionFileNames[0];
             string partialRegion = Constants.regionFileNames[1];
-            int fullSlot = TestWorld.Slot(fullRegion, 5);
-            int partialSlot = TestWorld.Slot(partialRegion, 0);
-            using (TestWorld world = new TestWorld())
+            int fullSlot = SearchTestWorld.Slot(fullRegion, 5);
+            int partialSlot = SearchTestWorld.Slot(partialRegion, 0);
+            using (SearchTestWorld world = new SearchTestWorld())
             {
                 world.WriteRegion(fullRegion, new Dictionary<int, object>
                 {
-                    { fullSlot, TestWorld.FullChunk(3, 4, TestWorld.Entity("Pig", 10, 50.5, 64, 66), TestWorld.Entity("Zombie", 20, 51, 64, 66), TestWorld.Entity("Pig", 4, 52, 64, 66)) }
+                    { fullSlot, SearchTestWorld.FullChunk(3, 4, SearchTestWorld.Entity("Pig", 10, 50.5, 64, 66), SearchTestWorld.Entity("Zombie", 20, 51, 64, 66), SearchTestWorld.Entity("Pig", 4, 52, 64, 66)) }
                 });
                 world.WriteRegion(partialRegion, new Dictionary<int, object>
                 {
-                    { partialSlot, TestWorld.PartialChunk(-1, 2, TestWorld.Entity("Cow", 10, -10, 70, 40), TestWorld.Entity("Pig", 6, -12, 70, 41)) }
+                    { partialSlot, SearchTestWorld.PartialChunk(-1, 2, SearchTestWorld.Entity("Cow", 10, -10, 70, 40), SearchTestWorld.Entity("Pig", 6, -12, 70, 41)) }
                 });
 
                 Dictionary<string, List<SearchReplaceResult>> results;
@@ -47,7 +45,7 @@ namespace MCCToolChest.Tests
                 {
                     ((MetaTagList)form.Controls.Find("metaTagList", true)[0]).AddCondition(new MatchCondition("id", "EQUALS", "Pig"));
                     ((ReplaceList)form.Controls.Find("replaceList", true)[0]).AddReplacement(new ReplaceValue("Health", "TAG_SHORT", "original * 2 + chunk_x"));
-                    results = new SearchReplaceWorker().DoSearchReplace(TestWorld.Overworld, form.BuildGroup(), world.Folder);
+                    results = new SearchReplaceWorker().DoSearchReplace(SearchTestWorld.Overworld, form.BuildGroup(), world.Folder);
                 }
 
                 Assert.Equal(new[] { "Pig", "Pig" }, results[fullRegion].Select(r => ((TagNodeCompound)r.Node)["id"].ToString()));

@@ -12,9 +12,9 @@ namespace MCCToolChest.Tests
         private static TagNodeList Entities()
         {
             TagNodeList list = new TagNodeList(TagType.TAG_COMPOUND);
-            list.Add(TestWorld.Entity("Pig", 10, 1, 64, 1));
-            list.Add(TestWorld.Entity("Cow", 4, 2, 65, 2));
-            TagNodeCompound zombie = TestWorld.Entity("Zombie", 20, 3, 66, 3);
+            list.Add(SearchTestWorld.Entity("Pig", 10, 1, 64, 1));
+            list.Add(SearchTestWorld.Entity("Cow", 4, 2, 65, 2));
+            TagNodeCompound zombie = SearchTestWorld.Entity("Zombie", 20, 3, 66, 3);
             zombie.Add("IsBaby", new TagNodeByte(1));
             list.Add(zombie);
             return list;

@@ -60,7 +60,7 @@ namespace MCCToolChest.validation
 
             // Unlike the reverse leg, this leg chooses no chunk format from the world version.
             ConvertToPC converter = new ConvertToPC();
-            return converter.convertToConsole(chunk, conversionParms);
+            return converter.ConvertChunk(chunk, conversionParms);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -105,8 +105,8 @@ namespace MCCToolChest.validation
 
             ConvertFromPC converter = new ConvertFromPC();
             // The first 5 bytes come before the gzip stream and are dropped before decompressing.
-            chunk = NbtEnchantments.EnchantmentIdReader.decompress_GZip(chunk.Skip(5).ToArray());
-            return converter.convertFromConsole(cdata, chunk, conversionParms);
+            chunk = RegionFiles.RegionFile.DecompressGzipBytes(chunk.Skip(5).ToArray());
+            return converter.ConvertPCChunkData(cdata, chunk, conversionParms);
         }
     }
 }

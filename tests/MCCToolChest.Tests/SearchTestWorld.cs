@@ -16,7 +16,7 @@ namespace MCCToolChest.Tests
     /// program's own chunk writers: full NBT chunks and TU17 chunks. The tag names that the search
     /// code reads through the string table are its placeholders.
     /// </summary>
-    internal sealed class TestWorld : IDisposable
+    internal sealed class SearchTestWorld : IDisposable
     {
         public static readonly string Overworld = StringTable.BtrlP05CKM(9726);
         public static readonly string EntitiesTag = StringTable.BtrlP05CKM(9444);
