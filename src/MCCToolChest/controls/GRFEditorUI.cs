@@ -17,6 +17,16 @@ namespace MCCToolChest.controls
     {
         #region Variable(s) etc.
 
+        private const string STR_2DIGITS = "D2";
+        private const string STR_GRFHELP_URL = "https://docs.example/mcc-doc/_CH10_-_Mission_creation_and_conception.pdf#page=47";
+        private const string STR_GRF_ERROR = "Game rules error";
+        private const string STR_GRF_NO_LOAD = "Could not read the game rules file.";
+        private const string STR_GRF_NO_SAVE = "Could not update the game rules file! Check that it is not locked by another process.";
+        private const string STR_GRF_SAVED = "Game rules file updated";
+        private const string STR_GRF_STATUS = "Game rules";
+        private const string STR_GRF_TREE_LANGUAGE = "msg ";
+        private const string STR_SEPARATOR = " <=> ";
+
         public event EventHandler DataChanged;
 
         private string m_workingFolder;
