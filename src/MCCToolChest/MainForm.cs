@@ -65,11 +65,13 @@ namespace MCCToolChest
         private ToolStripSeparator regionSeparator;
         private ToolStripMenuItem extractMenu;
         private ToolStripMenuItem editMenuItem;
+        private ToolStripMenuItem entityRemapMenuItem;
         private ToolStripMenuItem deleteMenuItem;
         private ToolStripSeparator pluginSeparator;
         private ToolStripMenuItem moveUpMenuItem;
         private ToolStripMenuItem chunkMenu;
         private ToolStripMenuItem mapMenu;
+        private ToolStripMenuItem createArchiveMenu;
         private ToolStripMenuItem regionMenu;
         private ToolStripMenuItem dimensionMenu;
         private ToolStripMenuItem grfMenu;
@@ -111,6 +113,8 @@ namespace MCCToolChest
         private ColumnHeader pathColumn;
         private ToolStripMenuItem saveAsMenu;
         private ToolStripMenuItem levelMenuItem;
+        private ToolStripMenuItem addPlayerMenuItem;
+        private ToolStripMenuItem fOCMAURhin;
         private ToolStripSeparator contextSeparator2;
         private ColumnHeader flagsColumn;
         private ToolStripStatusLabel versionLabel;
@@ -203,6 +207,48 @@ namespace MCCToolChest
 
         #region control methods
 
+        private void HandleMessageBoxRequest(object sender, MessageBoxEventArgs e)
+        {
+            e.Result = MessageBox.Show(this, e.Message, Text, e.Buttons);
+        }
+
+        // The Edit menu acts on the tag selected in the NBT editor.
+        private void OnContextEditClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.EditSelection();
+            nbtFrame.UpdateUI();
+        }
+
+        private void OnContextCutClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.CutSelection();
+            nbtFrame.UpdateUI();
+        }
+
+        private void OnContextCopyClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.CopySelection();
+            nbtFrame.UpdateUI();
+        }
+
+        private void OnContextPasteClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.PasteIntoSelection();
+            nbtFrame.UpdateUI();
+        }
+
+        private void OnContextRenameClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.RenameSelection();
+            nbtFrame.UpdateUI();
+        }
+
+        private void OnContextDeleteClick(object sender, EventArgs e)
+        {
+            nbtFrame.Controller.DeleteSelection();
+            nbtFrame.UpdateUI();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnFormLoad(object sender, EventArgs e)
         {
@@ -242,6 +288,15 @@ namespace MCCToolChest
             fileListView.Width = 27;
         }
 
+        /// <summary>
+        /// The status message sits under the file tree; the selection details take the rest.
+        /// </summary>
+        private void LayoutStatusBar()
+        {
+            statusMessageLabel.Width = Math.Max(30, mainSplitter.SplitterDistance - versionLabel.Width);
+            selectionLabel.Spring = true;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpgradeUserSettings()
         {
@@ -268,6 +323,11 @@ namespace MCCToolChest
             LaunchConsole();
         }
 
+        private void OnUnusedClick(object sender, EventArgs e)
+        {
+            LaunchConsole();
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LaunchConsole()
         {
@@ -289,6 +349,42 @@ namespace MCCToolChest
         private void OnAboutClick2(object sender, EventArgs e)
         {
             SaveAllChanges();
+        }
+
+        private void OnSaveClick(object sender, EventArgs e)
+        {
+            SaveAllChanges();
+        }
+
+        private void OnSaveAllClick(object sender, EventArgs e)
+        {
+            if (HasWorldLoaded())
+            {
+                string savePath = FileUtils.SelectSaveFile(Settings.Default.LastDirectory, StringLookup.StringTable.Get(37282));
+                if (!String.IsNullOrWhiteSpace(savePath))
+                {
+                    Working.SetSaveFolder(savePath);
+                    SaveAllChanges();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the changes and the working folder into the open save, then lists the folder
+        /// again, since rewritten regions move their chunks.
+        /// </summary>
+        private void SaveAllChanges()
+        {
+            if (HasWorldLoaded())
+            {
+                if (CurrentFileNode != null && nbtFrame.Controller.CheckModifications())
+                {
+                    TrackFileState(CurrentFileNode, FileStateType.MODIFIED);
+                }
+                SGExtractDialog dlg = new SGExtractDialog("", Working.GetSaveFolder(), RunTypes.Save, modifiedFiles);
+                dlg.ShowDialog(this);
+                LoadFolder(Working.GetCurrentFolder());
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -331,6 +427,27 @@ namespace MCCToolChest
                     MessageBox.Show(StringLookup.StringTable.Get(51674), StringLookup.StringTable.Get(51732));
                 }
             }
+        }
+
+        /// <summary>
+        /// Saving needs a change, in the world or in the NBT editor; the Edit menu follows the NBT
+        /// editor's selection.
+        /// </summary>
+        private void UpdateMenuState()
+        {
+            bool worldLoaded = !String.IsNullOrWhiteSpace(Working.GetCurrentFolder());
+            bool changed = worldLoaded && (Working.DataChanged || HasUnsavedChanges());
+            mapMenu.Enabled = changed;
+            saveButton.Enabled = changed;
+            closeButton.Enabled = worldLoaded;
+
+            NodeTreeController nbt = nbtFrame.Controller;
+            editMenuItem.Enabled = nbt.CanEditSelection;
+            cutMenuItem.Enabled = nbt.CanDeleteSelection;
+            copyMenuItem.Enabled = nbt.CanCopySelection;
+            closeMenu.Enabled = nbt.CanPasteIntoSelection;
+            extractMenu.Enabled = nbt.CanRenameSelection;
+            deleteMenuItem.Enabled = nbt.CanDeleteSelection;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -380,7 +497,7 @@ namespace MCCToolChest
                 statusMessageLabel.Text = StringLookup.StringTable.Get(38846) + Working.GetSaveFolder();
                 Settings.Default.LastOpenFile = zipPath;
                 Settings.Default.Save();
-                SGExtractDialog dlg = new SGExtractDialog(zipPath, tempFolder, RunTypes.Extract);
+                SGExtractDialog dlg = new SGExtractDialog(zipPath, tempFolder, RunTypes.Run);
                 dlg.ShowDialog(this);
                 // The game type is inferred from the archive's file name, before the folder is
                 // loaded, so the tree is built for the matching game type.
@@ -603,6 +720,47 @@ namespace MCCToolChest
             // This runs even when no tagged node is selected, in which case openControl stays NONE
             // and the view is cleared.
             SetActiveView(openControl, isChunk, isPlayerDat, isMap);
+        }
+
+        /// <summary>
+        /// Shows the view for the selected node, and beside the NBT editor the buttons for a chunk,
+        /// a player file or a map file.
+        /// </summary>
+        private void SetActiveView(DisplayUI view, bool isChunk, bool isPlayerDat, bool isMap)
+        {
+            nbtFrame.Visible = view == DisplayUI.NBT;
+            chunkButtons.Visible = view == DisplayUI.NBT && isChunk;
+            playerButtons.Visible = view == DisplayUI.NBT && isPlayerDat;
+            mapButtons.Visible = view == DisplayUI.NBT && isMap;
+            regionDisplay.Visible = view == DisplayUI.REGION;
+            dimensionDisplay.Visible = view == DisplayUI.DIMENSION;
+            mapManager.Visible = view == DisplayUI.MAP;
+            grfEditor.Visible = view == DisplayUI.GRF;
+            LayoutFrames();
+        }
+
+        private void SetDimensionData(DimensionWorkingData data)
+        {
+            dimensionDisplay.DimensionData = data;
+        }
+
+        private void SetRegionData(RegionWorkingData data)
+        {
+            regionDisplay.RegionEntry = data;
+        }
+
+        private void OpenFiles(string[] paths)
+        {
+            nbtFrame.Controller.OpenFiles(paths);
+            nbtFrame.UpdateUI();
+        }
+
+        /// <summary>
+        /// The 16 world coordinates a chunk covers from its first one, e.g. "-32..-17".
+        /// </summary>
+        private string FormatChunkRange(int start)
+        {
+            return start + ".." + (start + 15);
         }
     }
 }
