@@ -381,6 +381,11 @@ namespace MCCToolChest
                 {
                     TrackFileState(CurrentFileNode, FileStateType.MODIFIED);
                 }
+                // The game rules editor writes its file into the working folder, which the save packs.
+                if (grfEditor.GrfChanged)
+                {
+                    grfEditor.UpdateGRF();
+                }
                 SGExtractDialog dlg = new SGExtractDialog("", Working.GetSaveFolder(), RunTypes.Save, modifiedFiles);
                 dlg.ShowDialog(this);
                 LoadFolder(Working.GetCurrentFolder());
