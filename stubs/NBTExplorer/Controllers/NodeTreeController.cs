@@ -190,22 +190,30 @@ namespace NBTExplorer.Controllers
             }
         }
 
-        /// <summary>
-        /// Pastes into the selected compound or list, or beside the selected value; a name already
-        /// taken in a compound gets a number appended.
-        /// </summary>
         public void PasteIntoSelection()
         {
             if (CanPasteIntoSelection)
             {
+                PasteIntoSelection(copiedName, copiedTag.Copy());
+            }
+        }
+
+        /// <summary>
+        /// Pastes the tag into the selected compound or list, or beside the selected value; a name
+        /// already taken in a compound gets a number appended.
+        /// </summary>
+        public void PasteIntoSelection(string tagName, TagNode tag)
+        {
+            if (CanCreateNode)
+            {
                 TagNodeCompound compound = ((TagDataNode)TargetTreeNode().Tag).Tag as TagNodeCompound;
-                string baseName = String.IsNullOrEmpty(copiedName) ? "Tag" : copiedName;
+                string baseName = String.IsNullOrEmpty(tagName) ? "Tag" : tagName;
                 string name = baseName;
                 for (int i = 1; compound != null && compound.ContainsKey(name); i++)
                 {
                     name = baseName + i;
                 }
-                AddToSelection(name, copiedTag.Copy());
+                AddToSelection(name, tag);
             }
         }
 
