@@ -145,7 +145,7 @@ namespace MCCToolChest.Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
-        private static string WorldWithGrf(byte[] grf)
+        internal static string WorldWithGrf(byte[] grf)
         {
             string folder = Path.Combine(Path.GetTempPath(), "grf" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Path.GetDirectoryName(GRFUtils.GetGRFPath(folder)));
@@ -153,7 +153,7 @@ namespace MCCToolChest.Tests
             return folder;
         }
 
-        private static GRFParser Parse(byte[] file)
+        internal static GRFParser Parse(byte[] file)
         {
             GRFParser parser = new GRFParser();
             parser.Parse(file);
@@ -168,7 +168,7 @@ namespace MCCToolChest.Tests
         /// <summary>
         /// The parsed rules, rule items and messages in one line.
         /// </summary>
-        private static string Describe(GRFParser parser)
+        internal static string Describe(GRFParser parser)
         {
             return string.Join(",", parser.Rules.Values.Select(r => r.Id + ":" + r.Name)) + " " + Describe(parser.RuleItems) + " " +
                 string.Join(",", parser.Messages.Select(l => l.Language + "[" + string.Join(",", l.Messages.Select(m => m.MessageId + "=" + m.Message)) + "]"));
@@ -185,7 +185,7 @@ namespace MCCToolChest.Tests
         /// rule items - a container holding a rule with a value, the rule read with five zero
         /// bytes, and a container with one rule - then a rule at the top and bytes after them.
         /// </summary>
-        private static byte[] BuildGrf(bool oneOwner)
+        internal static byte[] BuildGrf(bool oneOwner)
         {
             MemoryStream s = new MemoryStream();
             Int(s, 0);

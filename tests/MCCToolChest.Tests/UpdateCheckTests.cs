@@ -1,5 +1,7 @@
+using System;
+using System.Windows.Forms;
+using MCCToolChest.model;
 using NAppUpdate.Framework;
-using NAppUpdate.Framework.Sources;
 using StringLookup;
 using Xunit;
 
@@ -8,27 +10,37 @@ namespace MCCToolChest.Tests
     public class UpdateCheckTests
     {
         /// <summary>
-        /// The calls the main window makes at start-up: ConfigureUpdateSource in its constructor,
-        /// CheckForUpdates when it loads, which prompts only when the check reports an update.
+        /// The main window sets the update source in its constructor and checks when it loads;
+        /// with no update found it opens no prompt.
         /// </summary>
         [Fact]
         public void CheckAtStartUpReportsNoUpdate()
         {
+            string directory = Environment.CurrentDirectory;
+            string folder = Working.GetCurrentFolder();
+            Working.SetCurrentFolder("");
             UpdateManager manager = UpdateManager.Instance;
-            manager.UpdateSource = new SimpleWebSource(StringTable.GetString(54530));
-            manager.ReinstateIfRestarted();
-
-            bool completed = false;
-            int available = -1;
-            manager.BeginCheckForUpdates(ar =>
+            try
             {
-                completed = ar.IsCompleted;
-                available = manager.UpdatesAvailable;
-            }, null);
+                using (MainForm form = new MainForm(new string[0]))
+                {
+                    Assert.Equal(StringTable.GetString(54530), manager.UpdateSource.FeedUrl);
+                    Assert.NotEqual(UpdateManager.UpdateProcessState.Checked, manager.State);
 
-            Assert.True(completed);
-            Assert.Equal(0, available);
-            Assert.Equal(UpdateManager.UpdateProcessState.Checked, manager.State);
+                    form.Show();
+                    Application.DoEvents();
+
+                    Assert.Equal(UpdateManager.UpdateProcessState.Checked, manager.State);
+                    Assert.Equal(0, manager.UpdatesAvailable);
+                    Assert.Single(Application.OpenForms);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = directory;
+                Working.SetCurrentFolder(folder);
+            }
         }
     }
 }
