@@ -102,11 +102,10 @@ namespace ArchiveUnpacking
         }
         private void CreateDirectory(string p)
         {
-            // A directory is created only when the path contains "/" after the first character,
-            // yet it is cut at the last "\\".
+            // A directory is created only when the path contains "/" after the first character.
             if (p.IndexOf(@"/") > 0)
             {
-                string pp = p.Substring(0, p.LastIndexOf('\\'));
+                string pp = Path.GetDirectoryName(p);
                 FileUtils.CreateDirectory(pp);
             }
         }

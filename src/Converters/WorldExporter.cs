@@ -95,7 +95,7 @@ namespace Converters
         {
             if (filePathName.IndexOf(StringLookup.StringTable.GetString(2258)) > 0)
             {
-                string path = filePathName.Substring(0, filePathName.LastIndexOf('\\'));
+                string path = Path.GetDirectoryName(filePathName);
                 FileUtils.CreateFolder(path);
             }
         }

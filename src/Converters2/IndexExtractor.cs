@@ -129,9 +129,7 @@ namespace Converters2
         {
             if (filePath.IndexOf(StringTable.BtrlP05CKM(2258)) > 0)
             {
-                // The folder part ends at the last backslash, so this split relies on Windows
-                // separators in the path.
-                string folderPath = filePath.Substring(0, filePath.LastIndexOf('\\'));                
+                string folderPath = Path.GetDirectoryName(filePath);
                 FileUtils.CreateDirectory(folderPath);
             }
         }
