@@ -22,7 +22,7 @@ namespace MCCToolChest.Tests
         /// Writes a region file of the working folder as the map worker reads it, holding NBT
         /// chunks at the given slots.
         /// </summary>
-        private static void WriteRegion(string folder, string dimension, string region, Dictionary<int, byte[]> chunkBlocks)
+        internal static void WriteRegion(string folder, string dimension, string region, Dictionary<int, byte[]> chunkBlocks)
         {
             string path = folder + Working.GetWorkFolder() + FileUtils.CheckFolderSep(dimension) + region + Constants.CHUNK_INDEX;
             Directory.CreateDirectory(Path.GetDirectoryName(path));
@@ -45,7 +45,7 @@ namespace MCCToolChest.Tests
         }
 
         // Sets block (x, y, z) of a 128-level NBT chunk.
-        private static void SetBlock(byte[] blocks, int x, int y, int z, byte id)
+        internal static void SetBlock(byte[] blocks, int x, int y, int z, byte id)
         {
             blocks[x << 11 | z << 7 | y] = id;
         }
