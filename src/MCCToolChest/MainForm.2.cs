@@ -388,7 +388,7 @@ namespace MCCToolChest
                     TrackFileState(CurrentFileNode, FileStateType.DELETED);
 
                     // remove the original node 
-                    fileTree.Nodes.Remove(CurrentFileNode);
+                    CurrentFileNode.Remove();
                     UpdateMenuState();
                 }
             }

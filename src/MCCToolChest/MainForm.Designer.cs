@@ -25,7 +25,6 @@ namespace MCCToolChest
             closeMenu = new System.Windows.Forms.ToolStripMenuItem();
             regionSeparator = new System.Windows.Forms.ToolStripSeparator();
             extractMenu = new System.Windows.Forms.ToolStripMenuItem();
-            editMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             entityRemapMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             deleteMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             pluginSeparator = new System.Windows.Forms.ToolStripSeparator();

@@ -162,7 +162,7 @@ namespace MCCToolChest
             openButton.Click += new EventHandler(OnUnusedClick);
             saveButton.Click += new EventHandler(OnSaveClick);
             closeButton.Click += new EventHandler(OnSaveAllClick);
-            editMenuItem.Click += new EventHandler(OnContextEditClick);
+            entityRemapMenuItem.Click += new EventHandler(OnContextEditClick);
             extractMenu.Click += new EventHandler(OnContextRenameClick);
             deleteMenuItem.Click += new EventHandler(OnContextDeleteClick);
             copyMenuItem.Click += new EventHandler(OnContextCopyClick);
@@ -461,7 +461,7 @@ namespace MCCToolChest
             closeButton.Enabled = worldLoaded;
 
             NodeTreeController nbt = nbtFrame.Controller;
-            editMenuItem.Enabled = nbt.CanEditSelection;
+            entityRemapMenuItem.Enabled = nbt.CanEditSelection;
             cutMenuItem.Enabled = nbt.CanDeleteSelection;
             copyMenuItem.Enabled = nbt.CanCopySelection;
             closeMenu.Enabled = nbt.CanPasteIntoSelection;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Converters;
-using Converters2;
 using GameTypes;
 using MCCToolChest.MCSBCode;
 using MCCToolChest.model;
@@ -100,35 +98,33 @@ namespace MCCToolChest.Tests
         }
 
         /// <summary>
-        /// Packs the open world into a new save with the given file name.
+        /// Runs the job in the progress dialog, as the main window does, until it closes itself.
+        /// </summary>
+        public static void Run(SGExtractDialog dialog)
+        {
+            using (dialog)
+            {
+                dialog.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// Packs the open world into a new save with the given file name, as File > Completion... does.
         /// </summary>
         public string SaveAs(string saveName)
         {
             string savePath = NewFolder() + saveName;
-            new MCSupport(null).CreateSaveGame(savePath, false);
+            Run(new SGExtractDialog("", savePath, RunTypes.Create));
             return savePath;
         }
 
         /// <summary>
-        /// Unpacks the save into a new folder as SGExtractDialog's worker does for RunTypes.Run:
-        /// the game type from the save's file name, then that console's extractor.
+        /// Unpacks the save into a new folder as File > Open... does.
         /// </summary>
         public string Open(string saveFile)
         {
             string folder = NewFolder();
-            Working.DetectGameTypeFromName(Path.GetFileName(saveFile));
-            if (Working.GameType == GameType2.PS3)
-            {
-                new MCSupport(null).ExtractSaveGame(saveFile, folder, false);
-            }
-            else if (Working.GameType == GameType2.Xbox360)
-            {
-                new WorldExporter(null).ExportFiles(saveFile, folder, false);
-            }
-            else if (Working.GameType == GameType2.WiiU)
-            {
-                new IndexExtractor(null).ExtractArchive(saveFile, folder, false);
-            }
+            Run(new SGExtractDialog(saveFile, folder, RunTypes.Run));
             return folder;
         }
 
@@ -200,7 +196,7 @@ namespace MCCToolChest.Tests
                 { "player", new ModifiedFile { Tag = player.Tag, FileState = FileStateType.MODIFIED, FileNode = TestWorld.Player("Alex") } },
                 { "map", new ModifiedFile { Tag = map.Tag, FileState = FileStateType.DELETED } }
             };
-            new MCSupport(null).SaveFiles(savePath, modifiedFiles);
+            TestWorld.Run(new SGExtractDialog("", savePath, RunTypes.Save, modifiedFiles));
 
             string reopened = world.Open(savePath);
             Dictionary<string, byte[]> files = TestWorld.Files(reopened);

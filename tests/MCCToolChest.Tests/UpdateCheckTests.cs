@@ -20,6 +20,8 @@ namespace MCCToolChest.Tests
             string folder = Working.GetCurrentFolder();
             Working.SetCurrentFolder("");
             UpdateManager manager = UpdateManager.Instance;
+            // another test's window may have checked already
+            typeof(UpdateManager).GetProperty("State").SetValue(manager, UpdateManager.UpdateProcessState.NotChecked);
             try
             {
                 using (MainForm form = new MainForm(new string[0]))
