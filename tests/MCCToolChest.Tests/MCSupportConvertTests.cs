@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using GameTypes;
+using MCCToolChest.forms;
 using MCCToolChest.MCSBCode;
 using MCCToolChest.model;
 using MCCToolChest.utils;
@@ -147,6 +149,30 @@ namespace MCCToolChest.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the conversion as the main window does, in SGExtractDialog's worker, and returns
+        /// the totals and errors that its ConversionStatus dialog shows, then closes that dialog.
+        /// </summary>
+        private static (string Totals, string[] Errors) Convert(SGExtractDialog dialog)
+        {
+            (string, string[]) shown = (null, null);
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    ConversionStatus status = Application.OpenForms.OfType<ConversionStatus>().FirstOrDefault();
+                    if (status != null)
+                    {
+                        shown = (status.Controls["totalsLabel"].Text, ((TextBox)status.Controls["errorsTextBox"]).Lines);
+                        status.Close();
+                    }
+                };
+                timer.Start();
+                dialog.ShowDialog();
+            }
+            return shown;
+        }
+
         private int ConsoleData(TU17ChunkData chunk, int x, int y, int z)
         {
             return nibbles.TU17GetFast(chunk.BlockData, (y << 8) | (x << 4) | z);
@@ -159,10 +185,10 @@ namespace MCCToolChest.Tests
             string pcOut = root + "pcOut" + Path.DirectorySeparatorChar;
             WritePCRegion(PCRegionPath(pcIn, true), new Dictionary<int, byte[]> { { 0, Zlib(PCChunk(0, 0)) }, { 33, Zlib(PCChunk(1, 1)) } });
 
-            ConvertStatus toConsole = new MCSupport(null).ConvertFromPC(pcIn, root, OverworldOnly(pcIn));
+            var toConsole = Convert(new SGExtractDialog(pcIn, root, OverworldOnly(pcIn), RunTypes.ConvertFromPC));
 
             Assert.Empty(toConsole.Errors);
-            Assert.Equal(2, toConsole.ProcessedChunkCount);
+            Assert.Contains("Chunks converted: 2", toConsole.Totals);
             TU17ChunkData console = ReadConsoleChunk(ConsoleRegionPath(root), 33);
             Assert.Equal(1, console.X);
             Assert.Equal(1, console.Blocks[(96 << 8) | (15 << 4) | 15]);
@@ -172,10 +198,10 @@ namespace MCCToolChest.Tests
             Assert.Equal(14, ConsoleData(console, 5, 2, 6));
             Assert.Equal(0, console.Blocks[(40 << 8) | (5 << 4) | 6]);
 
-            ConvertStatus toPC = new MCSupport(null).ConvertToPC(root, OverworldOnly(pcOut));
+            var toPC = Convert(new SGExtractDialog(root, OverworldOnly(pcOut), RunTypes.ConvertToPC));
 
             Assert.Empty(toPC.Errors);
-            Assert.Equal(2, toPC.ProcessedChunkCount);
+            Assert.Contains("Chunks converted: 2", toPC.Totals);
             foreach (int slot in new[] { 0, 33 })
             {
                 TagNodeCompound level = ReadPCChunk(PCRegionPath(pcOut, false), slot)[StringTable.GetString(0x9B0A)] as TagNodeCompound;
@@ -198,7 +224,7 @@ namespace MCCToolChest.Tests
             cp.ReplaceBlocks = true;
             cp.BlockChanges = new List<BlockChange> { new BlockChange { FromBlock = 1, Layers = new List<int> { 96 }, ToBlock = 3, ToData = 1 } };
 
-            new MCSupport(null).ConvertFromPC(pcIn, root, cp);
+            Convert(new SGExtractDialog(pcIn, root, cp, RunTypes.ConvertFromPC));
 
             TU17ChunkData console = ReadConsoleChunk(ConsoleRegionPath(root), 0);
             Assert.Equal(3, console.Blocks[(96 << 8) | (7 << 4) | 8]);
@@ -215,7 +241,7 @@ namespace MCCToolChest.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(PCRegionPath(pcIn, true)));
             File.WriteAllBytes(PCRegionPath(pcIn, true), new byte[100]);
 
-            ConvertStatus status = new MCSupport(null).ConvertFromPC(pcIn, root, OverworldOnly(pcIn));
+            var status = Convert(new SGExtractDialog(pcIn, root, OverworldOnly(pcIn), RunTypes.ConvertFromPC));
 
             Assert.Empty(status.Errors);
             Assert.Equal(8192, new FileInfo(ConsoleRegionPath(root)).Length);
@@ -232,10 +258,10 @@ namespace MCCToolChest.Tests
                 region.Write(new byte[] { 0x7F, 0, 0, 0 }, 0, 4);
             }
 
-            ConvertStatus status = new MCSupport(null).ConvertFromPC(pcIn, root, OverworldOnly(pcIn));
+            var status = Convert(new SGExtractDialog(pcIn, root, OverworldOnly(pcIn), RunTypes.ConvertFromPC));
 
             Assert.Single(status.Errors);
-            Assert.Equal(4, status.RegionCount);
+            Assert.Contains("Regions: 4", status.Totals);
         }
 
         [Fact]
@@ -256,9 +282,9 @@ namespace MCCToolChest.Tests
             ConvertParameters cp = OverworldOnly(target);
             cp.DefWorldDim(GameType2.PS3);
 
-            ConvertStatus status = new MCSupport(null).ConvertToConsole(root, cp);
+            var status = Convert(new SGExtractDialog(root, cp, RunTypes.ConvertToConsole));
 
-            Assert.Equal(1, status.ProcessedChunkCount);
+            Assert.Contains("Chunks converted: 1", status.Totals);
             Working.GameType = GameType2.PS3;
             string converted = target + Working.GetWorkFolder() + FileUtils.CheckFolderSep(Overworld) + RegionName + Constants.CHUNK_INDEX;
             using (BinaryReader reader = new BinaryReader(File.OpenRead(converted)))
