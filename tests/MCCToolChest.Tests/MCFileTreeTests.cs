@@ -22,11 +22,19 @@ namespace MCCToolChest.Tests
         public void OpenedWorldIsListedByDimensionRegionAndChunk()
         {
             world.Create(GameType2.WiiU);
+            Working.WorldVersionMajor = 9;
+            Working.WorldVersionMinor = 8;
             string opened = world.Open(world.SaveAs("108591"));
+            Working.WorldVersionMajor = 0;
+            Working.WorldVersionMinor = 0;
 
             TreeView tree = new TreeView();
             ChunkLookup chunkLookup = new ChunkLookup();
             new MCFileTree().DisplaySGFiles(opened, tree, chunkLookup, new ToolStripStatusLabel());
+            // the world version is the one the save was written with
+            Assert.Equal(9, Working.WorldVersionMajor);
+            Assert.Equal(8, Working.WorldVersionMinor);
+            Working.WorldVersionMinor = 0;
 
             TreeNode dimension = tree.Nodes[TestWorld.Dimension];
             Assert.Equal("Overworld", dimension.Text);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MCCToolChest.model;
+using MCCToolChest.RegionHeaders;
 using MCCToolChest.utils;
 using RegionFiles;
 
@@ -25,6 +26,9 @@ namespace MCCToolChest.MCSBCode
             using (BinaryReader reader = new BinaryReader(File.OpenRead(markerPath)))
             {
                 entries = RegionFile.ReadIndex(reader);
+                RegionHeader version = RegionHeader.Read(reader);
+                Working.WorldVersionMajor = version.Width;
+                Working.WorldVersionMinor = version.Height;
             }
 
             fileTree.BeginUpdate();

@@ -22,6 +22,7 @@ namespace MCCToolChest.MCSBCode
     public partial class MCSupport
     {
         private const int SaveHeaderSize = 8;
+        private const int IndexHeaderSize = 12;
         private const int IndexRecordSize = 144;
         private const int IndexNameSize = 128;
 
@@ -121,9 +122,10 @@ namespace MCCToolChest.MCSBCode
         }
 
         /// <summary>
-        /// The save's index archive: the index's offset and the file count, the files one after
-        /// another, then a 144-byte record per file (its name in UTF-16 as the game writes it, its
-        /// length and offset). The files are those under the work folder, named as from there.
+        /// The save's index archive: the index's offset, the file count and the world version, the
+        /// files one after another, then a 144-byte record per file (its name in UTF-16 as the game
+        /// writes it, its length and offset). The files are those under the work folder, named as
+        /// from there.
         /// </summary>
         private byte[] BuildIndexArchive(string folder)
         {
@@ -133,7 +135,7 @@ namespace MCCToolChest.MCSBCode
                 .OrderBy(f => f, StringComparer.Ordinal).ToList();
 
             MemoryStream archive = new MemoryStream();
-            archive.Write(new byte[SaveHeaderSize], 0, SaveHeaderSize);
+            archive.Write(new byte[IndexHeaderSize], 0, IndexHeaderSize);
             List<byte[]> records = new List<byte[]>();
             for (int i = 0; i < files.Count; i++)
             {
@@ -158,6 +160,8 @@ namespace MCCToolChest.MCSBCode
             ArchiveCodec codec = new ArchiveCodec();
             codec.WriteVarInt(indexOffset, archive);
             codec.WriteVarInt(records.Count, archive);
+            codec.WriteInt16(Working.WorldVersionMajor, archive);
+            codec.WriteInt16(Working.WorldVersionMinor, archive);
             return archive.ToArray();
         }
 
