@@ -141,7 +141,7 @@ namespace NBTExplorer.Controllers
             TagDataNode node = SelectedTag;
             if (CanEditSelection)
             {
-                string text = EditValue.Prompt("Edit Value", node.NodeName, node.ValueText);
+                string text = EditValue.Prompt("Edit Value", node.NodeName, node.EditText);
                 if (text != null && !node.SetValue(text))
                 {
                     Confirm("'" + text + "' is not a valid " + node.Tag.GetTagType() + " value.", MessageBoxButtons.OK);

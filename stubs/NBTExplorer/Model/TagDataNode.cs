@@ -47,11 +47,20 @@ namespace NBTExplorer.Model
         }
 
         /// <summary>
-        /// Only numbers and strings are edited as text; arrays, lists and compounds are not.
+        /// Numbers and strings are edited as text and byte arrays as hex; int arrays, lists and
+        /// compounds are not.
         /// </summary>
         public bool CanEditValue
         {
-            get { return DataProperty != null && !DataProperty.PropertyType.IsArray; }
+            get { return DataProperty != null && (!DataProperty.PropertyType.IsArray || _tag is TagNodeByteArray); }
+        }
+
+        /// <summary>
+        /// The value as the edit prompt shows it: a byte array as hex bytes.
+        /// </summary>
+        public string EditText
+        {
+            get { return _tag is TagNodeByteArray ? BitConverter.ToString(((TagNodeByteArray)_tag).Data).Replace('-', ' ') : ValueText; }
         }
 
         public string ValueText
@@ -91,9 +100,10 @@ namespace NBTExplorer.Model
             object value;
             try
             {
-                value = Convert.ChangeType(text, DataProperty.PropertyType, CultureInfo.InvariantCulture);
+                value = _tag is TagNodeByteArray ? Windows.Utils.ConvertHexStringToByteArray(text)
+                    : Convert.ChangeType(text, DataProperty.PropertyType, CultureInfo.InvariantCulture);
             }
-            catch (Exception e) when (e is FormatException || e is OverflowException)
+            catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException)
             {
                 return false;
             }
