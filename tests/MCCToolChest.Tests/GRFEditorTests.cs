@@ -115,6 +115,18 @@ namespace MCCToolChest.Tests
             Assert.Equal(expected, Describe(Parse(GRFUtils.LoadGRF(folder))));
         }
 
+        [Fact]
+        public void TheRuleListShowsOnlyTheRulesOfTheWorldOpenedLast()
+        {
+            using (GRFEditorUI editor = new GRFEditorUI())
+            {
+                editor.InitGRFEditor(WorldWithGrf(BuildGrf(false)));
+                editor.InitGRFEditor(WorldWithGrf(BuildGrf(true)));
+                ListView list = Find<ListView>(editor, "listViewGRFRules");
+                Assert.Equal(new[] { "01", "02", "03", "04" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+        }
+
         /// <summary>
         /// Runs the action while a timer answers each modal dialog it opens, and notes the
         /// dialog's type, or a message box's caption.

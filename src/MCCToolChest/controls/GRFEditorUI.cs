@@ -98,6 +98,7 @@ namespace MCCToolChest.controls
             m_ruleItems = parser.RuleItems;
             m_messages = parser.Messages;
 
+            listViewGRFRules.Items.Clear();
             GRFFillRules(parser.Rules);
             GRFMapNames2Rules(parser.Rules);
 
