@@ -24,6 +24,17 @@ namespace RegionFiles
         }
 
         /// <summary>
+        /// Parses RLE-packed chunk data into the record that BuildChunkBytes takes back: an NBT
+        /// root when the data starts with a compound tag (0x0A), else a TU17ChunkData.
+        /// </summary>
+        public static object ParseChunkRecord(byte[] packedData)
+        {
+            if (packedData[0] == 0x0A)
+                return ParseNbtFromBytes(packedData);
+            return new TU17Parser().ParseChunk(UnpackRleStream(packedData));
+        }
+
+        /// <summary>
         /// Turns a changed chunk back into stored chunk bytes with the open world's codec. The
         /// record is an NBT root, a TU17ChunkData, or data that is already RLE-packed, whose
         /// unpacked size the caller has set in NewFileSize.

@@ -129,10 +129,10 @@ namespace MCCToolChest.Tests
             ChunkIndexEntry entry = RegionFile.LoadChunkIndex(path)[slot];
             using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
             {
-                byte[] packed = RegionFile.ReadChunkByGameType(entry, reader);
-                TagNodeCompound level = packed[0] == 0x0a
-                    ? (TagNodeCompound)RegionFile.ParseNbtFromBytes(packed)[StringTable.BtrlP05CKM(39690)]
-                    : new TU17Parser().ParseChunk(RegionFile.UnpackRleStream(packed)).NBTData;
+                object record = RegionFile.ParseChunkRecord(RegionFile.ReadChunkByGameType(entry, reader));
+                TagNodeCompound level = record is TU17ChunkData
+                    ? ((TU17ChunkData)record).NBTData
+                    : (TagNodeCompound)((TagNodeCompound)record)[StringTable.BtrlP05CKM(39690)];
                 return (TagNodeList)level[EntitiesTag];
             }
         }

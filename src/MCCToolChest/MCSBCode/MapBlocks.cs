@@ -106,10 +106,10 @@ namespace MCCToolChest.MCSBCode
             byte[] blocks;
             Func<int, int, int, int> blockOffset;
             int height;
-            // NBT compound tag
-            if (chunkBuf[0] == 10)
+            object record = RegionFile.ParseChunkRecord(chunkBuf);
+            if (record is TagNodeCompound)
             {
-                TagNodeCompound levelTag = RegionFile.ParseNbtFromBytes(chunkBuf)[Constants.LEVEL_TAG] as TagNodeCompound;
+                TagNodeCompound levelTag = ((TagNodeCompound)record)[Constants.LEVEL_TAG] as TagNodeCompound;
                 blocks = (TagNodeByteArray)levelTag[Constants.BLOCKS_TAG];
                 // Laid out x << 11 | z << 7 | y in halves of 128 levels; a 65536-byte array holds
                 // the upper half after the lower one.
@@ -119,7 +119,7 @@ namespace MCCToolChest.MCSBCode
             else
             {
                 // TU17 Format, laid out y * 256 + x * 16 + z over 256 levels
-                blocks = new TU17Parser().ParseChunk(RegionFile.UnpackRleStream(chunkBuf)).Blocks;
+                blocks = ((TU17ChunkData)record).Blocks;
                 height = 256;
                 blockOffset = (x, y, z) => y * 256 + x * 16 + z;
             }

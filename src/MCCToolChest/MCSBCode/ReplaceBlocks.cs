@@ -86,9 +86,9 @@ namespace MCCToolChest.MCSBCode
 
         /// <summary>
         /// Rewrites a region file of the working folder through a temp file, in scan order. Each
-        /// stored chunk that selected accepts is read (a whole NBT root when its first byte is
-        /// 0x0A, else a TU17 chunk) and handed to change with its chunk index; it is rebuilt when
-        /// change returns true. Every other chunk is copied back as it was stored.
+        /// stored chunk that selected accepts is parsed with RegionFile.ParseChunkRecord and
+        /// handed to change with its chunk index; it is rebuilt when change returns true. Every
+        /// other chunk is copied back as it was stored.
         /// </summary>
         internal static void RewriteRegion(string workingFolder, string dimension, string region,
             Predicate<int> selected, Func<int, object, bool> change)
@@ -112,10 +112,7 @@ namespace MCCToolChest.MCSBCode
                     byte[] stored = RegionFile.ReadChunkBytes(reader, entry);
                     if (selected(entry.ChunkIndex))
                     {
-                        byte[] rawData = RegionFile.DecompressChunk(entry, stored);
-                        object record = (rawData[0] == 0xA)
-                            ? (object)RegionFile.ParseNbtFromBytes(rawData)
-                            : new TU17Parser().ParseChunk(RegionFile.UnpackRleStream(rawData));
+                        object record = RegionFile.ParseChunkRecord(RegionFile.DecompressChunk(entry, stored));
                         if (change(entry.ChunkIndex, record))
                         {
                             ChunkData chunkData = new ChunkData();

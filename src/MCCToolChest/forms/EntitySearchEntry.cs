@@ -79,15 +79,10 @@ namespace MCCToolChest.forms
         /// </summary>
         private TagNodeList ReadEntities(byte[] chunkBytes)
         {
-            TagNodeCompound level;
-            if (chunkBytes[0] == 0x0a)
-            {
-                level = RegionFile.ParseNbtFromBytes(chunkBytes)[StringTable.BtrlP05CKM(39690)] as TagNodeCompound;
-            }
-            else
-            {
-                level = new TU17Parser().ParseChunk(RegionFile.UnpackRleStream(chunkBytes)).NBTData;
-            }
+            object record = RegionFile.ParseChunkRecord(chunkBytes);
+            TagNodeCompound level = record is TU17ChunkData
+                ? ((TU17ChunkData)record).NBTData
+                : ((TagNodeCompound)record)[StringTable.BtrlP05CKM(39690)] as TagNodeCompound;
             string entitiesName = StringTable.BtrlP05CKM(9444);
             return level != null && level.ContainsKey(entitiesName) ? level[entitiesName] as TagNodeList : null;
         }
