@@ -12,11 +12,6 @@ namespace MCCToolChest.MCSBCode
     /// </summary>
     public class ReplaceBiomeGlobalWorker
     {
-        /// <summary>
-        /// FromBiome value of a rule that matches every biome.
-        /// </summary>
-        private const int ANY_BIOME = 1000;
-
         private BackgroundWorker bWorker;
         private int chunkTotal = 0;
         private int chunkCount = 0;
@@ -50,7 +45,7 @@ namespace MCCToolChest.MCSBCode
             {
                 foreach (BiomeChange change in replacementBiomeList)
                 {
-                    if (change.FromBiome == ANY_BIOME || change.FromBiome == biomes[i])
+                    if (change.FromBiome == BiomeChange.AnyBiome || change.FromBiome == biomes[i])
                     {
                         changed |= biomes[i] != change.ToBiome;
                         biomes[i] = (byte)change.ToBiome;

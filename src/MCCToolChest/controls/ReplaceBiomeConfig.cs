@@ -9,11 +9,9 @@ using MCCToolChest.model;
 namespace MCCToolChest.controls {
     /// <summary>
     /// Panel that edits an ordered list of biome replacement rules; each row's Tag holds its
-    /// BiomeChange. A FromBiome of 1000 matches every biome.
+    /// BiomeChange.
     /// </summary>
     public class ReplaceBiomeConfig : UserControl {
-        const int ANY_BIOME = 1000;
-
         IContainer components = null;
         Panel addPanel;
         ComboBox fromBiomeComboBox;
@@ -28,7 +26,7 @@ namespace MCCToolChest.controls {
 
         public ReplaceBiomeConfig() {
             InitializeComponent();
-            fromBiomeComboBox.Items.Add(new KeyValuePair<int, string>(ANY_BIOME, "Any"));
+            fromBiomeComboBox.Items.Add(new KeyValuePair<int, string>(BiomeChange.AnyBiome, "Any"));
             if (Constants.biomeList != null) {
                 foreach (Biome biome in Constants.biomeList.Values) {
                     fromBiomeComboBox.Items.Add(new KeyValuePair<int, string>(biome.Id, BiomeName(biome.Id)));
@@ -58,7 +56,7 @@ namespace MCCToolChest.controls {
         }
 
         void AddListViewItem(BiomeChange biomeChange) {
-            ListViewItem item = new ListViewItem(biomeChange.FromBiome == ANY_BIOME ? "Any" : BiomeName(biomeChange.FromBiome));
+            ListViewItem item = new ListViewItem(biomeChange.FromBiome == BiomeChange.AnyBiome ? "Any" : BiomeName(biomeChange.FromBiome));
             item.SubItems.Add(BiomeName(biomeChange.ToBiome));
             item.Tag = biomeChange;
             biomeReplaceListView.Items.Add(item);
