@@ -141,12 +141,7 @@ namespace MCCToolChest.Tests
 
         private static TU17ChunkData ReadConsoleChunk(string path, int slot)
         {
-            ChunkIndexEntry entry = RegionFile.LoadChunkIndex(path)[slot];
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
-            {
-                byte[] packed = RegionFile.ReadChunkByGameType(entry, reader);
-                return new TU17Parser().ParseChunk(RegionFile.UnpackRleStream(packed));
-            }
+            return new TU17Parser().ParseChunk(RegionFile.UnpackRleStream(RegionFileTests.ReadChunk(path, slot)));
         }
 
         /// <summary>
@@ -268,16 +263,7 @@ namespace MCCToolChest.Tests
         public void WorldReencodedForAnotherConsoleReadsBackWithItsCodec()
         {
             byte[] chunk = Enumerable.Range(0, 5000).Select(i => (byte)(i % 7 == 0 ? 0 : i / 50)).ToArray();
-            List<ChunkIndexEntry> entries = RegionFile.CreateEmptyChunkIndex();
-            Directory.CreateDirectory(Path.GetDirectoryName(ConsoleRegionPath(root)));
-            using (BinaryWriter writer = new BinaryWriter(File.Create(ConsoleRegionPath(root))))
-            {
-                RegionFile.WriteEmptyHeader(writer);
-                ChunkData chunkData = new ChunkData() { NewFileSize = chunk.Length };
-                chunkData.SetIndexItem(entries[32]);
-                RegionFile.WriteChunk(RegionFile.BuildChunkBytes(RegionFile.PackRleStream(chunk).ToArray(), chunkData), entries[32], writer);
-                RegionFile.WriteChunkIndexTable(writer, entries);
-            }
+            RegionFileTests.WriteRegion(ConsoleRegionPath(root), new Dictionary<int, byte[]> { { 32, chunk } });
             string target = root + "ps3" + Path.DirectorySeparatorChar;
             ConvertParameters cp = OverworldOnly(target);
             cp.DefWorldDim(GameType2.PS3);
@@ -287,11 +273,7 @@ namespace MCCToolChest.Tests
             Assert.Contains("Chunks converted: 1", status.Totals);
             Working.GameType = GameType2.PS3;
             string converted = target + Working.GetWorkFolder() + FileUtils.CheckFolderSep(Overworld) + RegionName + Constants.CHUNK_INDEX;
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(converted)))
-            {
-                byte[] packed = RegionFile.ReadChunkByGameType(RegionFile.LoadChunkIndex(converted)[32], reader);
-                Assert.Equal(chunk, RegionFile.UnpackRleStream(packed).ToArray());
-            }
+            Assert.Equal(chunk, RegionFile.UnpackRleStream(RegionFileTests.ReadChunk(converted, 32)).ToArray());
         }
     }
 }

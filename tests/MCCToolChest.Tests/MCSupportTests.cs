@@ -71,17 +71,7 @@ namespace MCCToolChest.Tests
             Working.SetCurrentFolder(folder);
             string work = folder + Working.GetWorkFolder();
 
-            List<ChunkIndexEntry> index = RegionFiles.RegionFile.CreateEmptyChunkIndex();
-            MemoryStream region = new MemoryStream();
-            RegionFiles.RegionFile.WriteEmptyHeaderToStream(region);
-            foreach (int slot in new[] { 3, 40 })
-            {
-                ChunkData chunk = new ChunkData();
-                chunk.SetIndexItem(index[slot]);
-                RegionFiles.RegionFile.WriteChunkToStream(RegionFiles.RegionFile.BuildChunkBytes(Chunk(slot), chunk), index[slot], region);
-            }
-            RegionFiles.RegionFile.WriteChunkIndexTableToStream(region, index);
-            File.WriteAllBytes(work + RegionFile, region.ToArray());
+            RegionFileTests.WriteRegion(work + RegionFile, new[] { 3, 40 }.ToDictionary(slot => slot, slot => Chunk(slot)));
             File.WriteAllBytes(work + PlayerFile, NbtBytes(Player("Steve")));
             File.WriteAllBytes(work + MapFile, new byte[] { 1, 2, 3 });
             return folder;

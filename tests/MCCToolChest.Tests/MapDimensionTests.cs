@@ -8,7 +8,6 @@ using GameTypes;
 using MCCToolChest.controls;
 using MCCToolChest.model;
 using MCCToolChest.utils;
-using RegionFiles;
 using StringLookup;
 using Substrate.Nbt;
 using Xunit;
@@ -24,24 +23,15 @@ namespace MCCToolChest.Tests
         /// </summary>
         internal static void WriteRegion(string folder, string dimension, string region, Dictionary<int, byte[]> chunkBlocks)
         {
-            string path = folder + Working.GetWorkFolder() + FileUtils.CheckFolderSep(dimension) + region + Constants.CHUNK_INDEX;
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            List<ChunkIndexEntry> entries = RegionFile.CreateEmptyChunkIndex();
-            using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
+            Dictionary<int, TagNodeCompound> chunks = new Dictionary<int, TagNodeCompound>();
+            foreach (KeyValuePair<int, byte[]> chunk in chunkBlocks)
             {
-                RegionFile.WriteEmptyHeader(writer);
-                foreach (KeyValuePair<int, byte[]> chunk in chunkBlocks)
-                {
-                    TagNodeCompound level = new TagNodeCompound();
-                    level.Add(Constants.BLOCKS_TAG, new TagNodeByteArray(chunk.Value));
-                    TagNodeCompound root = new TagNodeCompound();
-                    root.Add(Constants.LEVEL_TAG, level);
-                    ChunkData chunkData = new ChunkData();
-                    chunkData.SetIndexItem(entries[chunk.Key]);
-                    RegionFile.WriteChunk(RegionFile.BuildChunkBytes(root, chunkData), entries[chunk.Key], writer);
-                }
-                RegionFile.WriteChunkIndexTable(writer, entries);
+                TagNodeCompound level = new TagNodeCompound();
+                level.Add(Constants.BLOCKS_TAG, new TagNodeByteArray(chunk.Value));
+                chunks[chunk.Key] = new TagNodeCompound();
+                chunks[chunk.Key].Add(Constants.LEVEL_TAG, level);
             }
+            RegionFileTests.WriteRegion(folder + Working.GetWorkFolder() + FileUtils.CheckFolderSep(dimension) + region + Constants.CHUNK_INDEX, chunks);
         }
 
         // Sets block (x, y, z) of a 128-level NBT chunk.

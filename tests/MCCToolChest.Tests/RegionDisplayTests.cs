@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GameTypes;
@@ -9,7 +10,6 @@ using MCCToolChest.controls;
 using MCCToolChest.events;
 using MCCToolChest.model;
 using MCCToolChest.store;
-using RegionFiles;
 using Substrate.Nbt;
 using Xunit;
 
@@ -37,20 +37,9 @@ namespace MCCToolChest.Tests
         /// </summary>
         internal static void WriteRegion(string path, params int[] slots)
         {
-            List<ChunkIndexEntry> entries = RegionFile.CreateEmptyChunkIndex();
-            using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
-            {
-                RegionFile.WriteEmptyHeader(writer);
-                foreach (int slot in slots)
-                {
-                    TagNodeCompound root = new TagNodeCompound();
-                    root.Add("Level", new TagNodeCompound());
-                    ChunkData chunk = new ChunkData();
-                    chunk.SetIndexItem(entries[slot]);
-                    RegionFile.WriteChunk(RegionFile.BuildChunkBytes(root, chunk), entries[slot], writer);
-                }
-                RegionFile.WriteChunkIndexTable(writer, entries);
-            }
+            TagNodeCompound root = new TagNodeCompound();
+            root.Add("Level", new TagNodeCompound());
+            RegionFileTests.WriteRegion(path, slots.ToDictionary(slot => slot, slot => root));
         }
 
         internal static void Mouse(Control control, string method, int x, int y)

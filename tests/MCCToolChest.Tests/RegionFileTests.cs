@@ -22,6 +22,45 @@ namespace MCCToolChest.Tests
         }
 
         /// <summary>
+        /// Writes a region file with the program's chunk writers and the open world's codec: each
+        /// chunk, at its slot x + z * 32, is an NBT root, a TU17ChunkData or the unpacked bytes of
+        /// a console chunk.
+        /// </summary>
+        internal static void WriteRegion<T>(string path, Dictionary<int, T> chunks)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            List<ChunkIndexEntry> entries = RegionFile.CreateEmptyChunkIndex();
+            using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
+            {
+                RegionFile.WriteEmptyHeader(writer);
+                foreach (KeyValuePair<int, T> chunk in chunks)
+                {
+                    ChunkData chunkData = new ChunkData();
+                    chunkData.SetIndexItem(entries[chunk.Key]);
+                    object record = chunk.Value;
+                    if (record is byte[])
+                    {
+                        chunkData.NewFileSize = ((byte[])record).Length;
+                        record = RegionFile.PackRleStream((byte[])record).ToArray();
+                    }
+                    RegionFile.WriteChunk(RegionFile.BuildChunkBytes(record, chunkData), entries[chunk.Key], writer);
+                }
+                RegionFile.WriteChunkIndexTable(writer, entries);
+            }
+        }
+
+        /// <summary>
+        /// The RLE-packed data of the chunk at the slot, uncompressed with the open world's codec.
+        /// </summary>
+        internal static byte[] ReadChunk(string path, int slot)
+        {
+            using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
+            {
+                return RegionFile.ReadChunkByGameType(RegionFile.LoadChunkIndex(path)[slot], reader);
+            }
+        }
+
+        /// <summary>
         /// Chunk data with runs of zeros and of 0xFF between random bytes, as the RLE packing meets it.
         /// </summary>
         private static byte[] ChunkBytes(int seed, int length)
@@ -49,19 +88,7 @@ namespace MCCToolChest.Tests
             {
                 { 0, ChunkBytes(1, 300) }, { 33, ChunkBytes(2, 20000) }, { 1023, ChunkBytes(3, 4096) }
             };
-            List<ChunkIndexEntry> entries = RegionFile.CreateEmptyChunkIndex();
-            using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
-            {
-                RegionFile.WriteEmptyHeader(writer);
-                foreach (KeyValuePair<int, byte[]> chunk in chunks)
-                {
-                    ChunkData chunkData = new ChunkData() { NewFileSize = chunk.Value.Length };
-                    chunkData.SetIndexItem(entries[chunk.Key]);
-                    byte[] stored = RegionFile.BuildChunkBytes(RegionFile.PackRleStream(chunk.Value).ToArray(), chunkData);
-                    RegionFile.WriteChunk(stored, chunkData.GetLocation(), writer);
-                }
-                RegionFile.WriteChunkIndexTable(writer, entries);
-            }
+            WriteRegion(path, chunks);
 
             List<ChunkIndexEntry> read = RegionFile.LoadChunkIndex(path);
             Assert.Equal(1024, read.Count);

@@ -48,33 +48,17 @@ namespace MCCToolChest.Tests
             foreach (string region in regions)
             {
                 List<int> slots = ScanOrderTables.GetGroupsA()[Dimension][region];
-                List<ChunkIndexEntry> entries = RegionFile.CreateEmptyChunkIndex();
-                string path = RegionPath(region);
-                Directory.CreateDirectory(Path.GetDirectoryName(path));
-                using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
+                Dictionary<int, object> chunks = new Dictionary<int, object>();
+                foreach (bool tu17 in new[] { false, true })
                 {
-                    RegionFile.WriteEmptyHeader(writer);
-                    foreach (bool tu17 in new[] { false, true })
-                    {
-                        int slot = tu17 ? slots.Last() : slots.First();
-                        TagNodeCompound root = Chunk(slot % 32, slot / 32);
-                        foreach (var gold in Gold.Where(g => g.Region == region && g.Tu17 == tu17))
-                            Place(Level(root), gold.X, gold.Y, gold.Z, GoldId, gold.Data);
-                        Written[(region, tu17)] = (TagNodeCompound)root.Copy();
-
-                        ChunkData chunkData = new ChunkData();
-                        chunkData.SetIndexItem(entries[slot]);
-                        object record = root;
-                        if (tu17)
-                        {
-                            byte[] data = new TU17Converter().ConvertToTU17(root).ToArray();
-                            chunkData.NewFileSize = data.Length;
-                            record = RegionFile.PackRleStream(data).ToArray();
-                        }
-                        RegionFile.WriteChunk(RegionFile.BuildChunkBytes(record, chunkData), entries[slot], writer);
-                    }
-                    RegionFile.WriteChunkIndexTable(writer, entries);
+                    int slot = tu17 ? slots.Last() : slots.First();
+                    TagNodeCompound root = Chunk(slot % 32, slot / 32);
+                    foreach (var gold in Gold.Where(g => g.Region == region && g.Tu17 == tu17))
+                        Place(Level(root), gold.X, gold.Y, gold.Z, GoldId, gold.Data);
+                    Written[(region, tu17)] = (TagNodeCompound)root.Copy();
+                    chunks[slot] = tu17 ? (object)new TU17Converter().ConvertToTU17(root).ToArray() : root;
                 }
+                RegionFileTests.WriteRegion(RegionPath(region), chunks);
             }
         }
 
@@ -112,13 +96,9 @@ namespace MCCToolChest.Tests
         public TagNodeCompound Read(string region, bool tu17)
         {
             List<int> slots = ScanOrderTables.GetGroupsA()[Dimension][region];
-            List<ChunkIndexEntry> entries = RegionFile.LoadChunkIndex(RegionPath(region));
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(RegionPath(region))))
-            {
-                byte[] data = RegionFile.ReadChunkByGameType(entries[tu17 ? slots.Last() : slots.First()], reader);
-                Assert.Equal(!tu17, data[0] == 0x0A);
-                return Level(tu17 ? new TU17Converter().ConvertFromTU17(RegionFile.UnpackRleStream(data)) : RegionFile.ParseNbtFromBytes(data));
-            }
+            byte[] data = RegionFileTests.ReadChunk(RegionPath(region), tu17 ? slots.Last() : slots.First());
+            Assert.Equal(!tu17, data[0] == 0x0A);
+            return Level(tu17 ? new TU17Converter().ConvertFromTU17(RegionFile.UnpackRleStream(data)) : RegionFile.ParseNbtFromBytes(data));
         }
 
         /// <summary>

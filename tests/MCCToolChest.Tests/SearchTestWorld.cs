@@ -104,20 +104,7 @@ namespace MCCToolChest.Tests
         /// </summary>
         public void WriteRegion(string region, Dictionary<int, object> chunks)
         {
-            string path = RegionPath(region);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            List<ChunkIndexEntry> entries = RegionFile.CreateEmptyChunkIndex();
-            using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
-            {
-                RegionFile.WriteEmptyHeader(writer);
-                foreach (KeyValuePair<int, object> chunk in chunks)
-                {
-                    ChunkData chunkData = new ChunkData();
-                    chunkData.SetIndexItem(entries[chunk.Key]);
-                    RegionFile.WriteChunk(RegionFile.BuildChunkBytes(chunk.Value, chunkData), entries[chunk.Key], writer);
-                }
-                RegionFile.WriteChunkIndexTable(writer, entries);
-            }
+            RegionFileTests.WriteRegion(RegionPath(region), chunks);
         }
 
         /// <summary>
@@ -125,16 +112,11 @@ namespace MCCToolChest.Tests
         /// </summary>
         public TagNodeList ReadEntities(string region, int slot)
         {
-            string path = RegionPath(region);
-            ChunkIndexEntry entry = RegionFile.LoadChunkIndex(path)[slot];
-            using (BinaryReader reader = new BinaryReader(File.OpenRead(path)))
-            {
-                object record = RegionFile.ParseChunkRecord(RegionFile.ReadChunkByGameType(entry, reader));
-                TagNodeCompound level = record is TU17ChunkData
-                    ? ((TU17ChunkData)record).NBTData
-                    : (TagNodeCompound)((TagNodeCompound)record)[StringTable.BtrlP05CKM(39690)];
-                return (TagNodeList)level[EntitiesTag];
-            }
+            object record = RegionFile.ParseChunkRecord(RegionFileTests.ReadChunk(RegionPath(region), slot));
+            TagNodeCompound level = record is TU17ChunkData
+                ? ((TU17ChunkData)record).NBTData
+                : (TagNodeCompound)((TagNodeCompound)record)[StringTable.BtrlP05CKM(39690)];
+            return (TagNodeList)level[EntitiesTag];
         }
     }
 }
