@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using MCCToolChest.controls;
 using MCCToolChest.forms;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
@@ -17,8 +18,8 @@ namespace MCCToolChest.Tests
             using (var editor = new BiomeEditor(biomes, 4, -3))
             {
                 BindingFlags hidden = BindingFlags.Instance | BindingFlags.NonPublic;
-                var selector = (BiomeSelector)typeof(BiomeEditor).GetField("biomeSelectorLeft", hidden).GetValue(editor);
-                var grid = (BiomeUI)typeof(BiomeEditor).GetField("biomeUI", hidden).GetValue(editor);
+                var selector = Field<BiomeSelector>(editor, "biomeSelectorLeft");
+                var grid = Field<BiomeUI>(editor, "biomeUI");
                 selector.Biome = 6;
 
                 // Cells are 27 pixels wide from 10, x across and z down: column 2, row 1 is index 2 * 16 + 1.

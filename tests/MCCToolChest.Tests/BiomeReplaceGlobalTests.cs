@@ -6,6 +6,7 @@ using MCCToolChest.forms;
 using MCCToolChest.model;
 using Substrate.Nbt;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
@@ -18,14 +19,14 @@ namespace MCCToolChest.Tests
             using (BiomeReplaceGlobal form = new BiomeReplaceGlobal(world.Folder))
             {
                 form.Show();
-                SearchReplaceWorld.Get<ComboBox>(form, "comboDimension").SelectedValue = world.Dimension;
+                Field<ComboBox>(form, "comboDimension").SelectedValue = world.Dimension;
                 // Biome 2 becomes 5; every other biome matches the "any" rule (1000) and becomes 8.
-                SearchReplaceWorld.Get<ReplaceBiomeConfig>(form, "replaceBiomeConfig1").DisplayBiomeChangeList(new List<BiomeChange>
+                Field<ReplaceBiomeConfig>(form, "replaceBiomeConfig1").DisplayBiomeChangeList(new List<BiomeChange>
                 {
                     new BiomeChange { FromBiome = 2, ToBiome = 5 }, new BiomeChange { FromBiome = 1000, ToBiome = 8 }
                 });
-                Label status = SearchReplaceWorld.Get<Label>(form, "labelStatus");
-                SearchReplaceWorld.Get<Button>(form, "button1").PerformClick();
+                Label status = Field<Label>(form, "labelStatus");
+                Field<Button>(form, "button1").PerformClick();
                 SearchReplaceWorld.PumpUntil(() => status.Text == "replacement complete");
                 Assert.True(form.ChangesMade);
 

@@ -5,6 +5,7 @@ using MCCToolChest.controls;
 using MCCToolChest.forms;
 using MCCToolChest.model;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
@@ -17,11 +18,11 @@ namespace MCCToolChest.Tests
             using (BlockReplaceGlobal form = new BlockReplaceGlobal(world.Folder))
             {
                 form.Show();
-                SearchReplaceWorld.Get<ComboBox>(form, "comboDimension").SelectedValue = world.Dimension;
+                Field<ComboBox>(form, "comboDimension").SelectedValue = world.Dimension;
                 BlockChange rule = new BlockChange { FromBlock = SearchReplaceWorld.GoldId, FromData = new List<int> { 2 }, ToBlock = 1, ToData = 0 };
-                SearchReplaceWorld.Get<ReplaceBlockConfig>(form, "replaceBlockConfig1").DisplayBlockChangeList(new List<BlockChange> { rule });
-                Label status = SearchReplaceWorld.Get<Label>(form, "labelStatus");
-                SearchReplaceWorld.Get<Button>(form, "button1").PerformClick();
+                Field<ReplaceBlockConfig>(form, "replaceBlockConfig1").DisplayBlockChangeList(new List<BlockChange> { rule });
+                Label status = Field<Label>(form, "labelStatus");
+                Field<Button>(form, "button1").PerformClick();
                 SearchReplaceWorld.PumpUntil(() => status.Text == "replacement complete");
                 Assert.True(form.ChangesMade);
 

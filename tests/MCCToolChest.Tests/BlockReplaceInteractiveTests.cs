@@ -6,6 +6,7 @@ using MCCToolChest.MCSBCode;
 using MCCToolChest.model;
 using Substrate.Nbt;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
@@ -20,13 +21,13 @@ namespace MCCToolChest.Tests
             using (BlockReplaceInteractive form = new BlockReplaceInteractive(world.Folder))
             {
                 form.Show();
-                SearchReplaceWorld.Get<ComboBox>(form, "comboDimension").SelectedValue = world.Dimension;
-                SearchReplaceWorld.Get<ComboBox>(form, "comboSearchBlock").SelectedValue = (int)SearchReplaceWorld.GoldId;
-                Label status = SearchReplaceWorld.Get<Label>(form, "labelStatus");
-                SearchReplaceWorld.Get<Button>(form, "searchButton").PerformClick();
+                Field<ComboBox>(form, "comboDimension").SelectedValue = world.Dimension;
+                Field<ComboBox>(form, "comboSearchBlock").SelectedValue = (int)SearchReplaceWorld.GoldId;
+                Label status = Field<Label>(form, "labelStatus");
+                Field<Button>(form, "searchButton").PerformClick();
                 SearchReplaceWorld.PumpUntil(() => status.Text.EndsWith("blocks found"));
 
-                ListView results = SearchReplaceWorld.Get<ListView>(form, "resultListView");
+                ListView results = Field<ListView>(form, "resultListView");
                 List<BlockSearchResult> found = results.Items.Cast<ListViewItem>().Select(item => (BlockSearchResult)item.Tag).ToList();
                 Assert.Equal(world.Gold.Select(g => (g.Region, g.X, g.Y, g.Z, g.Data)).OrderBy(g => g),
                     found.Select(r => (r.Region, r.LocalX, r.Y, r.LocalZ, r.Data)).OrderBy(g => g));
@@ -34,9 +35,9 @@ namespace MCCToolChest.Tests
                 // The find with data 0 in the TU17 chunk is left out of the replace.
                 var kept = world.Gold.Single(g => g.Tu17 && g.Data == 0);
                 results.Items.Cast<ListViewItem>().Single(item => ((BlockSearchResult)item.Tag).Y == kept.Y).Checked = false;
-                SearchReplaceWorld.Get<ComboBox>(form, "comboReplaceBlock").SelectedValue = (int)StoneId;
-                SearchReplaceWorld.Get<NumericUpDown>(form, "replaceDataUpDown").Value = 3;
-                SearchReplaceWorld.Get<Button>(form, "replaceButton").PerformClick();
+                Field<ComboBox>(form, "comboReplaceBlock").SelectedValue = (int)StoneId;
+                Field<NumericUpDown>(form, "replaceDataUpDown").Value = 3;
+                Field<Button>(form, "replaceButton").PerformClick();
                 SearchReplaceWorld.PumpUntil(() => status.Text == "replacement complete");
                 Assert.True(form.ChangesMade);
 

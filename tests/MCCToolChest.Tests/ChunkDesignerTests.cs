@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using MCCToolChest.forms;
 using MCCToolChest.model;
@@ -8,6 +7,7 @@ using MCCToolChest.utils;
 using MCCToolChest.workers;
 using Substrate.Nbt;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
@@ -36,16 +36,6 @@ namespace MCCToolChest.Tests
             return new ChunkDesigner(blocks, data, tileEntities, ChunkX, ChunkZ);
         }
 
-        private static T Get<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
-        private static void Call(object target, string method, params object[] args)
-        {
-            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
         [Fact]
         public void LayersAreSplitAndJoinedBackToTheSameArrays()
         {
@@ -54,7 +44,7 @@ namespace MCCToolChest.Tests
             {
                 byte[] blocksBefore = (byte[])blocks.Clone();
                 byte[] dataBefore = (byte[])data.Clone();
-                var layers = Get<ChunkLayer[]>(designer, "m_Layers");
+                var layers = Field<ChunkLayer[]>(designer, "m_Layers");
 
                 // Block x 3, z 5 of layer 130 sits in the upper half at 3 << 11 | 5 << 7 | 2.
                 Block block = layers[130].Blocks[3 * 16 + 5];
@@ -83,8 +73,8 @@ namespace MCCToolChest.Tests
             byte[] blocks, data;
             using (ChunkDesigner designer = MakeDesigner(out blocks, out data))
             {
-                var list = Get<ListView>(designer, "DgvLayers");
-                var layers = Get<ChunkLayer[]>(designer, "m_Layers");
+                var list = Field<ListView>(designer, "DgvLayers");
+                var layers = Field<ChunkLayer[]>(designer, "m_Layers");
                 // Mono's list view keeps a selection only once its window exists, as it does on screen.
                 IntPtr handle = list.Handle;
                 Func<int, ListViewItem> item = y => list.Items.Cast<ListViewItem>().Single(i => ((ChunkLayer)i.Tag).Layer == y);

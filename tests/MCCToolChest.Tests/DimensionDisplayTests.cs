@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using GameTypes;
 using MCCToolChest.controls;
@@ -9,6 +8,7 @@ using MCCToolChest.events;
 using MCCToolChest.model;
 using MCCToolChest.store;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
@@ -46,7 +46,7 @@ namespace MCCToolChest.Tests
             Assert.True(display.ChunkEntries[26][26].IsPresent);
             Assert.False(display.ChunkEntries[0][0].IsPresent);
             RegionDisplayTests.Mouse(display, "OnMouseMove", 10 + 26 * 10 + 5, 20 + 26 * 10 + 5);
-            Label label = (Label)typeof(DimensionDisplay).GetField("lblRegion", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(display);
+            Label label = Field<Label>(display, "lblRegion");
             Assert.Equal(PegasusConstants.RegionNw + " -1, -1", label.Text);
             RegionDisplayTests.Mouse(display, "OnMouseDown", 10 + 26 * 10 + 5, 20 + 26 * 10 + 5);
             Assert.Equal(PegasusConstants.RegionNw, selected.Region);

@@ -46,7 +46,7 @@ namespace MCCToolChest.Tests
                     typeof(MainForm).GetMethod("OpenDimensionMap", BindingFlags.Instance | BindingFlags.NonPublic)
                         .Invoke(form, new object[] { null, EventArgs.Empty });
                     DimensionMap dimensionMap = Application.OpenForms.OfType<DimensionMap>().Single();
-                    MapDimension panel = (MapDimension)Field(dimensionMap, "dimensionPanel1");
+                    MapDimension panel = Field<MapDimension>(dimensionMap, "dimensionPanel1");
                     Stopwatch wait = Stopwatch.StartNew();
                     while (panel.Map == null && wait.ElapsedMilliseconds < 30000)
                     {

@@ -11,9 +11,9 @@ namespace MCCToolChest.Tests
 {
     public class EntityEditorDialogTests
     {
-        internal static object Field(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
-            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
         internal static void Call(object owner, string name, params object[] args)
@@ -61,27 +61,27 @@ namespace MCCToolChest.Tests
             pig["id"] = new TagNodeString("Pig");
 
             var dialog = new EntityEditorDialog(List(pig, villager), new TagNodeList(TagType.TAG_COMPOUND));
-            ((ListBox)Field(dialog, "lbEntities")).SelectedIndex = 1;
-            Control.ControlCollection helpers = ((FlowLayoutPanel)Field(dialog, "pnlHelpers")).Controls;
+            (Field<ListBox>(dialog, "lbEntities")).SelectedIndex = 1;
+            Control.ControlCollection helpers = (Field<FlowLayoutPanel>(dialog, "pnlHelpers")).Controls;
             Assert.Equal(4, helpers.Count);
 
             // Position: the grid shows chunk (1, -1); cell (3, 5) plus half a block.
             Call(helpers[0], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10 + 3 * 20 + 10, 50 + 5 * 20 + 10, 0));
 
             // Armour: a chestplate dropped on slot 3 (ArmorItems[2]) gets a damage value.
-            var armor = (InventoryEditor)Field(helpers[1], "ivInventoryEditor");
+            var armor = Field<InventoryEditor>(helpers[1], "ivInventoryEditor");
             Assert.Equal((short)301, armor.slots[1].InventoryItem.ID);
             Call(armor.slots[3], "OnDragDrop", Drag(new InventoryItem { ID = 299, Count = 1 }));
             Call(armor.slots[3], "OnGotFocus", EventArgs.Empty);
-            ((NumericUpDown)Field(armor, "durability")).Value = 7;
+            (Field<NumericUpDown>(armor, "durability")).Value = 7;
 
             // Offer: the add button adds a recipe, and an item dropped on its first slot is asked.
             var offers = (OfferEditorUI)helpers[3];
-            Call(Field(offers, "btnAdd"), "OnClick", EventArgs.Empty);
-            Control offer = ((FlowLayoutPanel)Field(offers, "pnlOffers")).Controls[0];
+            Call(Field<Control>(offers, "btnAdd"), "OnClick", EventArgs.Empty);
+            Control offer = (Field<FlowLayoutPanel>(offers, "pnlOffers")).Controls[0];
             Call(offer, "pbBuyA_DragDrop", null, Drag(new InventoryItem { ID = 388, Count = 5 }));
 
-            Call(Field(dialog, "btnOK"), "OnClick", EventArgs.Empty);
+            Call(Field<Control>(dialog, "btnOK"), "OnClick", EventArgs.Empty);
             Assert.Equal(DialogResult.OK, dialog.DialogResult);
 
             TagNodeCompound edited = (TagNodeCompound)dialog.Entities[1];

@@ -55,20 +55,20 @@ namespace MCCToolChest.Tests
                 }
 
                 var form = new InventoryEdit();
-                Control playerUI = ((FlowLayoutPanel)Field(form, "pnlPlayers")).Controls[0];
+                Control playerUI = (Field<FlowLayoutPanel>(form, "pnlPlayers")).Controls[0];
                 Call(playerUI, "OnClick", EventArgs.Empty);
-                var editor = (InventoryEditor)Field(form, "ivInventory");
-                var id = (NumericUpDown)Field(editor, "id");
-                var damage = (NumericUpDown)Field(editor, "durability");
+                var editor = Field<InventoryEditor>(form, "ivInventory");
+                var id = Field<NumericUpDown>(editor, "id");
+                var damage = Field<NumericUpDown>(editor, "durability");
 
                 Call(editor.slots[5], "OnGotFocus", EventArgs.Empty);
                 id.Value = 276;
                 Call(editor.slots[0], "OnGotFocus", EventArgs.Empty);
                 Assert.Equal(1m, id.Value);
                 damage.Value = 3;
-                var delete = ((Panel)Field(editor, "panel1")).Controls.OfType<InventorySlotDelete>().Single();
+                var delete = (Field<Panel>(editor, "panel1")).Controls.OfType<InventorySlotDelete>().Single();
                 Call(delete, "OnDragDrop", Drag(editor.slots[1]));
-                Call(Field(form, "btnSave"), "OnClick", EventArgs.Empty);
+                Call(Field<Control>(form, "btnSave"), "OnClick", EventArgs.Empty);
 
                 TagNodeCompound saved;
                 using (FileStream stream = File.OpenRead(file))

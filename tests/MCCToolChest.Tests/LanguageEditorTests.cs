@@ -1,21 +1,16 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using LanguagesEditor;
 using MCCToolChest.model;
 using MCCToolChest.utils;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
     public class LanguageEditorTests
     {
-        private static T Field<T>(LanguageEditor editor, string name)
-        {
-            return (T)typeof(LanguageEditor).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
-        }
-
         [Fact]
         public void AMessageEditedInTheLanguageEditorIsWrittenToTheOpenWorldsGameRulesFile()
         {

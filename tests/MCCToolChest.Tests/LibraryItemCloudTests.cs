@@ -13,6 +13,7 @@ using MCCToolChest.Properties;
 using MCCToolChest.workers;
 using MCCToolChestDB.Model;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
@@ -58,10 +59,10 @@ namespace MCCToolChest.Tests
                     chooser.Tick += (s, e) =>
                     {
                         LibraryItemCloud cloud = Application.OpenForms["LibraryItemCloud"] as LibraryItemCloud;
-                        FlowLayoutPanel list = cloud == null ? null : LibraryTests.Field<FlowLayoutPanel>(cloud, "flpLibraryItems");
+                        FlowLayoutPanel list = cloud == null ? null : Field<FlowLayoutPanel>(cloud, "flpLibraryItems");
                         tile = list == null || list.Controls.Count == 0 ? null : (CloudLibraryItem)list.Controls[0];
                         // the thumbnail shows once the worker has downloaded it
-                        if (tile != null && LibraryTests.Field<PictureBox>(tile, "pbThumbnail").Image != null)
+                        if (tile != null && Field<PictureBox>(tile, "pbThumbnail").Image != null)
                         {
                             chooser.Stop();
                             Assert.Single(list.Controls);
@@ -75,11 +76,11 @@ namespace MCCToolChest.Tests
                     };
                     form.Show();
                     chooser.Start();
-                    LibraryTests.Field<Button>(form, "btnCloud").PerformClick();
+                    Field<Button>(form, "btnCloud").PerformClick();
 
                     Assert.True(File.Exists(Path.Combine(library, stand.ID + ".png")));
-                    Assert.Equal("Posed stand", LibraryTests.Field<TextBox>(form, "txtName").Text);
-                    Assert.Equal("0800000003616263", LibraryTests.Field<TextBox>(form, "txtNBT").Text);
+                    Assert.Equal("Posed stand", Field<TextBox>(form, "txtName").Text);
+                    Assert.Equal("0800000003616263", Field<TextBox>(form, "txtNBT").Text);
                 }
             }
             finally

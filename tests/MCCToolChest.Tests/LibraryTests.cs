@@ -13,16 +13,12 @@ using NBTExplorer.Model;
 using NBTModel.Interop;
 using Substrate.Nbt;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
     public class LibraryTests
     {
-        internal static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-        }
-
         /// <summary>
         /// Forgets what LibraryManager has read, as a new start of the program would.
         /// </summary>

@@ -8,6 +8,7 @@ using MCCToolChest.controls;
 using MCCToolChest.model;
 using Substrate.Nbt;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
@@ -25,11 +26,6 @@ namespace MCCToolChest.Tests
             world.Dispose();
         }
 
-        private T Field<T>(string name)
-        {
-            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         /// <summary>
         /// Opens a save of the test world as File > Open... does, and returns the file tree.
         /// </summary>
@@ -40,16 +36,16 @@ namespace MCCToolChest.Tests
             Working.SetCurrentFolder("");
             form.Show();
             typeof(MainForm).GetMethod("ExtractArchive", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { savePath });
-            return Field<TreeView>("fileTree");
+            return Field<TreeView>(form, "fileTree");
         }
 
         [Fact]
         public void SelectedNodeShowsItsView()
         {
             TreeView tree = OpenWorld();
-            DimensionDisplay dimensionDisplay = Field<DimensionDisplay>("dimensionDisplay");
-            RegionDisplay regionDisplay = Field<RegionDisplay>("regionDisplay");
-            NBTFrame nbtFrame = Field<NBTFrame>("nbtFrame");
+            DimensionDisplay dimensionDisplay = Field<DimensionDisplay>(form, "dimensionDisplay");
+            RegionDisplay regionDisplay = Field<RegionDisplay>(form, "regionDisplay");
+            NBTFrame nbtFrame = Field<NBTFrame>(form, "nbtFrame");
 
             TreeNode dimension = tree.Nodes[TestWorld.Dimension];
             tree.SelectedNode = dimension;
@@ -66,11 +62,11 @@ namespace MCCToolChest.Tests
             Assert.True(nbtFrame.Visible);
             Assert.False(regionDisplay.Visible);
             Assert.Equal("Name: Steve", nbtFrame.tvNBTEdit.Nodes[0].Nodes[0].Text);
-            Assert.False(Field<ChunkButtonsFrame>("chunkButtons").Visible);
+            Assert.False(Field<ChunkButtonsFrame>(form, "chunkButtons").Visible);
 
             tree.SelectedNode = region.Nodes[1];
             Assert.True(nbtFrame.Visible);
-            Assert.True(Field<ChunkButtonsFrame>("chunkButtons").Visible);
+            Assert.True(Field<ChunkButtonsFrame>(form, "chunkButtons").Visible);
             TreeNode level = nbtFrame.tvNBTEdit.Nodes[0].Nodes[0];
             Assert.Equal("xPos: 40", level.Nodes[0].Text);
         }
@@ -79,19 +75,19 @@ namespace MCCToolChest.Tests
         public void TagPastedThroughTheEditMenuMarksTheFileModifiedAndIsSaved()
         {
             TreeView tree = OpenWorld();
-            NBTFrame nbtFrame = Field<NBTFrame>("nbtFrame");
-            ToolStripButton saveButton = Field<ToolStripButton>("saveButton");
+            NBTFrame nbtFrame = Field<NBTFrame>(form, "nbtFrame");
+            ToolStripButton saveButton = Field<ToolStripButton>(form, "saveButton");
             tree.SelectedNode = tree.Nodes["players"].Nodes["player1.dat"];
             Assert.False(saveButton.Enabled);
 
             nbtFrame.tvNBTEdit.SelectedNode = nbtFrame.tvNBTEdit.Nodes[0].Nodes[0];
-            Field<ToolStripMenuItem>("copyMenuItem").PerformClick();
-            Field<ToolStripMenuItem>("closeMenu").PerformClick();
+            Field<ToolStripMenuItem>(form, "copyMenuItem").PerformClick();
+            Field<ToolStripMenuItem>(form, "closeMenu").PerformClick();
             Assert.True(saveButton.Enabled);
 
             // leaving the file lists it among the modified files
             tree.SelectedNode = tree.Nodes[TestWorld.Dimension];
-            Assert.Equal(new[] { "player1.dat" }, Field<ToolStripComboBox>("modifiedFilesBox").Items.Cast<object>().Select(i => i.ToString()));
+            Assert.Equal(new[] { "player1.dat" }, Field<ToolStripComboBox>(form, "modifiedFilesBox").Items.Cast<object>().Select(i => i.ToString()));
 
             saveButton.PerformClick();
             string opened = world.Open(Working.GetSaveFolder());

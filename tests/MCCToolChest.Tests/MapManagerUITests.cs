@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using MCCToolChest.controls;
 using MCCToolChest.model;
@@ -8,6 +7,7 @@ using StringLookup;
 using Substrate.Data;
 using Substrate.Nbt;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
@@ -59,7 +59,7 @@ namespace MCCToolChest.Tests
                     bool changed = false;
                     ui.DataChanged += (sender, e) => changed = true;
                     ui.LoadMaps();
-                    ((NumericUpDown)typeof(MapManagerUI).GetField("mapsAcross", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ui)).Value = 2;
+                    Field<NumericUpDown>(ui, "mapsAcross").Value = 2;
                     ui.ConvertImage(image);
 
                     Assert.True(changed);

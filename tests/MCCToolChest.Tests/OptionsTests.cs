@@ -6,17 +6,13 @@ using MCCToolChest.forms;
 using MCCToolChest.Properties;
 using MCCToolChest.utils;
 using Xunit;
+using static MCCToolChest.Tests.EntityEditorDialogTests;
 
 namespace MCCToolChest.Tests
 {
     public class OptionsTests
     {
         private const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
-
-        private static T Field<T>(Options options, string name)
-        {
-            return (T)typeof(Options).GetField(name, Hidden).GetValue(options);
-        }
 
         [Fact]
         public void OptionsSavedOnOkAreStoredAndShownAgainByTheNextOptionsForm()

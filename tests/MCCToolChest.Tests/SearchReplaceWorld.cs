@@ -147,10 +147,5 @@ namespace MCCToolChest.Tests
             }
             Assert.True(condition());
         }
-
-        public static T Get<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
-        }
     }
 }
