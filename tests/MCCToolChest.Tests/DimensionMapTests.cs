@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using GameTypes;
 using MCCToolChest.controls;
@@ -47,12 +45,7 @@ namespace MCCToolChest.Tests
                         .Invoke(form, new object[] { null, EventArgs.Empty });
                     DimensionMap dimensionMap = Application.OpenForms.OfType<DimensionMap>().Single();
                     MapDimension panel = Field<MapDimension>(dimensionMap, "dimensionPanel1");
-                    Stopwatch wait = Stopwatch.StartNew();
-                    while (panel.Map == null && wait.ElapsedMilliseconds < 30000)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(20);
-                    }
+                    SearchReplaceWorld.PumpUntil(() => panel.Map != null);
 
                     dimensionMap.SaveImage(panel.Map, folder + "map.png");
                     dimensionMap.Close();

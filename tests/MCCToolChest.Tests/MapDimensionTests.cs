@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using GameTypes;
 using MCCToolChest.controls;
@@ -65,12 +63,7 @@ namespace MCCToolChest.Tests
                 {
                     // As the dimension map sets it; the overview is drawn in the background.
                     panel.DimensionData = new DimensionWorkingData(overworld, folder);
-                    Stopwatch wait = Stopwatch.StartNew();
-                    while (panel.Map == null && wait.ElapsedMilliseconds < 30000)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(20);
-                    }
+                    SearchReplaceWorld.PumpUntil(() => panel.Map != null);
                     Bitmap map = panel.Map;
                     Assert.Equal(new Size(1024, 1024), map.Size);
                     Color grass = map.GetPixel(512, 512);
