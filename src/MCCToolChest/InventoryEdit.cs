@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using MCCToolChest.controls;
 using MCCToolChest.events;
@@ -50,15 +49,16 @@ namespace MCCToolChest
 
         /// <summary>
         /// The player files sit in the players folder of the working copy, the folder whose files
-        /// the main window shows as player data. The unpacked files keep the save's backslash
-        /// names, which are folders only where the backslash is the separator, so the files are
-        /// found by their names as the save packs them.
+        /// the main window shows as player data.
         /// </summary>
         private void LoadPlayers()
         {
-            string folder = (Working.GetCurrentFolder() + Working.GetWorkFolder() + StringLookup.StringTable.Get(42164) + "\\").Replace('/', '\\');
-            foreach (string path in Directory.GetFiles(Working.GetCurrentFolder(), "*", SearchOption.AllDirectories)
-                .Where(f => f.Replace('/', '\\').StartsWith(folder)))
+            string folder = Working.GetCurrentFolder() + Working.GetWorkFolder() + StringLookup.StringTable.Get(42164);
+            if (!Directory.Exists(folder))
+            {
+                return;
+            }
+            foreach (string path in Directory.GetFiles(folder))
             {
                 PlayerDisplayData data = new PlayerDisplayData(path, ReadPlayer(path).Root);
                 pnlPlayers.Controls.Add(new PlayerItemUI(data, new PlayerSelected(OnPlayerSelected), new PlayerDelete(OnPlayerViewData)));

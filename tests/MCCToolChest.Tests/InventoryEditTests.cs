@@ -35,9 +35,9 @@ namespace MCCToolChest.Tests
             string root = Path.Combine(Path.GetTempPath(), "inventory-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Working.GameType = GameTypes.GameType2.Xbox360;
             Working.SetCurrentFolder(root);
-            // Named as the save's unpacker names it: the save's backslash name under the work folder.
-            string file = root + Working.GetWorkFolder() + StringLookup.StringTable.Get(42164) + "\\player1.dat";
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            string players = root + Working.GetWorkFolder() + StringLookup.StringTable.Get(42164);
+            Directory.CreateDirectory(players);
+            string file = Path.Combine(players, "player1.dat");
             try
             {
                 TagNodeCompound player = new TagNodeCompound();

@@ -72,19 +72,20 @@ namespace MCCToolChest.Tests
             string work = folder + Working.GetWorkFolder();
 
             RegionFileTests.WriteRegion(work + RegionFile, new[] { 3, 40 }.ToDictionary(slot => slot, slot => Chunk(slot)));
+            Directory.CreateDirectory(Path.GetDirectoryName(work + PlayerFile));
             File.WriteAllBytes(work + PlayerFile, NbtBytes(Player("Steve")));
             File.WriteAllBytes(work + MapFile, new byte[] { 1, 2, 3 });
             return folder;
         }
 
         /// <summary>
-        /// The files under the work folder by their names from there, with their bytes.
+        /// The files under the work folder by their names in the save, with their bytes.
         /// </summary>
         public static Dictionary<string, byte[]> Files(string folder)
         {
             string work = folder + Working.GetWorkFolder();
             return Directory.GetFiles(folder, "*", SearchOption.AllDirectories).Where(f => f.StartsWith(work))
-                .ToDictionary(f => f.Substring(work.Length), f => File.ReadAllBytes(f));
+                .ToDictionary(f => f.Substring(work.Length).Replace('/', '\\'), f => File.ReadAllBytes(f));
         }
 
         /// <summary>
@@ -109,11 +110,12 @@ namespace MCCToolChest.Tests
         }
 
         /// <summary>
-        /// Unpacks the save into a new folder as File > Open... does.
+        /// Unpacks the save into a new folder, named as File > Open... names it.
         /// </summary>
         public string Open(string saveFile)
         {
-            string folder = NewFolder();
+            string folder = FileUtils.CheckFolderSep(NewFolder() + StringTable.Get(2258));
+            Directory.CreateDirectory(folder);
             Run(new SGExtractDialog(saveFile, folder, RunTypes.Run));
             return folder;
         }

@@ -25,23 +25,21 @@ namespace MCCToolChest.Tests
         [Fact]
         public void ImageIsConvertedIntoTheSelectedMapAndANewOne()
         {
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
-            // The files are named as the save's unpacker names them: the save's backslash names
-            // under the work folder.
-            string dataFolder = folder + Working.GetWorkFolder() + "data\\";
-            Directory.CreateDirectory(Path.GetDirectoryName(dataFolder + "x"));
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string dataFolder = Path.Combine(folder, Working.GetWorkFolder() + "data");
+            Directory.CreateDirectory(dataFolder);
             string oldFolder = Working.GetCurrentFolder();
             try
             {
                 // The world holds the map index file and map_0, whose other tags must survive.
-                File.WriteAllBytes(dataFolder + StringTable.Get(51910), new byte[0]);
+                File.WriteAllBytes(Path.Combine(dataFolder, StringTable.Get(51910)), new byte[0]);
                 TagNodeCompound data = new TagNodeCompound();
                 data["xCenter"] = new TagNodeInt(100);
                 data["dimension"] = new TagNodeByte(0);
                 data["colors"] = new TagNodeByteArray(new byte[128 * 128]);
                 TagNodeCompound root = new TagNodeCompound();
                 root["data"] = data;
-                using (Stream s = File.Create(dataFolder + "map_0.dat"))
+                using (Stream s = File.Create(Path.Combine(dataFolder, "map_0.dat")))
                 {
                     new NbtTree(root).WriteTo(s);
                 }
@@ -70,8 +68,8 @@ namespace MCCToolChest.Tests
                 Map left = new Map(), right = new Map();
                 converter.BitmapToMap(left, image.Clone(new Rectangle(0, 0, 128, 128), image.PixelFormat));
                 converter.BitmapToMap(right, image.Clone(new Rectangle(128, 0, 128, 128), image.PixelFormat));
-                TagNodeCompound map0 = ReadMapData(dataFolder + "map_0.dat");
-                TagNodeCompound map1 = ReadMapData(dataFolder + "map_1.dat");
+                TagNodeCompound map0 = ReadMapData(Path.Combine(dataFolder, "map_0.dat"));
+                TagNodeCompound map1 = ReadMapData(Path.Combine(dataFolder, "map_1.dat"));
                 Assert.Equal(100, (int)(TagNodeInt)map0["xCenter"]);
                 Assert.Equal(left.Colors, ((TagNodeByteArray)map0["colors"]).Data);
                 Assert.Equal(right.Colors, ((TagNodeByteArray)map1["colors"]).Data);

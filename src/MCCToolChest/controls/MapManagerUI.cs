@@ -62,19 +62,17 @@ namespace MCCToolChest.controls
             string prefix = GlobalSettings.Language.GetString("inventory_txt_map_");
             foreach (string file in Directory.GetFiles(Working.GetCurrentFolder(), "*", SearchOption.AllDirectories))
             {
-                // The unpacked files keep the save's backslash names, which are folders only where
-                // the backslash is the separator: the name is what follows the last one.
-                string name = Path.GetFileName(file.Replace('\\', '/'));
+                string name = Path.GetFileName(file);
                 int index;
                 if (name.ToLower() == StringLookup.StringTable.Get(51910).ToLower() || name.ToLower() == StringLookup.StringTable.Get(51962).ToLower())
                 {
-                    mapFolder = file.Substring(0, file.Length - name.Length);
+                    mapFolder = Path.GetDirectoryName(file);
                 }
                 else if (name.StartsWith(prefix) && name.EndsWith(MapFileExtension)
                     && int.TryParse(name.Substring(prefix.Length, name.Length - prefix.Length - MapFileExtension.Length), out index))
                 {
                     ReadMap(file, index);
-                    mapFolder = file.Substring(0, file.Length - name.Length);
+                    mapFolder = Path.GetDirectoryName(file);
                 }
             }
             ShowMaps();
@@ -91,7 +89,7 @@ namespace MCCToolChest.controls
             // hands it to the map editor.
             TagNodeCompound wrappedNode = new TagNodeCompound();
             wrappedNode["Data"] = DataTag(root);
-            maps[index] = new MCMap(index, Path.GetFileNameWithoutExtension(file.Replace('\\', '/')), new Map().LoadTree(wrappedNode));
+            maps[index] = new MCMap(index, Path.GetFileNameWithoutExtension(file), new Map().LoadTree(wrappedNode));
             mapFiles[index] = root;
         }
 
@@ -165,7 +163,7 @@ namespace MCCToolChest.controls
                 }
                 DataTag(root)["dimension"] = new TagNodeByte((byte)map.Map.Dimension);
                 DataTag(root)["colors"] = new TagNodeByteArray(map.Map.Colors);
-                using (Stream s = File.Create(folder + map.Name + MapFileExtension))
+                using (Stream s = File.Create(Path.Combine(folder, map.Name + MapFileExtension)))
                 {
                     new NbtTree(root).WriteTo(s);
                 }
