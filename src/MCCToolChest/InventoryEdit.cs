@@ -134,6 +134,7 @@ namespace MCCToolChest
             {
                 playerTree.WriteTo(stream);
             }
+            DialogResult = DialogResult.OK;
         }
 
         protected override void Dispose(bool disposing)
@@ -258,7 +259,7 @@ namespace MCCToolChest
             // btnClose
             // 
             this.btnClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.btnClose.DialogResult = DialogResult.OK;
+            this.btnClose.DialogResult = DialogResult.Cancel;
             this.btnClose.Location = new Point(991, 8);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new Size(75, 23);

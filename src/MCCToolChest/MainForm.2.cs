@@ -744,6 +744,8 @@ namespace MCCToolChest
                 if (block.ChangesMade)
                 {
                     LoadFolder(Working.GetCurrentFolder());
+                    Working.DataChanged = true;
+                    UpdateMenuState();
                 }
             }
         }
@@ -765,6 +767,8 @@ namespace MCCToolChest
                 if (block.ChangesMade)
                 {
                     LoadFolder(Working.GetCurrentFolder());
+                    Working.DataChanged = true;
+                    UpdateMenuState();
                 }
             }
         }
@@ -780,6 +784,8 @@ namespace MCCToolChest
                 if (biome.ChangesMade)
                 {
                     LoadFolder(Working.GetCurrentFolder());
+                    Working.DataChanged = true;
+                    UpdateMenuState();
                 }
             }
         }

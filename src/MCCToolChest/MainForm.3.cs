@@ -663,7 +663,13 @@ namespace MCCToolChest
             InventoryEdit invEdit = new InventoryEdit();
             DialogResult result = invEdit.ShowDialog(this);
 
-            // The editor writes the player files itself; the NBT view reads the selected one again.
+            // The editor writes the player files itself and closes with OK once it has; the NBT
+            // view reads the selected one again.
+            if (result == DialogResult.OK)
+            {
+                Working.DataChanged = true;
+                UpdateMenuState();
+            }
             ShowSelectedNode(fileTree);
         }
        

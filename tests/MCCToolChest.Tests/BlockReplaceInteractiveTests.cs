@@ -18,30 +18,31 @@ namespace MCCToolChest.Tests
         public void FindsThePlacedBlocksAndReplacesTheCheckedOnesInBothChunkFormats()
         {
             using (SearchReplaceWorld world = new SearchReplaceWorld())
-            using (BlockReplaceInteractive form = new BlockReplaceInteractive(world.Folder))
             {
-                form.Show();
-                Field<ComboBox>(form, "comboDimension").SelectedValue = world.Dimension;
-                Field<ComboBox>(form, "comboSearchBlock").SelectedValue = (int)SearchReplaceWorld.GoldId;
-                Label status = Field<Label>(form, "labelStatus");
-                Field<Button>(form, "searchButton").PerformClick();
-                SearchReplaceWorld.PumpUntil(() => status.Text.EndsWith("blocks found"));
+                Assert.True(MainFormTests.SaveEnabledAfter<BlockReplaceInteractive>(world.Folder, "OnBlockReplaceClick", form =>
+                {
+                    Field<ComboBox>(form, "comboDimension").SelectedValue = world.Dimension;
+                    Field<ComboBox>(form, "comboSearchBlock").SelectedValue = (int)SearchReplaceWorld.GoldId;
+                    Label status = Field<Label>(form, "labelStatus");
+                    Field<Button>(form, "searchButton").PerformClick();
+                    SearchReplaceWorld.PumpUntil(() => status.Text.EndsWith("blocks found"));
 
-                ListView results = Field<ListView>(form, "resultListView");
-                List<BlockSearchResult> found = results.Items.Cast<ListViewItem>().Select(item => (BlockSearchResult)item.Tag).ToList();
-                Assert.Equal(world.Gold.Select(g => (g.Region, g.X, g.Y, g.Z, g.Data)).OrderBy(g => g),
-                    found.Select(r => (r.Region, r.LocalX, r.Y, r.LocalZ, r.Data)).OrderBy(g => g));
+                    ListView results = Field<ListView>(form, "resultListView");
+                    List<BlockSearchResult> found = results.Items.Cast<ListViewItem>().Select(item => (BlockSearchResult)item.Tag).ToList();
+                    Assert.Equal(world.Gold.Select(g => (g.Region, g.X, g.Y, g.Z, g.Data)).OrderBy(g => g),
+                        found.Select(r => (r.Region, r.LocalX, r.Y, r.LocalZ, r.Data)).OrderBy(g => g));
 
-                // The find with data 0 in the TU17 chunk is left out of the replace.
-                var kept = world.Gold.Single(g => g.Tu17 && g.Data == 0);
-                results.Items.Cast<ListViewItem>().Single(item => ((BlockSearchResult)item.Tag).Y == kept.Y).Checked = false;
-                Field<ComboBox>(form, "comboReplaceBlock").SelectedValue = (int)StoneId;
-                Field<NumericUpDown>(form, "replaceDataUpDown").Value = 3;
-                Field<Button>(form, "replaceButton").PerformClick();
-                SearchReplaceWorld.PumpUntil(() => status.Text == "replacement complete");
-                Assert.True(form.ChangesMade);
+                    // The find with data 0 in the TU17 chunk is left out of the replace.
+                    var kept = world.Gold.Single(g => g.Tu17 && g.Data == 0);
+                    results.Items.Cast<ListViewItem>().Single(item => ((BlockSearchResult)item.Tag).Y == kept.Y).Checked = false;
+                    Field<ComboBox>(form, "comboReplaceBlock").SelectedValue = (int)StoneId;
+                    Field<NumericUpDown>(form, "replaceDataUpDown").Value = 3;
+                    Field<Button>(form, "replaceButton").PerformClick();
+                    SearchReplaceWorld.PumpUntil(() => status.Text == "replacement complete");
+                    Assert.True(form.ChangesMade);
 
-                world.AssertGoldReplaced(g => g != kept, StoneId, 3);
+                    world.AssertGoldReplaced(g => g != kept, StoneId, 3);
+                }));
             }
         }
 

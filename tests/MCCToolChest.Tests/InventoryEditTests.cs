@@ -54,21 +54,23 @@ namespace MCCToolChest.Tests
                     new NbtTree(player).WriteTo(stream);
                 }
 
-                var form = new InventoryEdit();
-                Control playerUI = (Field<FlowLayoutPanel>(form, "pnlPlayers")).Controls[0];
-                Call(playerUI, "OnClick", EventArgs.Empty);
-                var editor = Field<InventoryEditor>(form, "ivInventory");
-                var id = Field<NumericUpDown>(editor, "id");
-                var damage = Field<NumericUpDown>(editor, "durability");
+                Assert.True(MainFormTests.SaveEnabledAfter<InventoryEdit>(root, "OpenInventoryEdit", form =>
+                {
+                    Control playerUI = (Field<FlowLayoutPanel>(form, "pnlPlayers")).Controls[0];
+                    Call(playerUI, "OnClick", EventArgs.Empty);
+                    var editor = Field<InventoryEditor>(form, "ivInventory");
+                    var id = Field<NumericUpDown>(editor, "id");
+                    var damage = Field<NumericUpDown>(editor, "durability");
 
-                Call(editor.slots[5], "OnGotFocus", EventArgs.Empty);
-                id.Value = 276;
-                Call(editor.slots[0], "OnGotFocus", EventArgs.Empty);
-                Assert.Equal(1m, id.Value);
-                damage.Value = 3;
-                var delete = (Field<Panel>(editor, "panel1")).Controls.OfType<InventorySlotDelete>().Single();
-                Call(delete, "OnDragDrop", Drag(editor.slots[1]));
-                Call(Field<Control>(form, "btnSave"), "OnClick", EventArgs.Empty);
+                    Call(editor.slots[5], "OnGotFocus", EventArgs.Empty);
+                    id.Value = 276;
+                    Call(editor.slots[0], "OnGotFocus", EventArgs.Empty);
+                    Assert.Equal(1m, id.Value);
+                    damage.Value = 3;
+                    var delete = (Field<Panel>(editor, "panel1")).Controls.OfType<InventorySlotDelete>().Single();
+                    Call(delete, "OnDragDrop", Drag(editor.slots[1]));
+                    Call(Field<Control>(form, "btnSave"), "OnClick", EventArgs.Empty);
+                }));
 
                 TagNodeCompound saved;
                 using (FileStream stream = File.OpenRead(file))

@@ -2,9 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using GameTypes;
 using MCCToolChest.controls;
+using MCCToolChest.MCSBCode;
 using MCCToolChest.model;
 using Substrate.Nbt;
 using Xunit;
@@ -37,6 +39,56 @@ namespace MCCToolChest.Tests
             form.Show();
             typeof(MainForm).GetMethod("ExtractArchive", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { savePath });
             return Field<TreeView>(form, "fileTree");
+        }
+
+        /// <summary>
+        /// Loads the world in the folder into a main window, packed first so that the folder holds
+        /// the save's marker file, runs one of the window's handlers, acts in the dialog of type T
+        /// that the handler shows and closes it if it is still open; returns whether Save is then
+        /// enabled.
+        /// </summary>
+        internal static bool SaveEnabledAfter<T>(string folder, string handler, Action<T> act) where T : Form
+        {
+            Working.SetCurrentFolder(folder);
+            new MCSupport(null).CreateSaveGame(folder + "save", false);
+            using (MainForm main = new MainForm(new string[0]))
+            {
+                main.Show();
+                Call(main, "LoadFolder", folder);
+                Exception failure = null;
+                EventHandler idle = null;
+                idle = (sender, e) =>
+                {
+                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                    if (dialog != null)
+                    {
+                        Application.Idle -= idle;
+                        try
+                        {
+                            act(dialog);
+                        }
+                        catch (Exception error)
+                        {
+                            failure = error;
+                        }
+                        if (dialog.DialogResult == DialogResult.None)
+                        {
+                            dialog.Close();
+                        }
+                    }
+                };
+                Application.Idle += idle;
+                Call(main, handler, main, EventArgs.Empty);
+                if (failure != null)
+                {
+                    ExceptionDispatchInfo.Capture(failure).Throw();
+                }
+                bool enabled = Field<ToolStripButton>(main, "saveButton").Enabled;
+                // closing the window would delete the folder, which the test reads afterwards
+                Working.SetCurrentFolder("");
+                main.Close();
+                return enabled;
+            }
         }
 
         [Fact]
