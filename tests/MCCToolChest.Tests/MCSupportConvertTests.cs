@@ -151,20 +151,8 @@ namespace MCCToolChest.Tests
         private static (string Totals, string[] Errors) Convert(SGExtractDialog dialog)
         {
             (string, string[]) shown = (null, null);
-            using (Timer timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    ConversionStatus status = Application.OpenForms.OfType<ConversionStatus>().FirstOrDefault();
-                    if (status != null)
-                    {
-                        shown = (status.Controls["totalsLabel"].Text, ((TextBox)status.Controls["errorsTextBox"]).Lines);
-                        status.Close();
-                    }
-                };
-                timer.Start();
-                dialog.ShowDialog();
-            }
+            MainFormTests.WhenShown<ConversionStatus>(() => dialog.ShowDialog(),
+                status => shown = (status.Controls["totalsLabel"].Text, ((TextBox)status.Controls["errorsTextBox"]).Lines));
             return shown;
         }
 

@@ -42,10 +42,45 @@ namespace MCCToolChest.Tests
         }
 
         /// <summary>
+        /// Runs the action, which shows a dialog of type T, acts in that dialog once it is open and
+        /// closes it if it is still open; a failure in the dialog is thrown once the action returns.
+        /// </summary>
+        internal static void WhenShown<T>(Action open, Action<T> act) where T : Form
+        {
+            Exception failure = null;
+            EventHandler idle = null;
+            idle = (sender, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (dialog != null)
+                {
+                    Application.Idle -= idle;
+                    try
+                    {
+                        act(dialog);
+                    }
+                    catch (Exception error)
+                    {
+                        failure = error;
+                    }
+                    if (dialog.DialogResult == DialogResult.None)
+                    {
+                        dialog.Close();
+                    }
+                }
+            };
+            Application.Idle += idle;
+            open();
+            if (failure != null)
+            {
+                ExceptionDispatchInfo.Capture(failure).Throw();
+            }
+        }
+
+        /// <summary>
         /// Loads the world in the folder into a main window, packed first so that the folder holds
-        /// the save's marker file, runs one of the window's handlers, acts in the dialog of type T
-        /// that the handler shows and closes it if it is still open; returns whether Save is then
-        /// enabled.
+        /// the save's marker file, runs one of the window's handlers and acts in the dialog of type
+        /// T that the handler shows (WhenShown); returns whether Save is then enabled.
         /// </summary>
         internal static bool SaveEnabledAfter<T>(string folder, string handler, Action<T> act) where T : Form
         {
@@ -55,34 +90,7 @@ namespace MCCToolChest.Tests
             {
                 main.Show();
                 Call(main, "LoadFolder", folder);
-                Exception failure = null;
-                EventHandler idle = null;
-                idle = (sender, e) =>
-                {
-                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
-                    if (dialog != null)
-                    {
-                        Application.Idle -= idle;
-                        try
-                        {
-                            act(dialog);
-                        }
-                        catch (Exception error)
-                        {
-                            failure = error;
-                        }
-                        if (dialog.DialogResult == DialogResult.None)
-                        {
-                            dialog.Close();
-                        }
-                    }
-                };
-                Application.Idle += idle;
-                Call(main, handler, main, EventArgs.Empty);
-                if (failure != null)
-                {
-                    ExceptionDispatchInfo.Capture(failure).Throw();
-                }
+                WhenShown(() => Call(main, handler, main, EventArgs.Empty), act);
                 bool enabled = Field<ToolStripButton>(main, "saveButton").Enabled;
                 // closing the window would delete the folder, which the test reads afterwards
                 Working.SetCurrentFolder("");
