@@ -119,8 +119,7 @@ namespace MCCToolChest
                     SGExtractDialog theDialog = new SGExtractDialog(cp.PCWorldFolder, Working.GetCurrentFolder(), cp, RunTypes.ConvertFromPC);
                     theDialog.ShowDialog(this);
                     LoadFolder(Working.GetCurrentFolder());
-                    Working.DataChanged = true;
-                    UpdateMenuState();
+                    OnWorkingDataChanged(this, EventArgs.Empty);
                 }
             }
         }
@@ -744,8 +743,7 @@ namespace MCCToolChest
                 if (block.ChangesMade)
                 {
                     LoadFolder(Working.GetCurrentFolder());
-                    Working.DataChanged = true;
-                    UpdateMenuState();
+                    OnWorkingDataChanged(this, EventArgs.Empty);
                 }
             }
         }
@@ -767,8 +765,7 @@ namespace MCCToolChest
                 if (block.ChangesMade)
                 {
                     LoadFolder(Working.GetCurrentFolder());
-                    Working.DataChanged = true;
-                    UpdateMenuState();
+                    OnWorkingDataChanged(this, EventArgs.Empty);
                 }
             }
         }
@@ -784,8 +781,7 @@ namespace MCCToolChest
                 if (biome.ChangesMade)
                 {
                     LoadFolder(Working.GetCurrentFolder());
-                    Working.DataChanged = true;
-                    UpdateMenuState();
+                    OnWorkingDataChanged(this, EventArgs.Empty);
                 }
             }
         }

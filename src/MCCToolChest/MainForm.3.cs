@@ -667,8 +667,7 @@ namespace MCCToolChest
             // view reads the selected one again.
             if (result == DialogResult.OK)
             {
-                Working.DataChanged = true;
-                UpdateMenuState();
+                OnWorkingDataChanged(this, EventArgs.Empty);
             }
             ShowSelectedNode(fileTree);
         }
