@@ -136,9 +136,9 @@ namespace Library2
 
             if (File.Exists(path))
             {
-                // Opened for reading with default sharing, so a file held open elsewhere can throw
-                // here and stop the whole load.
-                using (StreamReader reader = new StreamReader(File.Open(path, FileMode.Open)))
+                // Opened read-only and shared with other readers and writers, so a read-only file
+                // or one held open elsewhere can still be read.
+                using (StreamReader reader = new StreamReader(File.Open(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     content = reader.ReadToEnd();
                 }
