@@ -633,7 +633,7 @@ namespace MCCToolChest.MCSBCode
                                     if (item.ContainsKey("tag"))
                                     {
                                         TagNodeCompound itemTag = item["tag"] as TagNodeCompound;
-                                        if (itemTag.ContainsKey("id"))
+                                        if (itemTag.ContainsKey("id") && pcEntity.PCEntities.ContainsKey((string)(TagNodeString)itemTag["id"]))
                                         {
                                             itemTag["id"] = new TagNodeString(pcEntity.PCEntities[(string)(TagNodeString)itemTag["id"]].ConsoleName);
                                         }
@@ -984,7 +984,7 @@ namespace MCCToolChest.MCSBCode
                 }
                 else
                 {
-                    ret = PCAdjustEntityItem(entityNode["Item"] as TagNodeCompound);
+                    ret = entityNode.ContainsKey("Item") && entityNode["Item"] is TagNodeCompound itemNode && PCAdjustEntityItem(itemNode);
                 }
             }
             return ret;
