@@ -654,11 +654,10 @@ namespace MCCToolChest.MCSBCode
                                 if (tag3.ContainsKey(StringTable.GetString(0x2484)))
                                 {
                                     TagNodeCompound tag4 = tag3[StringTable.GetString(0x2484)] as TagNodeCompound;
-                                    if (tag4.ContainsKey(StringTable.GetString(0x2472)))
+                                    if (tag4.ContainsKey(StringTable.GetString(0x2472)) && this.entityLookup.ConsoleEntities.ContainsKey((string) (TagNodeString) tag4[StringTable.GetString(0x2472)]))
                                     {
-                                        // A spawn-potential entity id that is not in the lookup
-                                        // throws KeyNotFoundException. That aborts the whole chunk
-                                        // through ConvertChunk's catch.
+                                        // Only spawn-potential entity ids found in the lookup are
+                                        // renamed, and the others keep their console id.
                                         tag4[StringTable.GetString(0x2472)] = new TagNodeString(this.entityLookup.ConsoleEntities[(string) (TagNodeString) tag4[StringTable.GetString(0x2472)]].PCOldName);
                                     }
                                 }
