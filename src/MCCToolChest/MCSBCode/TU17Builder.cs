@@ -417,7 +417,7 @@ namespace MCCToolChest.MCSBCode
             }
             else
             {
-                WriteNull(fileUnit.SkyLight, 16 * 1024, 255, aWriter);
+                WriteNull(fileUnit.BlockLight, 16 * 1024, 0, aWriter);
             }
         }
 
