@@ -22,6 +22,7 @@ namespace MCCToolChest.MCSBCode.searchReplace
         int chunkX;
         int chunkZ;
         List<TagNode> foundParents;
+        bool formulaFailed;
         List<SearchReplaceResult> results;
 
         public SearchReplaceProcess(int chunkX, int chunkZ)
@@ -212,6 +213,10 @@ namespace MCCToolChest.MCSBCode.searchReplace
             object originalValue = GetOriginalValue(userValue, currentNode);
             object value = EvaluateReplaceFormula(userValue.Value, variables, originalValue, currentNode, currentParent,
                                                         parentNode);
+            if (formulaFailed)
+            {
+                return;
+            }
 
             if (currentParent is TagNodeCompound)
             {
@@ -670,7 +675,7 @@ namespace MCCToolChest.MCSBCode.searchReplace
 
         /// <summary>
         /// Runs a user formula with DynamicExpresso. If the formula throws or returns null, the
-        /// result is an empty string, so callers always get a value.
+        /// result is an empty string; a throw also sets formulaFailed, so SetValue writes nothing.
         /// </summary>
         private object EvaluateReplaceFormula(string formula, Dictionary<string, object> variables, object originalValue,
                                                 TagNode currentNode, TagNode currentParent, TagNode root)
@@ -683,8 +688,7 @@ namespace MCCToolChest.MCSBCode.searchReplace
             parameters.Add(new Parameter("methods", methods));
             if (originalValue != null)
             {
-                // Left out when null, so a formula that references "original" fails and falls back
-                // to the empty string.
+                // Left out when null, so a formula that references "original" fails.
                 parameters.Add(new Parameter("original", originalValue));
             }
             // Node parameters are added only for compounds and lists. Scalar nodes are not exposed
@@ -696,6 +700,7 @@ namespace MCCToolChest.MCSBCode.searchReplace
             // Variables are added last and may share names with the built-in parameters above.
             ExtractVariableParameters(parameters, variables);
             Parameter[] paramArray = parameters.ToArray();
+            formulaFailed = false;
             try
             {
                 object evalResult = _interpreter.Eval(formula, paramArray);
@@ -706,6 +711,7 @@ namespace MCCToolChest.MCSBCode.searchReplace
             }
             catch (Exception)
             {
+                formulaFailed = true;
             }
 
             return val;
@@ -1194,6 +1200,7 @@ namespace MCCToolChest.MCSBCode.searchReplace
                         {
                             processedSR = true;
                         }
+                        break;
                     }
                     else if (nbtData is TagNodeCompound)
                     {
@@ -1211,9 +1218,9 @@ namespace MCCToolChest.MCSBCode.searchReplace
                         break;
                     }
 
-                    // After an indexed selector last is null, so null is appended here. The loop
-                    // keeps going with the remaining selectors, which ProcessCriteria has already
-                    // handled.
+                    // The resolved node is appended here and becomes the parent for the next
+                    // selector. Indexed selectors leave the loop above, as ProcessCriteria
+                    // handles the remaining selectors.
                     nbtData = last;
                     last = null;
                     tagList.Add(nbtData);
