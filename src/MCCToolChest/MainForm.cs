@@ -523,8 +523,16 @@ namespace MCCToolChest
                 Working.DetectGameTypeFromName(Path.GetFileName(zipPath));
                 LoadFolder(tempFolder);
                 // The old folder is deleted on a pool thread without waiting, keeping the UI
-                // responsive; the newly loaded folder is left untouched.
-                DeleteWorkingFolder(baseline, false);
+                // responsive; the newly loaded folder is left untouched. If the new folder was
+                // not loaded, it is deleted instead and the old one is kept.
+                if (Working.GetCurrentFolder() != baseline)
+                {
+                    DeleteWorkingFolder(baseline, false);
+                }
+                else
+                {
+                    DeleteWorkingFolder(tempFolder, false);
+                }
                 Cursor.Current = Cursors.Default;
             }
         }
