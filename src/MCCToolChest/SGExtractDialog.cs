@@ -146,6 +146,10 @@ namespace MCCToolChest
             // The form is hidden before the modal summary is shown, so only the status dialog is
             // visible; the close follows once that dialog is dismissed.
             base.Visible = false;
+            if (c.Error != null)
+            {
+                MessageBox.Show(this, c.Error.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             if (this.convertStatus != null)
             {
                 ConversionStatus status = new ConversionStatus(this.convertStatus);
