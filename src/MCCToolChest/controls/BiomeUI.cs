@@ -360,6 +360,12 @@ namespace MCCToolChest.controls
 
                         g.DrawString(text, f, brush, p, format);
 
+                        format.Dispose();
+                        brush.Dispose();
+                        f.Dispose();
+                        b.Dispose();
+                        g.Dispose();
+
                         // The array is changed in place, so the caller's array sees the edit with
                         // no event raised.
                         biomes[index] = (byte)transferBiome;
