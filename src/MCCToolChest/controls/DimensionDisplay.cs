@@ -146,6 +146,9 @@ namespace MCCToolChest.controls {
 			p1.X = 10 + _width / 2;
 			p2.X = 10 + _width / 2;
 			b.Graphics.DrawLine(redPen, p1, p2);
+			redPen.Dispose();
+			gridPen.Dispose();
+			brush.Dispose();
 		}
 
 		private void DrawChunks(PaintEventArgs b) {
@@ -160,8 +163,7 @@ namespace MCCToolChest.controls {
 					Point p = new Point(x * _s + 11, z * _s + 21);
 
                     if (_chunkEntries[x][z].IsPresent) {
-						Brush brush = new SolidBrush(Color.LightGray);
-						b.Graphics.FillRectangle(brush, p.X, p.Y, _s - 2, _s - 2);
+						b.Graphics.FillRectangle(_rBrush, p.X, p.Y, _s - 2, _s - 2);
 					}
 				}
 			}
@@ -305,7 +307,7 @@ namespace MCCToolChest.controls {
 			// Repaints the last hovered tile in its normal colour so no red highlight is left
 			// behind.
 			DrawChunkHighlight(_selectedX, _selectedY, ChunkColor(_selectedX, _selectedY), g);
-			
+			g.Dispose();
 		}
 
 		private void HighlightChunkMouse(MouseEventArgs e) {
@@ -364,6 +366,7 @@ namespace MCCToolChest.controls {
 			} else {
 				lblRegion.Visible = false;
 			}
+			g.Dispose();
 		}
 
         /// <summary>
