@@ -468,7 +468,7 @@ namespace MCCToolChest.controls
 
         void enchantments_KeyDown(object sender, KeyEventArgs e)
         {
-            if ((e.KeyCode & Keys.Delete) != Keys.Delete)
+            if (e.KeyCode != Keys.Delete)
                 return;
 
             if (offerItem == null || enchantmentCombo.SelectedItem == null)
