@@ -339,6 +339,7 @@ namespace MCCToolChest.controls.EntityHelpers
         /// </summary>
         private void pbBuyA_Label_Click(object sender, EventArgs e)
         {
+            if (ENCHANT_FORM_SHOWING) return;
             this.selectedType = OfferItemType.Buy;
             selectOffer();
             this.tbBuyA_NumberOfItems.Focus();
@@ -347,6 +348,7 @@ namespace MCCToolChest.controls.EntityHelpers
 
         private void pbBuyB_Label_Click(object sender, EventArgs e)
         {
+            if (ENCHANT_FORM_SHOWING) return;
             this.selectedType = OfferItemType.BuyB;
             selectOffer();
             this.tbBuyB_NumberOfItems.Focus();
@@ -355,6 +357,7 @@ namespace MCCToolChest.controls.EntityHelpers
 
         private void pbSell_Label_Click(object sender, EventArgs e)
         {
+            if (ENCHANT_FORM_SHOWING) return;
             this.selectedType = OfferItemType.Sell;
             selectOffer();
             this.tbSell_NumberOfItems.Focus();
