@@ -422,7 +422,7 @@ namespace MCCToolChest.controls
             int mx = e.X;
             int my = e.Y;
 
-            if (mx > 10 && my > 20)
+            if (mx > 10 && my > 20 && cellSize > 0)
             {
                 mx -= 10;
                 my -= 20;
@@ -484,7 +484,7 @@ namespace MCCToolChest.controls
             int mx = e.X;
             int my = e.Y;
             int total_blocks = chunksPerRegion * 2;
-            if (mx > 10 && my > 20)
+            if (mx > 10 && my > 20 && cellSize > 0)
             {
                 mx -= 10;
                 my -= 20;
@@ -623,6 +623,7 @@ namespace MCCToolChest.controls
         }
 
         private System.ComponentModel.BackgroundWorker m_worker = new System.ComponentModel.BackgroundWorker();
+        private DimensionWorkingData pendingMapData;
 
         private void InitializeWorker()
         {
@@ -640,7 +641,7 @@ namespace MCCToolChest.controls
 
         private void StartMapWorker(DimensionWorkingData workingData)
         {
-            // While an overview is still being built, new requests are ignored.
+            // While an overview is still being built, the newest request waits until it finishes.
             if (m_worker.IsBusy != true)
             {
                 String dimName = workingData.Dimension;
@@ -650,6 +651,10 @@ namespace MCCToolChest.controls
                 par.Dimension = dimName;
 
                 m_worker.RunWorkerAsync(par);
+            }
+            else
+            {
+                pendingMapData = workingData;
             }
         }
 
@@ -674,7 +679,14 @@ namespace MCCToolChest.controls
             // The old overview is dropped even when the worker returns no image. In that case the
             // map paints without a background.
             mapImage = null;
-            if (e.Result != null)
+            if (pendingMapData != null)
+            {
+                DimensionWorkingData next = pendingMapData;
+                pendingMapData = null;
+                StartMapWorker(next);
+                return;
+            }
+            if (e.Error == null && e.Result != null)
             {
                 if (e.Result is Image)
                 {
