@@ -96,7 +96,7 @@ namespace MCCToolChest.controls {
         }
         void DeselectAllItems() {
             if (blockReplaceListView.SelectedIndices.Count > 0) {
-                for (int i = 0; i < blockReplaceListView.SelectedIndices.Count; i++) {
+                for (int i = blockReplaceListView.SelectedIndices.Count - 1; i >= 0; i--) {
                     blockReplaceListView.Items[blockReplaceListView.SelectedIndices[i]].Selected = false;
                 }
             }
@@ -229,7 +229,7 @@ namespace MCCToolChest.controls {
             }
 
             // Check that another item is not being dropped onto itself.
-            if (dragItem != itemAtDropLoc) {
+            if (dragItem != null && dragItem != itemAtDropLoc) {
 
                 // Remove the item from its current position in the items collection,
                 // and insert it in its new position.
