@@ -99,7 +99,11 @@ namespace MCCToolChest.forms {
         private void worker_Completed(object arg1, RunWorkerCompletedEventArgs arg2) {
             // Reset so the next run starts from an empty bar.
             this.progressBar.Value = 0;
-            this.labelStatus.Text = "replacement complete";
+            if (arg2.Error != null) {
+                this.labelStatus.Text = "replacement failed: " + arg2.Error.Message;
+            } else {
+                this.labelStatus.Text = "replacement complete";
+            }
         }
 
         private void Load_Handler(object arg1, EventArgs arg2) {
