@@ -138,7 +138,8 @@ namespace MCCToolChest.forms
 			DgvLayers.ListViewItemSorter = new LayerSorter();
 			m_HighlightColor = pbFlipHori.BackColor;
 
-			PopulateLayers(m_Blocks, m_Data);
+			if (m_Blocks != null && m_Data != null && m_TileEntities != null)
+				PopulateLayers(m_Blocks, m_Data);
 		}
 
 		private void LoadToolTips()
@@ -409,10 +410,10 @@ namespace MCCToolChest.forms
 		private void importChunkToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			if (m_Blocks == null)
-				m_Blocks = new byte[32768];
+				m_Blocks = new byte[65536];
 
 			if (m_Data == null)
-				m_Data = new byte[16384];
+				m_Data = new byte[32768];
 
 			m_TileEntities = new TagNodeList(TagType.TAG_COMPOUND);
 
