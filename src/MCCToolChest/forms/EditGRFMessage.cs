@@ -246,11 +246,10 @@ namespace MCCToolChest.forms
                 PreviousChar = chr;
             }
 
-            // This closes a run still open at the end of the text with "§z", whatever the run's
-            // own Owner is.
+            // This closes a run still open at the end of the text with the run's own Owner code.
             if (PreviousColor.Name != "White")
             {
-                messageAscii.Append("§z");
+                messageAscii.Append(GRFColorCodes[PreviousColor.Name].Owner);
             }
 
             //Return the ASCII string.
@@ -406,16 +405,28 @@ namespace MCCToolChest.forms
             txtMessage.Clear();
             txtMessage.SelectionColor = resetColor;
 
-            // "__" is turned into a line break before the loop, so runs of spaces saved by
-            // getGRFfromRtf come back as new lines.
-            MessageText = MessageText.Replace("__", Environment.NewLine);
+            // "__" is turned back into a space before the loop, so runs of spaces saved by
+            // getGRFfromRtf come back as spaces.
+            MessageText = MessageText.Replace("__", " ");
 
             for (int i = 0; i < MessageText.Length; i++)
             {
                 char chr = MessageText[i];
 
-                // Only a token starting "{*" is buffered up to its '}'. Any other character is
-                // appended as it stands.
+                // A two-character colour code sets the selection colour and is not shown.
+                if (!recording && chr == '§' && i < MessageText.Length - 1)
+                {
+                    string code = MessageText.Substring(i, 2);
+                    if (reservedColorItemList.Contains(code) || GRFColorChars.ContainsKey(code))
+                    {
+                        txtMessage.SelectionColor = reservedColorItemList.Contains(code) ? resetColor : Color.FromName(GRFColorChars[code].Description);
+                        i++;
+                        continue;
+                    }
+                }
+
+                // Only a token starting "{*" is buffered up to its '}'. Any other character,
+                // apart from a colour code, is appended as it stands.
                 if (recording || (i < MessageText.Length - 1 && chr == '{' && MessageText[i + 1] == '*'))
                 {
                     recordedText += chr;
