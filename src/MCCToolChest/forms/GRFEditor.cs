@@ -540,13 +540,17 @@ namespace MCCToolChest.forms {
 
                 if (node != null) {
                     // Dropping on a container with a blank value appends the new rule as its last
-                    // child. Dropping on any other node inserts into that node's parent at the
-                    // node's index, so the new rule lands just before the node it was dropped on.
+                    // child. Dropping on any other node that has a parent inserts into that node's
+                    // parent at the node's index, so the new rule lands just before the node it
+                    // was dropped on.
                     int prefered = node.Index;
 
                     if (IsTreeNodeDropFromRoot(node)) {
                         prefered = -1;
                     } else {
+                        if (node.Parent == null) {
+                            return;
+                        }
                         node = node.Parent;
                     }
 
