@@ -52,11 +52,19 @@ namespace MCCToolChest.forms
         private void FilterLibrary()
         {
             flpLibraryItems.Controls.Clear();
+            if (_loadedLibraryCloudItems != null)
+            {
+                _loadedLibraryCloudItems.Clear();
+            }
             if (_publicLibraryItems != null)
             {
                 foreach (NBTLibraryItem entry in _publicLibraryItems)
                 {
-                    GetFilteredControl(entry);
+                    CloudLibraryItem c = GetFilteredControl(entry);
+                    if (c != null && _loadedLibraryCloudItems != null)
+                    {
+                        _loadedLibraryCloudItems[entry.ID] = c;
+                    }
                 }
             }
         }
