@@ -82,6 +82,10 @@ namespace MCCToolChest.forms
         {
             // Runs on the UI thread once ConvertImage returns or throws, so the window closes even
             // if the conversion failed.
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             Close();
         }
 
