@@ -49,7 +49,19 @@ namespace MCCToolChest.forms
             if (!string.IsNullOrWhiteSpace(path))
             {
                 // The Bitmap constructor throws if the file is missing or is not a readable image.
-                _pixelArtImage = new System.Drawing.Bitmap(path);
+                // The error is shown and the previous image is kept.
+                try
+                {
+                    _pixelArtImage = new System.Drawing.Bitmap(path);
+                }
+                catch (ArgumentException ex)
+                {
+                    MessageBox.Show(this, ex.Message, "Unable to load image", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                catch (OutOfMemoryException ex)
+                {
+                    MessageBox.Show(this, ex.Message, "Unable to load image", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
 
