@@ -82,10 +82,7 @@ namespace MCCToolChest.validation
             {
                 conversionParms.ChunkFormat = ConsoleChunkFormat.TU17;
 
-                if (Working.WorldVersionMinor == 8
-                    || Working.WorldVersionMinor == 9
-                    || Working.WorldVersionMinor == 10
-                    || Working.WorldVersionMinor == 11)
+                if (Working.WorldVersionMinor == 8)
                 {
                     conversionParms.TU17Version = TU17VersionType.VERSION_8;
                 }
