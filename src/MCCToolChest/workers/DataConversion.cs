@@ -22,7 +22,7 @@ namespace MCCToolChest.workers
             DataContractJsonSerializer deseralizer = new DataContractJsonSerializer(obj.GetType());
             MemoryStream ms = new MemoryStream();
             deseralizer.WriteObject(ms, obj);
-            string retVal = Encoding.Default.GetString(ms.ToArray());
+            string retVal = Encoding.UTF8.GetString(ms.ToArray());
             ms.Dispose();
             return retVal;
         }
