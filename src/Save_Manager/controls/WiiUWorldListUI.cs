@@ -45,8 +45,10 @@ namespace Save_Manager.controls
             // A missing directory leaves the list unchanged, with no error shown.
             if (Directory.Exists(savePath))
             {
-                // Existing rows are not cleared first, so calling this again adds the same worlds
-                // a second time.
+                // Existing rows are removed and disposed first, so calling this again does not
+                // repeat worlds.
+                while (worldListFLP.Controls.Count > 0)
+                    worldListFLP.Controls[0].Dispose();
                 List<WiiUGameFile> wiiuGames = wiiuFileWorker.LoadFileList(savePath, folder);
 
                 foreach (WiiUGameFile game in wiiuGames)
