@@ -255,6 +255,7 @@ namespace Save_Manager.controls
             this.Controls.Add(this.iconBox);
             this.Controls.Add(this.nameEdit);
             this.Name = "WiiUWorldUI";
+            this.ContextMenuStrip = this.contextMenu;
             this.Size = new System.Drawing.Size(292, 67);
             this.Click += new System.EventHandler(this.OnSelection);
             this.DoubleClick += new System.EventHandler(this.oneParamDelegate2);
