@@ -70,7 +70,7 @@ namespace Save_Manager.workers
             WiiUGameFile result = null;
             if (File.Exists(path))
             {
-                FileStream stream = File.Open(path, FileMode.Open);
+                FileStream stream = File.Open(path, FileMode.Open, FileAccess.Read);
 
                 using (BinaryReader br = new BinaryReader(stream))
                 {
