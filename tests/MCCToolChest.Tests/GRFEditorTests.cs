@@ -127,11 +127,35 @@ namespace MCCToolChest.Tests
             }
         }
 
+        [Fact]
+        public void AMessageWithARunOfSpacesOpensAgainWithItsSpaces()
+        {
+            MessageItem item = new MessageItem("m1", "Hallo");
+            string reopened = null;
+            foreach (bool again in new[] { false, true })
+            {
+                using (EditGRFMessage dialog = new EditGRFMessage(item))
+                {
+                    WithDialogs(new List<string>(), () => dialog.ShowDialog(), shown =>
+                    {
+                        RichTextBox text = Find<RichTextBox>(shown, "txtMessage");
+                        if (again)
+                            reopened = text.Text;
+                        else
+                            text.Text = "Auf  Wiedersehen";
+                        Find<Button>(shown, "btnOK").PerformClick();
+                    });
+                }
+            }
+
+            Assert.StartsWith("Auf  Wiedersehen", reopened);
+        }
+
         /// <summary>
         /// Runs the action while a timer answers each modal dialog it opens, and notes the
         /// dialog's type, or a message box's caption.
         /// </summary>
-        private static void WithDialogs(List<string> seen, Action action, Action<Form> answer)
+        internal static void WithDialogs(List<string> seen, Action action, Action<Form> answer)
         {
             HashSet<Form> answered = new HashSet<Form>();
             using (Timer timer = new Timer { Interval = 50 })

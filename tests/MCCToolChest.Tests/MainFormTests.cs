@@ -158,5 +158,25 @@ namespace MCCToolChest.Tests
             }
             Assert.Equal("Steve", ((TagNodeString)player["Name1"]).Data);
         }
+
+        [Fact]
+        public void ASaveThatDoesNotOpenLeavesTheOpenWorldInPlace()
+        {
+            OpenWorld();
+            string opened = Working.GetCurrentFolder();
+            string broken = world.NewFolder() + "108591";
+            File.WriteAllBytes(broken, new byte[64]);
+
+            GRFEditorTests.WithDialogs(new System.Collections.Generic.List<string>(), () => Call(form, "ExtractArchive", broken), dialog =>
+            {
+                if (!(dialog is SGExtractDialog))
+                    dialog.Close();
+            });
+
+            Assert.Equal(opened, Working.GetCurrentFolder());
+            // the old working folder would be deleted on a pool thread
+            System.Threading.Thread.Sleep(500);
+            Assert.True(Directory.Exists(opened));
+        }
     }
 }

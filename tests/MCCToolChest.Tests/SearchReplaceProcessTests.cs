@@ -66,6 +66,7 @@ namespace MCCToolChest.Tests
             criteria.Values.Add(new ReplaceValue("lift", "TAG_DOUBLE", "step + 0.5"));
             criteria.Values.Add(new ReplaceValue("Pos[1]", "TAG_DOUBLE", "original + lift"));
             criteria.Values.Add(new ReplaceValue("Health", "TAG_SHORT", "DELETE"));
+            criteria.Values.Add(new ReplaceValue("id", "TAG_STRING", "original +"));
             Dictionary<string, object> variables = new Dictionary<string, object> { { "lift", 0.0 }, { "step", 2.5 } };
 
             new SearchReplaceProcess(0, 0).InitSRProcess(new List<TagNode> { list, list[0] }, new string[0], criteria, variables, new List<SearchReplaceResult>());
@@ -73,6 +74,7 @@ namespace MCCToolChest.Tests
             TagNodeCompound pig = (TagNodeCompound)list[0];
             Assert.Equal(67.0, ((TagNodeDouble)((TagNodeList)pig["Pos"])[1]).Data);
             Assert.False(pig.ContainsKey("Health"));
+            Assert.Equal("Pig", pig["id"].ToString());
             Assert.True(((TagNodeCompound)list[1]).ContainsKey("Health"));
         }
     }
