@@ -216,19 +216,19 @@ namespace MCCToolChest.forms {
             this.WriteGrfFileClick(sender, e);
         }
 
-        private void LaunchDealGRFDofus(object sender, TreeNodeMouseClickEventArgs e) {
+        private void TreeViewMessagesDoubleClick(object sender, TreeNodeMouseClickEventArgs e) {
             OpenTreeViewItem();
         }
 
-        private void DealGRFMissionsDofusDoubleClick(object sender, TreeNodeMouseClickEventArgs e) {
-            DealMissionsDofus();
+        private void TreeViewGRFRulesDoubleClick(object sender, TreeNodeMouseClickEventArgs e) {
+            EditSelectedRule();
         }
 
         /**
-         * deals a missions dofus item : value modification
+         * edits the value of the selected rule item
          */
 
-        private void DealMissionsDofus() {
+        private void EditSelectedRule() {
             TreeNode treeNode = treeViewGRFRules.SelectedNode;
             if ((treeNode != null) && (treeNode.Tag != null) && (treeNode.Tag is GRFRuleItem)) {
                 GRFRuleItem grfRuleItem = treeNode.Tag as GRFRuleItem;
@@ -250,7 +250,7 @@ namespace MCCToolChest.forms {
             }
         }
 
-        private void CtrlB5GRFMissionsDofusMouseDown(object sender, MouseEventArgs mouseEvent) {
+        private void TreeViewGRFRulesMouseDown(object sender, MouseEventArgs mouseEvent) {
             if (mouseEvent.Button == MouseButtons.Right) {
                 // Right-click moves the selection to the node under the cursor, so the keyboard
                 // actions that follow act on that node.
@@ -264,7 +264,7 @@ namespace MCCToolChest.forms {
         /// Ctrl+C copies, Ctrl+V pastes into a container, Delete removes, and Return edits the
         /// selected rule.
         /// </summary>
-        private void CtrlB5GRFMissionsDofusKeyDown(object sender, KeyEventArgs keyEvent) {
+        private void TreeViewGRFRulesKeyDown(object sender, KeyEventArgs keyEvent) {
             if (keyEvent.KeyCode == Keys.C && keyEvent.Control) {
                 CopyRuleIntoClipBoard();
             } else {
@@ -275,7 +275,7 @@ namespace MCCToolChest.forms {
                         DeleteRule();
                     } else {
                         if (keyEvent.KeyCode == Keys.Return) {
-                            DealMissionsDofus();
+                            EditSelectedRule();
                         }
                     }
                 }
@@ -699,12 +699,12 @@ namespace MCCToolChest.forms {
             this.treeViewGRFRules.Name = "treeViewGRFRules";
             this.treeViewGRFRules.Size = new Size(452, 504);
             this.treeViewGRFRules.TabIndex = 0;
-            this.treeViewGRFRules.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(this.DealGRFMissionsDofusDoubleClick);
+            this.treeViewGRFRules.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(this.TreeViewGRFRulesDoubleClick);
             this.treeViewGRFRules.DragDrop += new DragEventHandler(this.GRFTreeViewItem_DragDrop);
             this.treeViewGRFRules.DragEnter += new DragEventHandler(this.GRFTreeViewItem_DragEnter);
             this.treeViewGRFRules.DragOver += new DragEventHandler(this.GRFTreeViewItemDragOver);
-            this.treeViewGRFRules.KeyDown += new KeyEventHandler(this.CtrlB5GRFMissionsDofusKeyDown);
-            this.treeViewGRFRules.MouseDown += new MouseEventHandler(this.CtrlB5GRFMissionsDofusMouseDown);
+            this.treeViewGRFRules.KeyDown += new KeyEventHandler(this.TreeViewGRFRulesKeyDown);
+            this.treeViewGRFRules.MouseDown += new MouseEventHandler(this.TreeViewGRFRulesMouseDown);
             // 
             // listViewAllGRFRules
             // 
@@ -794,7 +794,7 @@ namespace MCCToolChest.forms {
             this.treeViewMessages.Name = "treeViewMessages";
             this.treeViewMessages.Size = new Size(705, 504);
             this.treeViewMessages.TabIndex = 0;
-            this.treeViewMessages.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(this.LaunchDealGRFDofus);
+            this.treeViewMessages.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(this.TreeViewMessagesDoubleClick);
             this.treeViewMessages.KeyDown += new KeyEventHandler(this.KeyDownMessageTree);
             this.treeViewMessages.MouseDown += new MouseEventHandler(this.MouseDownMessageTree);
             // 
