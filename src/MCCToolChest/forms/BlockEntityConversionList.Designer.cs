@@ -17,32 +17,32 @@ namespace MCCToolChest.forms
 
         private void InitializeComponent()
         {
-            this.eFDilithiumList = new System.Windows.Forms.ListView();
+            this.tileEntityListView = new System.Windows.Forms.ListView();
             this.colIcon = new System.Windows.Forms.ColumnHeader();
             this.colName = new System.Windows.Forms.ColumnHeader();
             this.btnOk = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // eFDilithiumList
+            // tileEntityListView
             // 
-            this.eFDilithiumList.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.tileEntityListView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.eFDilithiumList.CheckBoxes = true;
-            this.eFDilithiumList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.tileEntityListView.CheckBoxes = true;
+            this.tileEntityListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.colIcon,
             this.colName});
-            this.eFDilithiumList.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.eFDilithiumList.FullRowSelect = true;
-            this.eFDilithiumList.Location = new System.Drawing.Point(12, 12);
-            this.eFDilithiumList.Name = "eFDilithiumList";
-            this.eFDilithiumList.Size = new System.Drawing.Size(392, 520);
-            this.eFDilithiumList.TabIndex = 0;
-            this.eFDilithiumList.UseCompatibleStateImageBehavior = false;
-            this.eFDilithiumList.View = System.Windows.Forms.View.Details;
-            this.eFDilithiumList.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.EFDilithiumList_ColumnClick);
-            this.eFDilithiumList.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.EFDilithiumList_ItemChecked);
+            this.tileEntityListView.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.tileEntityListView.FullRowSelect = true;
+            this.tileEntityListView.Location = new System.Drawing.Point(12, 12);
+            this.tileEntityListView.Name = "tileEntityListView";
+            this.tileEntityListView.Size = new System.Drawing.Size(392, 520);
+            this.tileEntityListView.TabIndex = 0;
+            this.tileEntityListView.UseCompatibleStateImageBehavior = false;
+            this.tileEntityListView.View = System.Windows.Forms.View.Details;
+            this.tileEntityListView.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.EFDilithiumList_ColumnClick);
+            this.tileEntityListView.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.EFDilithiumList_ItemChecked);
             // 
             // colIcon
             // 
@@ -85,7 +85,7 @@ namespace MCCToolChest.forms
             this.ClientSize = new System.Drawing.Size(417, 573);
             this.Controls.Add(this.btnOk);
             this.Controls.Add(this.btnCancel);
-            this.Controls.Add(this.eFDilithiumList);
+            this.Controls.Add(this.tileEntityListView);
             this.Name = "BlockEntityConversionList";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Block Entity Conversion";
@@ -96,7 +96,7 @@ namespace MCCToolChest.forms
 
         #endregion
 
-        private System.Windows.Forms.ListView eFDilithiumList;
+        private System.Windows.Forms.ListView tileEntityListView;
         private System.Windows.Forms.ColumnHeader colIcon;
         private System.Windows.Forms.ColumnHeader colName;
         private System.Windows.Forms.Button btnOk;

@@ -35,8 +35,8 @@ namespace MCCToolChest.forms
             InitializeComponent();
             _entityList = entityList;
 
-            this.eFDilithiumList.LargeImageList = BlockImageCache.GetImageList(); 
-            this.eFDilithiumList.SmallImageList = BlockImageCache.GetImageList();
+            this.tileEntityListView.LargeImageList = BlockImageCache.GetImageList(); 
+            this.tileEntityListView.SmallImageList = BlockImageCache.GetImageList();
 
             // The image list is shared, so the header icons are added only once; the "Delete"
             // check stands in for both keys.
@@ -46,7 +46,7 @@ namespace MCCToolChest.forms
                 BlockImageCache.GetImageList().Images.Add("empty", Properties.Resources.empty); 
             }
 
-            this.eFDilithiumList.Columns[0].ImageKey = "empty";
+            this.tileEntityListView.Columns[0].ImageKey = "empty";
         }
 
         #region private methods
@@ -58,7 +58,7 @@ namespace MCCToolChest.forms
 
         private void RefreshList()
         {
-            eFDilithiumList.Items.Clear();
+            tileEntityListView.Items.Clear();
             // Items are shown sorted by label; ImageKey uses the block id so icons come from the
             // shared cache.
             List<TileEntityItem> tileEntityItems =_tileEntityLookup.ConsoleEntities.Values.ToList().OrderBy(t => t.Label).ToList();
@@ -75,7 +75,7 @@ namespace MCCToolChest.forms
                 lbItem.Font = new System.Drawing.Font("Segoe UI", 16F, System.Drawing.FontStyle.Italic, System.Drawing.GraphicsUnit.Point);
                 // Pre-ticks entries whose console name is already in the incoming list.
                 lvItem.Checked = _entityList.Contains(tileEntityItem.ConsoleName);
-                eFDilithiumList.Items.Add(lvItem);
+                tileEntityListView.Items.Add(lvItem);
             }
         }
 
@@ -85,9 +85,9 @@ namespace MCCToolChest.forms
             // selection gives an empty list.
             _entityList = new List<string>();
 
-            for (int i=0; i < eFDilithiumList.CheckedItems.Count; i++)
+            for (int i=0; i < tileEntityListView.CheckedItems.Count; i++)
             {
-                var item = eFDilithiumList.CheckedItems[i];
+                var item = tileEntityListView.CheckedItems[i];
                 TileEntityItem tileEntityItem = item.Tag as TileEntityItem;
                 _entityList.Add(tileEntityItem.ConsoleName); 
             }
@@ -107,10 +107,10 @@ namespace MCCToolChest.forms
         /// </summary>
         private void CheckDilithium()
         {
-            bool allChecked = eFDilithiumList.Items.Count == eFDilithiumList.CheckedItems.Count;
-            for (int i = 0; i < eFDilithiumList.Items.Count; i++)
+            bool allChecked = tileEntityListView.Items.Count == tileEntityListView.CheckedItems.Count;
+            for (int i = 0; i < tileEntityListView.Items.Count; i++)
             {
-                eFDilithiumList.Items[i].Checked = allChecked == true ? false : true;
+                tileEntityListView.Items[i].Checked = allChecked == true ? false : true;
             }
 
             SetImageKey();
@@ -122,7 +122,7 @@ namespace MCCToolChest.forms
         /// </summary>
         private void SetImageKey()
         {
-            eFDilithiumList.Columns[0].ImageKey = eFDilithiumList.Items.Count == eFDilithiumList.CheckedItems.Count ? "Delete" : "empty";
+            tileEntityListView.Columns[0].ImageKey = tileEntityListView.Items.Count == tileEntityListView.CheckedItems.Count ? "Delete" : "empty";
         }  
 
         private void EFDilithiumList_ItemChecked(object sender, ItemCheckedEventArgs e)
