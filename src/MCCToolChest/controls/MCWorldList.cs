@@ -43,7 +43,7 @@ namespace MCCToolChest.Controls
         public void LoadWorldList()
         {
             worldListView.Items.Clear();
-            string savesFolder = Utils.GetGetMCSaveFolder();
+            string savesFolder = Utils.GetMCSaveFolder();
             if (!Directory.Exists(savesFolder))
                 return;
             foreach (string folder in Directory.GetDirectories(savesFolder))

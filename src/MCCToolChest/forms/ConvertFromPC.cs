@@ -136,7 +136,7 @@ namespace MCCToolChest.forms
             string description = StringLookup.StringTable.GetString(29330);
             // The picker for known saves is offered only when the save folder exists; otherwise a
             // plain folder browser is used.
-            if (Directory.Exists(Utils.GetGetMCSaveFolder()))
+            if (Directory.Exists(Utils.GetMCSaveFolder()))
             {
                 MCPCFolder mcpcFolder = new MCPCFolder(PCSelectDisplayType.Source);
                 DialogResult dialogResult = mcpcFolder.ShowDialog((IWin32Window)this);

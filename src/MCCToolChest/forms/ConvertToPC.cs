@@ -192,7 +192,7 @@ namespace MCCToolChest.forms
 			string newWorldName = StringTable.BtrlP05CKM(29330);
 			
 			// Default user saves folder exists?
-			if(Directory.Exists(Utils.GetGetMCSaveFolder())){
+			if(Directory.Exists(Utils.GetMCSaveFolder())){
 			
 				// Show selection dialog
 				MCPCFolder selectFolderDialog = new MCPCFolder(PCSelectDisplayType.Destination);

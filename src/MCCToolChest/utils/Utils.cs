@@ -35,7 +35,7 @@ namespace MCCToolChest.utils
         /// <summary>
         /// The PC game's own saves folder.
         /// </summary>
-        public static string GetGetMCSaveFolder()
+        public static string GetMCSaveFolder()
         {
             return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".minecraft", "saves");
         }
