@@ -53,9 +53,9 @@ namespace MCCToolChest.MCSBCode
             // air, their upper halves become a single fill.
             bSomeNotAir = WriteBlocks(tu17Data, rtv, 32768);
 
-            WriteBlockLighting(tu17Data, rtv, bSomeNotAir);
+            WriteBlockData(tu17Data, rtv, bSomeNotAir);
             WriteSkyLighting(tu17Data, rtv, bSomeNotAir);
-            WriteBLockData2(tu17Data, rtv, bSomeNotAir);
+            WriteBlockLight(tu17Data, rtv, bSomeNotAir);
 
             rtv.Write(tu17Data.HeightMap, 0, tu17Data.HeightMap.Length);
 
@@ -382,7 +382,7 @@ namespace MCCToolChest.MCSBCode
         /// The lower 16384 bytes are always written in full; the upper half is written in full only
         /// when aSomeNotAirBlocks is set.
         /// </summary>
-        private void WriteBlockLighting(TU17ChunkData fileUnit, MemoryStream aWriter, bool aSomeNotAirBlocks)
+        private void WriteBlockData(TU17ChunkData fileUnit, MemoryStream aWriter, bool aSomeNotAirBlocks)
         {
             WriteChunkLighting(fileUnit.BlockData, 0, 0, aWriter);
             if (aSomeNotAirBlocks)
@@ -408,7 +408,7 @@ namespace MCCToolChest.MCSBCode
             }
         }
 
-        private void WriteBLockData2(TU17ChunkData fileUnit, MemoryStream aWriter, bool aSomeNotAirBlocks)
+        private void WriteBlockLight(TU17ChunkData fileUnit, MemoryStream aWriter, bool aSomeNotAirBlocks)
         {
             WriteChunkLighting(fileUnit.BlockLight, 0, 0, aWriter);
             if (aSomeNotAirBlocks)
