@@ -66,22 +66,6 @@ namespace MCCToolChest.Properties
             return mcc1;
         }
 
-        /// <summary>
-        /// The remove-row button image, the same picture as the minus circle.
-        /// </summary>
-        internal static Image J6hlbDSH0d()
-        {
-            return _1335132320_Minus_Circle;
-        }
-
-        /// <summary>
-        /// The add-row button image, the same picture as the plus circle.
-        /// </summary>
-        internal static Image oUEL31dt5x()
-        {
-            return _1335139621_plus_circle;
-        }
-
         private static Icon BlankIcon()
         {
             using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("MCCToolChest.Properties.blank.ico"))

@@ -159,7 +159,7 @@ namespace MCCToolChest.controls
             flMetaTagEntries.Resize += new EventHandler(FlMetaTagEntries_Resize);
             removeMetaTagButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             removeMetaTagButton.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            removeMetaTagButton.Image = Resources.J6hlbDSH0d();
+            removeMetaTagButton.Image = Resources._1335132320_Minus_Circle;
             removeMetaTagButton.Location = new Point(418, 25);
             removeMetaTagButton.Name = "removeMetaTagButton";
             removeMetaTagButton.Size = new Size(24, 24);
@@ -167,7 +167,7 @@ namespace MCCToolChest.controls
             removeMetaTagButton.UseVisualStyleBackColor = true;
             removeMetaTagButton.Click += new EventHandler(RemoveMetaTagButton_Click);
             addMetaTagButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            addMetaTagButton.Image = Resources.oUEL31dt5x();
+            addMetaTagButton.Image = Resources._1335139621_plus_circle;
             addMetaTagButton.Location = new Point(418, 0);
             addMetaTagButton.Name = "addMetaTagButton";
             addMetaTagButton.Size = new Size(24, 24);
