@@ -76,7 +76,7 @@ namespace MCCToolChest
             treeContextMenu = new System.Windows.Forms.ContextMenuStrip(components);
             levelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             addPlayerMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            fOCMAURhin = new System.Windows.Forms.ToolStripMenuItem();
+            contextChunkItem = new System.Windows.Forms.ToolStripMenuItem();
             contextSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             contextExportItem = new System.Windows.Forms.ToolStripMenuItem();
             findMenu = new System.Windows.Forms.ToolStripMenuItem();

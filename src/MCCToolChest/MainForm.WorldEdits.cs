@@ -414,7 +414,7 @@ namespace MCCToolChest
             // Every optional item starts hidden so that nothing from the previous selection is
             // carried over; each branch below shows only what applies.
             contextExportItem.Visible = false;
-            fOCMAURhin.Visible = false;
+            contextChunkItem.Visible = false;
             findMenu.Visible = false;
             contextSeparator2.Visible = false;
 
@@ -436,7 +436,7 @@ namespace MCCToolChest
                 // show menu items if selected node is a chunk 
                 if (node.Tag is ChunkData)
                 {
-                    fOCMAURhin.Visible = true;
+                    contextChunkItem.Visible = true;
                     show = true;
                 }
 

@@ -114,7 +114,7 @@ namespace MCCToolChest
         private ToolStripMenuItem saveAsMenu;
         private ToolStripMenuItem levelMenuItem;
         private ToolStripMenuItem addPlayerMenuItem;
-        private ToolStripMenuItem fOCMAURhin;
+        private ToolStripMenuItem contextChunkItem;
         private ToolStripSeparator contextSeparator2;
         private ColumnHeader flagsColumn;
         private ToolStripStatusLabel versionLabel;
