@@ -41,8 +41,8 @@ namespace MCCToolChest.forms
             this.tileEntityListView.TabIndex = 0;
             this.tileEntityListView.UseCompatibleStateImageBehavior = false;
             this.tileEntityListView.View = System.Windows.Forms.View.Details;
-            this.tileEntityListView.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.EFDilithiumList_ColumnClick);
-            this.tileEntityListView.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.EFDilithiumList_ItemChecked);
+            this.tileEntityListView.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.TileEntityListView_ColumnClick);
+            this.tileEntityListView.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.TileEntityListView_ItemChecked);
             // 
             // colIcon
             // 

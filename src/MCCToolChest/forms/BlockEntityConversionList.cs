@@ -96,16 +96,16 @@ namespace MCCToolChest.forms
             this.Close();
         }
 
-         private void EFDilithiumList_ColumnClick(object sender, ColumnClickEventArgs e)
+         private void TileEntityListView_ColumnClick(object sender, ColumnClickEventArgs e)
         {
-            CheckDilithium();
+            ToggleAllChecked();
         }
 
         /// <summary>
         /// Clicking any column header toggles all: if every row is ticked, all are cleared,
         /// otherwise all are ticked.
         /// </summary>
-        private void CheckDilithium()
+        private void ToggleAllChecked()
         {
             bool allChecked = tileEntityListView.Items.Count == tileEntityListView.CheckedItems.Count;
             for (int i = 0; i < tileEntityListView.Items.Count; i++)
@@ -125,7 +125,7 @@ namespace MCCToolChest.forms
             tileEntityListView.Columns[0].ImageKey = tileEntityListView.Items.Count == tileEntityListView.CheckedItems.Count ? "Delete" : "empty";
         }  
 
-        private void EFDilithiumList_ItemChecked(object sender, ItemCheckedEventArgs e)
+        private void TileEntityListView_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
             SetImageKey();
         }
