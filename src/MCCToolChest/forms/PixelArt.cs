@@ -54,11 +54,7 @@ namespace MCCToolChest.forms
                 {
                     _pixelArtImage = new System.Drawing.Bitmap(path);
                 }
-                catch (ArgumentException ex)
-                {
-                    MessageBox.Show(this, ex.Message, "Unable to load image", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
-                catch (OutOfMemoryException ex)
+                catch (Exception ex) when (ex is ArgumentException || ex is OutOfMemoryException)
                 {
                     MessageBox.Show(this, ex.Message, "Unable to load image", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
