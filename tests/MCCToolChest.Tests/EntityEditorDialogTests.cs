@@ -55,7 +55,9 @@ namespace MCCToolChest.Tests
             boots["Count"] = new TagNodeByte(1);
             boots["Damage"] = new TagNodeShort(0);
             villager["ArmorItems"] = List(boots, new TagNodeCompound(), new TagNodeCompound(), new TagNodeCompound());
-            villager["Equipment"] = List(new TagNodeCompound(), new TagNodeCompound());
+            TagNodeCompound sword = new TagNodeCompound();
+            sword["id"] = new TagNodeShort(267);
+            villager["Equipment"] = List(sword, new TagNodeCompound());
             villager[NodeKeys.Profession] = new TagNodeInt(0);
             TagNodeCompound pig = new TagNodeCompound();
             pig["id"] = new TagNodeString("Pig");
@@ -74,6 +76,9 @@ namespace MCCToolChest.Tests
             Call(armor.slots[3], "OnDragDrop", Drag(new InventoryItem { ID = 299, Count = 1 }));
             Call(armor.slots[3], "OnGotFocus", EventArgs.Empty);
             (Field<NumericUpDown>(armor, "durability")).Value = 7;
+            // Held item: the sword in slot 0 (Equipment[0]) is cleared.
+            Call(armor.slots[0], "OnGotFocus", EventArgs.Empty);
+            (Field<NumericUpDown>(armor, "id")).Value = 0;
 
             // Offer: the add button adds a recipe, and an item dropped on its first slot is asked.
             var offers = (OfferEditorUI)helpers[3];
@@ -94,6 +99,7 @@ namespace MCCToolChest.Tests
             Assert.Equal((short)299, (short)(TagNodeShort)chest["id"]);
             Assert.Equal((short)7, (short)(TagNodeShort)chest["Damage"]);
             Assert.False(chest.ContainsKey("Slot"));
+            Assert.False(((TagNodeCompound)((TagNodeList)edited["Equipment"])[0]).ContainsKey("id"));
             TagNodeList recipes = (TagNodeList)((TagNodeCompound)edited["Offers"])["Recipes"];
             TagNodeCompound buy = (TagNodeCompound)((TagNodeCompound)recipes[0])["buy"];
             Assert.Equal((short)388, (short)(TagNodeShort)buy["id"]);

@@ -74,8 +74,8 @@ namespace MCCToolChest.controls.EntityHelpers
 		{
 			TagNodeList nodes = new TagNodeList(TagType.TAG_COMPOUND);
 			this.ivInventoryEditor.Save(nodes);
-			// ArmorItems is rebuilt from scratch on every save. Equipment is kept, and only the
-			// indices written below change.
+			// ArmorItems is rebuilt from scratch on every save. Equipment is kept, and its first two
+			// entries, the held items, are emptied below so that a cleared slot is cleared there too.
 			this.entity.Remove("ArmorItems");
 			if (!this.entity.ContainsKey("ArmorItems"))
 			{
@@ -99,6 +99,8 @@ namespace MCCToolChest.controls.EntityHelpers
 			{
 				tagNodeList4.Add(new TagNodeCompound());
 			}
+			tagNodeList4[0] = new TagNodeCompound();
+			tagNodeList4[1] = new TagNodeCompound();
 			for (int k = 0; k < nodes.Count; k++)
 			{
 				TagNodeCompound tagNodeCompound = nodes[k] as TagNodeCompound;
