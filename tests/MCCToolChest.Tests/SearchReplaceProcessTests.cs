@@ -77,5 +77,35 @@ namespace MCCToolChest.Tests
             Assert.Equal("Pig", pig["id"].ToString());
             Assert.True(((TagNodeCompound)list[1]).ContainsKey("Health"));
         }
+
+        [Fact]
+        public void AConditionOnANodeThatOneListItemLacksSkipsOnlyThatItem()
+        {
+            TagNodeList items = new TagNodeList(TagType.TAG_COMPOUND);
+            foreach (bool named in new[] { true, false, true })
+            {
+                TagNodeCompound item = new TagNodeCompound();
+                item["Count"] = new TagNodeByte(1);
+                if (named)
+                {
+                    TagNodeCompound tag = new TagNodeCompound();
+                    tag["Name"] = new TagNodeString("a");
+                    item["tag"] = tag;
+                }
+                items.Add(item);
+            }
+            TagNodeList list = new TagNodeList(TagType.TAG_COMPOUND);
+            TagNodeCompound cart = SearchTestWorld.Entity("MinecartChest", 1, 5.5, 64, 5.5);
+            cart["Items"] = items;
+            list.Add(cart);
+            SearchReplaceCriteria criteria = new SearchReplaceCriteria();
+            criteria.Conditions.Add(new MatchCondition("tag.Name", "EQUALS", "a"));
+            criteria.Values.Add(new ReplaceValue("Count", "TAG_BYTE", "5"));
+
+            bool processed = new SearchReplaceProcess(0, 0).InitSRProcess(new List<TagNode> { list, cart }, new[] { "Items[all]" }, criteria, new Dictionary<string, object>(), new List<SearchReplaceResult>());
+
+            Assert.True(processed);
+            Assert.Equal(new byte[] { 5, 1, 5 }, items.Select(i => ((TagNodeByte)((TagNodeCompound)i)["Count"]).Data));
+        }
     }
 }

@@ -821,9 +821,13 @@ namespace MCCToolChest.MCSBCode.searchReplace
                 }
                 else
                 {
-                    // A path that cannot be resolved aborts the whole process. InitSRProcess
-                    // catches this and returns false.
-                    throw new Exception("Unable to locate search node: " + condition.NodeSelector);
+                    // A path that cannot be resolved in this item is a condition that fails, so the
+                    // other items of the same list are still processed.
+                    matchesAllNodes = false;
+                    if (search.MatchType == ConditionMatchType.ALL)
+                    {
+                        break;
+                    }
                 }
             }
             return matchesAllNodes;
@@ -1083,8 +1087,7 @@ namespace MCCToolChest.MCSBCode.searchReplace
 
 
         /// <summary>
-        /// Entry point for one starting path. Any exception, including an unresolvable condition
-        /// path, is swallowed and reported as false.
+        /// Entry point for one starting path. Any exception is swallowed and reported as false.
         /// </summary>
         public bool InitSRProcess(List<TagNode> pList, string[] nodeSelectors, SearchReplaceCriteria criteria, Dictionary<string, object> variables, List<SearchReplaceResult> regionResults)
         {
