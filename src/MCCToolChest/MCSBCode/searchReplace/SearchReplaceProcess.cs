@@ -795,36 +795,25 @@ namespace MCCToolChest.MCSBCode.searchReplace
                 string[] splitCriteria = condition.NodeSelector.Split('.');
 
                 ParentChildResult resultNodes = GetCurrentNode(tagList, splitCriteria);
-                if (resultNodes.Completed)
+                // A path that cannot be resolved in this item is a condition that fails, so the
+                // other items of the same list are still processed.
+                bool isMatch = resultNodes.Completed && CheckCriteriaMatch(condition, resultNodes);
+                if (isMatch)
                 {
-                    bool isMatch = CheckCriteriaMatch(condition, resultNodes);
-                    if (isMatch)
+                    if (search.MatchType == ConditionMatchType.ANY)
                     {
-                        if (search.MatchType == ConditionMatchType.ANY)
-                        {
-                            matchesAllNodes = true;
-                            break;
-                        }
-                    }
-                    else
-                    {
-                        matchesAllNodes = false;
-                        if (search.MatchType == ConditionMatchType.ANY)
-                        {
-                            continue;
-                        }
-                        else if (search.MatchType == ConditionMatchType.ALL)
-                        {
-                            break;
-                        }
+                        matchesAllNodes = true;
+                        break;
                     }
                 }
                 else
                 {
-                    // A path that cannot be resolved in this item is a condition that fails, so the
-                    // other items of the same list are still processed.
                     matchesAllNodes = false;
-                    if (search.MatchType == ConditionMatchType.ALL)
+                    if (search.MatchType == ConditionMatchType.ANY)
+                    {
+                        continue;
+                    }
+                    else if (search.MatchType == ConditionMatchType.ALL)
                     {
                         break;
                     }
